@@ -10,6 +10,7 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using IsoCreator.Forms;
+using IDComponent;
 using UserControls;
 
 

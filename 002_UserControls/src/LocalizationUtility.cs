@@ -8,7 +8,7 @@ using System.Resources;
 using IDComponent.AppResource;
 using IDComponent.Localization;
 
-namespace UserControls
+namespace UserControls.Utility
 {
     /// <summary>
     /// Applies resource strings to controls by their Name, keeping designer text whenever no

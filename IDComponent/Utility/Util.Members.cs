@@ -1,0 +1,7 @@
+namespace IDComponent.Utility
+{
+    public partial class Util
+    {
+        public static string ProductName { get; } = "BriveDor360";
+    }
+}

@@ -1,0 +1,31 @@
+// Stand-in cmdlets (see PowerShell.cs): each runs on this machine as managed code. A cmdlet that
+// fails throws, as a terminating error does in PowerShell.
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Management.Automation.Runspaces;
+
+namespace System.Management.Automation
+{
+    internal static class Cmdlets
+    {
+        private static readonly Dictionary<string, Func<CommandParameterCollection, List<PSObject>, IEnumerable<PSObject>>> table =
+            new Dictionary<string, Func<CommandParameterCollection, List<PSObject>, IEnumerable<PSObject>>>(StringComparer.OrdinalIgnoreCase)
+            {
+                ["Out-String"] = (p, input) => new[] { new PSObject(string.Join(Environment.NewLine, input)) },
+                ["Set-ExecutionPolicy"] = (p, input) => new PSObject[0],
+            };
+
+        internal static Collection<PSObject> Run(IEnumerable<Command> commands)
+        {
+            List<PSObject> output = new List<PSObject>();
+            foreach (Command command in commands)
+            {
+                if (!table.TryGetValue(command.CommandText, out var cmdlet))
+                    throw new InvalidOperationException($"The term '{command.CommandText}' is not recognized as the name of a cmdlet.");
+                output = cmdlet(command.Parameters, output).ToList();
+            }
+            return new Collection<PSObject>(output);
+        }
+    }
+}

@@ -1,0 +1,67 @@
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using IsoIntegrator;
+using UserControls;
+using Xunit;
+
+namespace Tests
+{
+    public class IsoIntegratorFormTests
+    {
+        /// <summary>Answers the next browse dialog by typing path into its path box and pressing OK.</summary>
+        internal static void Browse(string path)
+        {
+            Ui.WhenShown<LocalFolderBrowseDialog>(d =>
+            {
+                d.Controls.OfType<TextBox>().First().Text = path;
+                d.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
+            });
+        }
+
+        internal static string TempFolder()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        [Fact]
+        public void ChoosingAnotherIsoIsRefused()
+        {
+            string iso = Path.Combine(TempFolder(), "Other.iso");
+            File.WriteAllText(iso, "");
+            using (IsoIntegratorForm form = new IsoIntegratorForm())
+            {
+                form.Show();
+                Browse(iso);
+                string message = Ui.NextMessage(() => Ui.Field<Button>(form, "btnBrowseIsoFile").PerformClick());
+                Assert.Equal("Please select entire machine BriveDor360WinRE iso", message);
+                Assert.Equal("", Ui.Field<TextBox>(form, "isotxtbox").Text);
+            }
+        }
+
+        [Fact]
+        public void DriversFolderWithoutInfIsRefused()
+        {
+            string drivers = TempFolder();
+            File.WriteAllText(Path.Combine(drivers, "readme.txt"), "");
+            using (IsoIntegratorForm form = new IsoIntegratorForm())
+            {
+                form.Show();
+                Browse(drivers);
+                string message = Ui.NextMessage(() => Ui.Field<Button>(form, "btnBrowseDriverDir").PerformClick());
+                Assert.Equal("Failed to find .inf file in: " + drivers, message);
+                Assert.Equal("", Ui.Field<TextBox>(form, "driverstxtbox").Text);
+            }
+        }
+
+        [Fact]
+        public void MessageBoxReturnsTheButtonPressed()
+        {
+            DialogResult result = DialogResult.None;
+            Ui.NextMessage(() => result = MessageBoxForm.Show("Are you sure you want to close?", MessageBoxFormButtons.YesNo), "No");
+            Assert.Equal(DialogResult.No, result);
+        }
+    }
+}
