@@ -50,7 +50,7 @@ namespace UserControls
             IBWINIDRIVEINI = ResourceDictionary.Resources.GetResource( "IBWINIDRIVEINI" );
             ELMERAIDRIVE = ResourceDictionary.Resources.GetResource( "ELMERAIDRIVE" );
             // The status file path below depends on this user name.
-            objUtil.ReadUserProfile( objUtil.APPDATA_PATH + @"\" + IBCOMMON + @"\", IBWINIDRIVEINI, ELMERAIDRIVE, "UserName", out sAppUserName );
+            objUtil.ReadUserProfile( objUtil.APPDATA_PATH + @"\" + IBCOMMON + @"\", IBWINIDRIVEINI, ELMERAIDRIVE, "UserName", ref sAppUserName );
             // The singleton holds a reference to this form until the handler is removed. That
             // happens only on success or through the close button.
             TCPClientWrapper.Instance.MessageReceived += new MessageReceivedEventHandler( Instance_MessageReceived );
@@ -520,7 +520,7 @@ namespace UserControls
                 {
                     // When the file is absent, fileContent stays empty and only the new entry is
                     // written.
-                    objUtil.Read_File( objUtil.APPDATA_PATH + IBCOMMON + "\\", "MapIMDet.txt", out fileContent );
+                    objUtil.Read_File( objUtil.APPDATA_PATH + IBCOMMON + "\\", "MapIMDet.txt", ref fileContent );
                     // Delete old files
                     Util.DeleteFileEx( fileName );
                 }

@@ -20,9 +20,9 @@ using System.Xml;
 using System.Xml.Linq;
 using IDComponent.Utility.UNC;
 
-namespace IsoIntegrator
+namespace IDComponent.Utility
 {
-    public class Util
+    public partial class Util
     {
         #region private Structures or classes
         [StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, CharSet = System.Runtime.InteropServices.CharSet.Ansi)]

@@ -1,4 +1,4 @@
-namespace IsoIntegrator
+namespace IDComponent.Utility
 {
     /// <summary>
     /// Holds one mapped network drive: letter, share path and credentials.
