@@ -984,10 +984,6 @@ namespace IsoIntegrator
                                 CopySuccess = false;
                                 return;
                             }
-                            else
-                            {
-                                copied++;
-                            }
                         }
                         try
                         {
