@@ -79,7 +79,6 @@ namespace UserControls
             // 
             this.btnOk.AutoSize = true;
             this.btnOk.BackColor = System.Drawing.Color.Transparent;
-            this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnOk.FlatAppearance.BorderSize = 0;
             this.btnOk.CornerRadius.All = 0;
             this.btnOk.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;

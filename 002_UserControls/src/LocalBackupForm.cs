@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.IO;
 using System.Collections.Generic;
 using IDComponent;
+using AppResource = IDComponent.AppResource;
 using UserControls.Utility;
 using System.Runtime.InteropServices;
 namespace UserControls
@@ -166,6 +167,8 @@ namespace UserControls
             // A copy is taken because FormClosing clears customTreeView1.Items; without it that
             // Clear could also empty the list SelectedFiles returns.
             _selectedFiles = new ExtendedList<string>(customTreeView1.Items);
+            // Set after the copy: Mono raises FormClosing as soon as DialogResult is set.
+            DialogResult = DialogResult.OK;
         }
 
         #endregion
