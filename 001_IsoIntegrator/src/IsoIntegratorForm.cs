@@ -454,11 +454,12 @@ namespace IsoIntegrator
                 // the text.
                 if (member != "")
                 {
+                    string key = member;
                     foreach (PSObject outputItem in powerShell.Invoke())
                     {
                         // When there are several output objects, the last one wins. For a WIM that
                         // lists indexes 1 and 2, member ends as "2".
-                        member = outputItem.Members[member].Value.ToString();
+                        member = outputItem.Members[key].Value.ToString();
                     }
                 }
                 else

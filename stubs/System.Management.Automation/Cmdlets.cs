@@ -14,6 +14,14 @@ namespace System.Management.Automation
             {
                 ["Out-String"] = (p, input) => new[] { new PSObject(string.Join(Environment.NewLine, input)) },
                 ["Set-ExecutionPolicy"] = (p, input) => new PSObject[0],
+                ["Mount-DiskImage"] = DiskImages.Mount,
+                ["Get-DiskImage"] = DiskImages.Get,
+                ["Get-Volume"] = DiskImages.GetVolume,
+                ["Dismount-DiskImage"] = DiskImages.Dismount,
+                ["Get-WindowsImage"] = WindowsImages.Get,
+                ["Mount-WindowsImage"] = WindowsImages.Mount,
+                ["Add-WindowsDriver"] = WindowsImages.AddDriver,
+                ["Dismount-WindowsImage"] = WindowsImages.Dismount,
             };
 
         internal static Collection<PSObject> Run(IEnumerable<Command> commands)
@@ -27,5 +35,8 @@ namespace System.Management.Automation
             }
             return new Collection<PSObject>(output);
         }
+
+        /// <summary>The full Linux path of a path the program gives with backslashes.</summary>
+        internal static string LocalPath(object path) => IO.Path.GetFullPath(path.ToString().Replace('\\', '/')).TrimEnd('/');
     }
 }

@@ -70,7 +70,7 @@ namespace System.Management.Automation
 
         public PSMemberInfoCollection<PSMemberInfo> Members => new PSMemberInfoCollection<PSMemberInfo>(Properties.Items);
 
-        public override string ToString() => text;
+        public override string ToString() => text ?? string.Join(Environment.NewLine, Properties.Items.Select(i => $"{i.Name} : {i.Value}"));
     }
 
     public class PSMemberInfoCollection<T> where T : PSMemberInfo
