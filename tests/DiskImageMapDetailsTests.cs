@@ -23,7 +23,7 @@ namespace Tests
         {
             string ann = "<item drive=\"Y\" unc=\"\\\\srv\\share\" username=\"ann\" password=\"" + Util.EncryptPwd("s3cret") + "\"/>";
             Directory.CreateDirectory(Common);
-            File.WriteAllText(Common + "MapIMDet.txt", "<item drive=\"W\" unc=\"\\\\other\\docs\" username=\"bob\" password=\"x\"/>\r\n" + ann, Encoding.Unicode);
+            File.WriteAllText(Common + "MapIMDet.txt", "<item drive=\"W\" unc=\"\\\\other\\docs\" username=\"R&amp;D\" password=\"x\"/>\r\n" + ann, Encoding.Unicode);
             TcpListener service = new TcpListener(IPAddress.Loopback, int.Parse(ResourceDictionary.Resources.GetResource("ServiceTCPPort")));
             service.Start();
             try
@@ -39,11 +39,12 @@ namespace Tests
                 Assert.Equal(DialogResult.OK, ShowDialog(form));
                 Assert.Equal(@"\\srv\share", form.UNCPath);
                 string[] lines = File.ReadAllLines(Common + "MapIMDet.txt");
-                Assert.Equal(new[] { ann, "<item drive=\"W\" unc=\"\\\\other\\docs\" username=\"bob\" password=\"x\" currentuse=\"0\"/>" }, lines);
+                Assert.Equal(new[] { ann, "<item drive=\"W\" unc=\"\\\\other\\docs\" username=\"R&#38;D\" password=\"x\" currentuse=\"0\"/>" }, lines);
             }
             finally
             {
                 service.Stop();
+                Util.DeleteFileEx(Common + "MapIMDet.txt");
             }
         }
 

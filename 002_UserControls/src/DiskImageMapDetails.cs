@@ -558,11 +558,12 @@ namespace UserControls
                         // check the UNC host is not same
                        if (sOldUNCPath != uncpath)
                         {
-                            // Old entries are rewritten with currentuse="0". Their passwords are
-                            // copied exactly as stored.
+                            // Old entries are rewritten with currentuse="0", their unc and user name
+                            // escaped again (GetAttribute unescapes them). Their passwords are copied
+                            // exactly as stored.
                             string oldLine = @"<item" + " " + "drive=" + "\"" + xmlreader.GetAttribute( "drive" ).Trim() +
-                     "\"" + " " + "unc=" + "\"" + xmlreader.GetAttribute( "unc" ).Trim() + "\"" + " " + "username=" +
-                     "\"" + xmlreader.GetAttribute( "username" ).Trim() + "\""+ " " + "password=" + "\"" + xmlreader.GetAttribute( "password" ).Trim() +"\""+ " " + "currentuse=" +
+                     "\"" + " " + "unc=" + "\"" + Util.xmlCharConversion( xmlreader.GetAttribute( "unc" ).Trim(), false ) + "\"" + " " + "username=" +
+                     "\"" + Util.xmlCharConversion( xmlreader.GetAttribute( "username" ).Trim(), false ) + "\""+ " " + "password=" + "\"" + xmlreader.GetAttribute( "password" ).Trim() +"\""+ " " + "currentuse=" +
                      "\"" + "0" + "\""+ "/>";
                             strMapData = strMapData + Environment.NewLine + oldLine;
                         }

@@ -18,9 +18,8 @@ namespace IDComponent.Utility
     public partial class Util
     {
         /// <summary>
-        /// The drives mapped on this machine (HKEY_CURRENT_USER\Network\letter with RemotePath and UserName,
-        /// the key LetterToUNCPath reads), each with the credentials the product saved for its share
-        /// (ReadMapInformation), else the user name of the mapping.
+        /// The drives mapped on this machine (HKEY_CURRENT_USER\Network\letter with RemotePath, the key
+        /// LetterToUNCPath reads), each with the credentials the product saved for its share (ReadMapInformation).
         /// </summary>
         public List<MapDetails> GetMapDriveDetails()
         {
@@ -39,7 +38,7 @@ namespace IDComponent.Utility
                             {
                                 LocalPath = letter.ToUpper() + ":",
                                 RemotePath = remotePath,
-                                UserName = string.IsNullOrEmpty(saved.UserName) ? Convert.ToString(drive.GetValue("UserName")) : saved.UserName,
+                                UserName = saved.UserName,
                                 Password = saved.Password
                             });
                         }
