@@ -1070,16 +1070,15 @@ namespace UserControls
                 // final total.
                 if (!bck_wrkers.Any(wrkr => wrkr.IsBusy && !wrkr.CancellationPending))
                 {
-                    // The label shows the total as it stood before this pass;
-                    // CalculateBackupsetSize then recomputes it and reports the new value through
-                    // BackupSetSizeChanged.
+                    // CalculateBackupsetSize recomputes the total and reports it through
+                    // BackupSetSizeChanged; the label then shows it.
+                    CalculateBackupsetSize();
                     string s = Util.FormatSize(EstBackupSetSize);
                     lblBkpsetSizeValue.Text = s;
                     // A new list is bound rather than pathcollection itself, so the grid sees a
                     // different reference and rebinds, picking up sizes the worker wrote into the
                     // rows.
                     dataGridView1.DataSource = new List<FileDetails>(pathcollection);
-                    CalculateBackupsetSize();
                 }
 
             }

@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using IDComponent.MFTEnumeration;
+using IDComponent.Utility;
+using UserControls;
+using Xunit;
+
+namespace Tests
+{
+    public class CustomDataGridTests
+    {
+        private readonly string user = "grid" + Path.GetRandomFileName().Replace(".", "");
+        private readonly List<string> sizes = new List<string>();
+
+        /// <summary>Sets the grid up on a shown form as a host does, and waits for its first total.</summary>
+        private CustomDataGrid Grid(Form form, string set, params string[] items)
+        {
+            CustomDataGrid grid = new CustomDataGrid { Dock = DockStyle.Fill };
+            form.Controls.Add(grid);
+            form.Show();
+            grid.BACKUPSET_NAME = set;
+            grid.UserName = user;
+            grid.SelectedBackupSetType = BackupSetType.LocalBackupSet;
+            grid.IsBkpSizeVisible = true;
+            grid.BackupSetSizeChanged += (s, e) => sizes.Add(e.Size);
+            grid.Items = new ExtendedList<string>(items.ToList());
+            grid.AddContextMenu(true);
+            if (items.Length > 0)
+                WaitForTotal();
+            return grid;
+        }
+
+        private void WaitForTotal()
+        {
+            sizes.Clear();
+            Ui.PumpUntil(() => sizes.Any(s => s != "Calculating..."));
+        }
+
+        private static void Select(CustomDataGrid grid, string path)
+        {
+            grid.DataGridView.ClearSelection();
+            grid.DataGridView.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells["Path"].Value == path).Selected = true;
+        }
+
+        private static void Menu(CustomDataGrid grid, string item)
+        {
+            Ui.Field<ToolStripMenuItem>(grid, item).PerformClick();
+        }
+
+        /// <summary>A folder (5,000 + 3,000 bytes in a subfolder) and a file of 1,234 bytes.</summary>
+        private static string[] FolderAndFile()
+        {
+            string temp = IsoIntegratorFormTests.TempFolder();
+            Directory.CreateDirectory(Path.Combine(temp, "dir", "sub"));
+            File.WriteAllBytes(Path.Combine(temp, "dir", "a.bin"), new byte[5000]);
+            File.WriteAllBytes(Path.Combine(temp, "dir", "sub", "b.bin"), new byte[3000]);
+            File.WriteAllBytes(Path.Combine(temp, "file.txt"), new byte[1234]);
+            return new[] { temp + "/dir\\", Path.Combine(temp, "file.txt") };
+        }
+
+        [Fact]
+        public void FolderAndFileShowTheirSizesAndTheTotal()
+        {
+            string[] items = FolderAndFile();
+            using (Form form = new Form())
+            {
+                CustomDataGrid grid = Grid(form, "Set1", items);
+                Assert.Equal(Util.FormatSize(8000), grid.PathCollection.Single(fd => fd.Path == items[0]).Size);
+                Assert.Equal(Util.FormatSize(1234), grid.PathCollection.Single(fd => fd.Path == items[1]).Size);
+                Assert.Equal(Util.FormatSize(9234), sizes.Last());
+                Assert.Equal(Util.FormatSize(9234), Ui.Field<Label>(grid, "lblBkpsetSizeValue").Text);
+            }
+        }
+
+        [Fact]
+        public void RemovingAnItemReportsRemoveAndLowersTheTotal()
+        {
+            string[] items = FolderAndFile();
+            using (Form form = new Form())
+            {
+                CustomDataGrid grid = Grid(form, "Set1", items);
+                BackupSetGridChangedEventArgs change = null;
+                grid.BackupSetGridChanged += (s, e) => change = e;
+                Select(grid, items[1]);
+                sizes.Clear();
+                Ui.NextMessage(() => Menu(grid, "mnu_RstsetSelItemsDelete"), "Yes");
+                Ui.PumpUntil(() => sizes.Any(s => s != "Calculating..."));
+                Assert.Equal(BackupSetChangeType.Remove, change.GridChangeType);
+                Assert.Equal(new[] { items[1] }, change.ModifiedItems);
+                Assert.Equal(new[] { items[0] }, grid.Items);
+                Assert.Equal(Util.FormatSize(8000), sizes.Last());
+            }
+        }
+
+        [Fact]
+        public void RefreshItemsShowsCountsAndMarksMissingItems()
+        {
+            string[] items = { FolderAndFile()[0], "/tmp/gone" + user + ".txt" };
+            string folder = Util.GetLocalPath() + "IBCOMMON\\" + user + "\\";
+            try
+            {
+                new Util(Util.GetLocalPath(), "").AddToBackupSet(items.ToList(), "Set1", user, true);
+                using (Form form = new Form())
+                {
+                    CustomDataGrid grid = Grid(form, "Set1", items);
+                    grid.RefreshItems(this, new UpdateStatsToMainUIEventArgs(user, "Set1"));
+                    Assert.Equal("2", grid.PathCollection.Single(fd => fd.Path == items[0]).Date);
+                    Assert.Equal(Util.FormatSize(8000), grid.PathCollection.Single(fd => fd.Path == items[0]).Size);
+                    Assert.Equal("File Missing", grid.PathCollection.Single(fd => fd.Path == items[1]).Date);
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void CopyThenPasteIntoAnotherSetWritesThatSet()
+        {
+            string[] items = FolderAndFile();
+            string folder = Util.GetLocalPath() + "IBCOMMON\\" + user + "\\";
+            try
+            {
+                using (Form form1 = new Form(), form2 = new Form())
+                {
+                    CustomDataGrid grid1 = Grid(form1, "Set1", items);
+                    Select(grid1, items[1]);
+                    Menu(grid1, "MnuCopy");
+                    CustomDataGrid grid2 = Grid(form2, "Set2");
+                    Menu(grid2, "MnuPaste");
+                    WaitForTotal();
+                    Assert.Equal(new[] { items[1] }, grid2.Items);
+                    Assert.Equal(Util.FormatSize(1234), sizes.Last());
+                    XElement set = XDocument.Load(folder + "BackupSet.xml").Root.Elements("BackupSet").Single();
+                    Assert.Equal("Set2", (string)set.Attribute("name"));
+                    Assert.Equal(new[] { items[1] }, set.Elements("Item").Select(e => e.Value));
+                }
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+    }
+}
