@@ -2310,6 +2310,7 @@ namespace IDComponent.Utility
             {
                 if (sFolderPath != "" && !sFolderPath.EndsWith(@"\"))
                     sFolderPath += @"\";
+                Directory.CreateDirectory(sFolderPath);
                 srcFile = new System.IO.StreamWriter(sFolderPath + sFilePath, true, EncMode);
                 // write to file
                 if (srcFile != null)

@@ -14,6 +14,9 @@ namespace System.Management.Automation
             {
                 ["Out-String"] = (p, input) => new[] { new PSObject(string.Join(Environment.NewLine, input)) },
                 ["Set-ExecutionPolicy"] = (p, input) => new PSObject[0],
+                ["Resolve-DnsName"] = (p, input) => Net.Dns.GetHostAddresses(Convert.ToString(p["Name"] ?? p[null]) is string name && name != ""
+                    ? name : throw new ArgumentException("Cannot validate argument on parameter 'Name'. The argument is null or empty."))
+                    .Select(a => new PSObject(a.ToString(), new Dictionary<string, object> { ["IPAddress"] = a.ToString() })).ToList(),
             };
 
         internal static Collection<PSObject> Run(IEnumerable<Command> commands)
