@@ -12,13 +12,6 @@ namespace Tests
 {
     public class DriverInjectionTests
     {
-        static DriverInjectionTests()
-        {
-            // The program starts cmd.exe and CMD.EXE: the stand-ins that stubs/Cmd builds into stubs/bin.
-            string stubs = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/bin"));
-            Environment.SetEnvironmentVariable("PATH", stubs + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
-        }
-
         private static string Wimlib(string args)
         {
             Process process = Process.Start(new ProcessStartInfo("wimlib-imagex", args) { UseShellExecute = false, RedirectStandardOutput = true });

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -15,6 +16,14 @@ namespace Tests
     /// </summary>
     public static class Ui
     {
+        /// <summary>The stand-ins of the Windows programs the code starts (cmd.exe, net.exe, ping.exe...), built into stubs/bin.</summary>
+        public static readonly string StubsBin = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/bin"));
+
+        static Ui()
+        {
+            Environment.SetEnvironmentVariable("PATH", StubsBin + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+        }
+
         /// <summary>Runs answer on the first open form of type T, from inside the message loop.</summary>
         public static void WhenShown<T>(Action<T> answer) where T : Form
         {

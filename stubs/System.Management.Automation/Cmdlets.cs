@@ -22,6 +22,9 @@ namespace System.Management.Automation
                 ["Mount-WindowsImage"] = WindowsImages.Mount,
                 ["Add-WindowsDriver"] = WindowsImages.AddDriver,
                 ["Dismount-WindowsImage"] = WindowsImages.Dismount,
+                ["Resolve-DnsName"] = (p, input) => Net.Dns.GetHostAddresses(Convert.ToString(p["Name"] ?? p[null]) is string name && name != ""
+                    ? name : throw new ArgumentException("Cannot validate argument on parameter 'Name'. The argument is null or empty."))
+                    .Select(a => new PSObject(a.ToString(), new Dictionary<string, object> { ["IPAddress"] = a.ToString() })).ToList(),
             };
 
         internal static Collection<PSObject> Run(IEnumerable<Command> commands)
