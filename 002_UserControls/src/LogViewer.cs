@@ -56,8 +56,11 @@ namespace UserControls
             try
             {
                 listViewLogs.m_ListViewControl.SelectedIndexChanged += new EventHandler(listViewLogs_SelectedIndexChanged);
+                listViewLogs.m_ListViewControl.MouseMove += new MouseEventHandler(m_ListViewControl_MouseMove);
                 listViewLogs.m_ListViewControl.CheckBoxes = false;
                 listViewLogs.m_ListViewControl.FullRowSelect = true;
+                // The tabs take the focus when a row is shown, so the row stays marked without it.
+                listViewLogs.m_ListViewControl.HideSelection = false;
                 listViewLogs.PropagateItemDrawEvent = true;
 
                 Image imgOpen = Properties.Resources.Remove_new;
@@ -177,9 +180,8 @@ namespace UserControls
 
         public void LoadLogs(int days)
         {
-            // AppPath and ExePath are recomputed on every load, which overwrites any value set
-            // through the properties.
-            InitializePath();
+            // AppPath and ExePath fall back to the product's folders when the host set none.
+            if (string.IsNullOrEmpty(AppPath)) InitializePath();
             IDComponent.Utility.Util util = new IDComponent.Utility.Util(AppPath, ExePath);
             try
             {
@@ -344,7 +346,7 @@ namespace UserControls
                                     tcLogs_LV.TabPages.Add(tpSummary_LV);
                                 }
                                 AddLinksToSummary(summarySection);
-                                rtbSummary.Text = summarySection;
+                                if (rtbSummary.TextLength == 0) rtbSummary.Text = summarySection;
                             }
 
                             if (File.Exists(logFilePath))
@@ -799,7 +801,7 @@ namespace UserControls
                         {
                             // Start and end are both the file's timestamp, so the imported entry
                             // has zero duration.
-                            utility.WriteToXMLFile(xmlTimeStamp, xmlTimeStamp, string.Empty, xmlTime, -2, 0, 0, 0, 0, operationType, "string", false);
+                            utility.WriteToXMLFile(xmlTimeStamp, xmlTimeStamp, this.AppPath + "IBCOMMON\\Session\\OldLogFiles\\" + xmlFile.Name, xmlTime, -2, 0, 0, 0, 0, operationType, "string", false);
                             File.Move(xmlFile.FullName, (this.AppPath + "IBCOMMON\\Session\\OldLogFiles\\" + xmlFile.Name));
                         }
                     }
