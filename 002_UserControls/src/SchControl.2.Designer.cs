@@ -40,7 +40,7 @@ namespace UserControls
             this.DTPMonthly = new System.Windows.Forms.DateTimePicker();
             this.MainHeader = new System.Windows.Forms.Panel();
             this.panelSch6 = new UserControls.BufferedFlowLayoutPanel();
-            this.listview_SchControl = new TAppBufferLayoutView.ListViewControl();
+            this.listview_SchControl = new UserControls.ListViewControl();
             this.pnl_SchOperations_schctrl = new UserControls.BufferedFlowLayoutPanel();
             this.lbl_SchRefresh_schctrl = new System.Windows.Forms.Label();
             this.lbl_SchDelete_schctrl = new System.Windows.Forms.Label();
@@ -1550,7 +1550,7 @@ namespace UserControls
         private System.Windows.Forms.Button keypressBtn;
         private System.Windows.Forms.Button dummyKeypressBtn;
         private BufferedFlowLayoutPanel panelSch6;
-        private TAppBufferLayoutView.ListViewControl listview_SchControl;
+        private UserControls.ListViewControl listview_SchControl;
         private BufferedFlowLayoutPanel pnl_SchOperations_schctrl;
         private System.Windows.Forms.Label lbl_SchRefresh_schctrl;
         private System.Windows.Forms.Label lbl_SchDelete_schctrl;

@@ -4,9 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using UserControls.CustomControl;
 using UserControls.Utility;
-using UserControls.Validator;
 
 using IDComponent.Utility;
 

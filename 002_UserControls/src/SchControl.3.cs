@@ -2,7 +2,6 @@
 using System.Windows.Forms;
 using System.Timers;
 using IDComponent.Utility;
-using TreeViewControl;
 #endregion
 
 namespace UserControls

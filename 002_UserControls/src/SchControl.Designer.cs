@@ -1,4 +1,3 @@
-using BUUserControls.Listview;
 using System;
 using System.Linq;
 using System.Windows.Forms;
@@ -9,19 +8,6 @@ namespace UserControls
 {
     partial class SchControl
     {
-        /// <summary> 
-        /// Clean up any resources being used.
-        /// </summary>
-        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-
         /// <summary> 
         /// Method to save data whenever Ok is clicked
         /// </summary>
@@ -74,7 +60,7 @@ namespace UserControls
             m_util.WriteUserProfile(m_GlobalOp.sAppPath + @"\" + IBCOMMON + @"\", IBWINIDRIVEINI, ELMERAIDRIVE, "CUTOFFTIME", chkCutoffTime_schctrl.Checked ? CutoffTime.ToLongTimeString() : "0");
             m_util.WriteUserProfile(m_GlobalOp.sAppPath + @"\" + IBCOMMON + @"\", IBWINIDRIVEINI, ELMERAIDRIVE, "MISSEDBACKUP", chkMissedBackup_schctrl.Checked ? "1" : "0");
             m_util.WriteUserProfile(m_GlobalOp.sAppPath + @"\" + IBCOMMON + @"\", IBWINIDRIVEINI, ELMERAIDRIVE, "desktopnotify", chkdesktop_schctrl.Checked ? "1" : "0");
-            bsettingschanged = false;
+            bSettingsChanged = false;
         }
 
         private void flowPnlDays_EnabledChanged(object sender, EventArgs e)
@@ -669,12 +655,6 @@ namespace UserControls
             catch
             {
             }
-        }
-
-        public enum timeFormat
-        {
-            h12,
-            h24
         }
 
         private void upButton_Enter(object sender, EventArgs e)

@@ -117,7 +117,7 @@ namespace UserControls
                     }
                     if (chkImmediate_schctrl.Checked)
                     {
-                        schstruct.Nexttransfer = System.DateTime.Now.ToString();
+                        schstruct.Nexttransfer = System.DateTime.Now.ToString("MM-dd-yyyy H:mm:ss", CultureInfo.InvariantCulture);
                         schstruct.ScheduledForDay = "Immediate";
                     }
                     else
