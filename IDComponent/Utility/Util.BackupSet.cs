@@ -115,7 +115,7 @@ namespace IDComponent.Utility
         /// </summary>
         public List<string> AddToBackupSet(List<string> paths, string backupSetName, string userName, bool bSave)
         {
-            string folder = APPDATA_PATH + IBCOMMON + "\\" + userName + "\\";
+            string folder = GetUserFolder(userName);
             XDocument doc = File.Exists(folder + BKPSETXML) ? XDocument.Load(folder + BKPSETXML) : new XDocument(new XElement("BackupSets"));
             XElement set = doc.Root.Elements("BackupSet").FirstOrDefault(e => (string)e.Attribute("name") == backupSetName);
             if (set == null)

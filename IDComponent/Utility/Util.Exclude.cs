@@ -13,11 +13,6 @@ namespace IDComponent.Utility
     {
         public static readonly string EXCLUDELIST = ResourceDictionary.Resources.GetResource("ExcludeListFileName");
 
-        internal string GetUserFolder()
-        {
-            return APPDATA_PATH + IBCOMMON + "\\" + CurrentUser(APPDATA_PATH) + "\\";
-        }
-
         /// <summary>
         /// Adds the file or folder item to the user's exclude list, once.
         /// </summary>

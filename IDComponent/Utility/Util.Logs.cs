@@ -42,7 +42,7 @@ namespace IDComponent.Utility
             try
             {
                 string message = string.Empty;
-                string folder = APPDATA_PATH + IBCOMMON + "\\" + CurrentUser(APPDATA_PATH) + "\\Session\\LOGXML\\";
+                string folder = GetUserFolder() + "Session\\LOGXML\\";
                 CreateDirStructure(folder);
                 new XElement("LOG", new XAttribute("OPERATION", operation), new XAttribute("START", start), new XAttribute("END", end),
                     new XAttribute("STATUS", status), new XAttribute("FILES", files), new XAttribute("LOGFILEPATH", logFilePath))

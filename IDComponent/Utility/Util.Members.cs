@@ -54,6 +54,14 @@ namespace IDComponent.Utility
             return user == string.Empty ? Environment.UserName : user;
         }
 
+        /// <summary>
+        /// The folder APPDATA_PATH IBCOMMON\user\ of a product account, by default the current one.
+        /// </summary>
+        internal string GetUserFolder(string userName = null)
+        {
+            return APPDATA_PATH + IBCOMMON + "\\" + (userName ?? CurrentUser(APPDATA_PATH)) + "\\";
+        }
+
         public static string GetCurrentProfilename()
         {
             return Environment.UserName;
@@ -137,7 +145,7 @@ namespace IDComponent.Utility
         /// </summary>
         public void WriteUserServerProfile(string key, string value, string userName)
         {
-            WriteUserProfile(APPDATA_PATH + "\\" + IBCOMMON + "\\" + userName + "\\", IBWINSERVERINI, ELMERAIDRIVE, key, value);
+            WriteUserProfile(GetUserFolder(userName), IBWINSERVERINI, ELMERAIDRIVE, key, value);
         }
 
         public static string GetMsg(string format, string arg)

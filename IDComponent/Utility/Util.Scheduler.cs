@@ -48,7 +48,7 @@ namespace IDComponent.Utility
         private string ReadUserServerProfile(string key, string userName)
         {
             string value = string.Empty;
-            ReadUserProfile(APPDATA_PATH + "\\" + IBCOMMON + "\\" + userName + "\\", IBWINSERVERINI, ELMERAIDRIVE, key, ref value);
+            ReadUserProfile(GetUserFolder(userName), IBWINSERVERINI, ELMERAIDRIVE, key, ref value);
             return value;
         }
     }
