@@ -77,6 +77,28 @@ namespace Tests
         }
 
         [Fact]
+        public void DroppedFilesAreAddedAndReportedAsAdd()
+        {
+            string dir = IsoIntegratorFormTests.TempFolder();
+            string[] dropped = { dir + "\\note.txt", dir + "\\extra.log" };
+            File.WriteAllText(Path.Combine(dir, "note.txt"), "n");
+            File.WriteAllText(Path.Combine(dir, "extra.log"), "e");
+            File.WriteAllText(Path.Combine(dir, "kept.txt"), "k"); // not dropped, so the folder is not taken whole
+            using (Form form = new Form())
+            {
+                CustomDataGrid grid = Grid(form, "Set1");
+                BackupSetGridChangedEventArgs change = null;
+                grid.BackupSetGridChanged += (s, e) => change = e;
+                DataObject data = new DataObject(DataFormats.FileDrop, dropped);
+                Ui.Invoke(grid.DataGridView, "OnDragDrop", new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                Assert.Equal(BackupSetChangeType.Add, change.GridChangeType);
+                Assert.Equal(dropped, change.ModifiedItems);
+                Assert.Equal(dropped, grid.Items);
+                WaitForTotal();
+            }
+        }
+
+        [Fact]
         public void RemovingAnItemReportsRemoveAndLowersTheTotal()
         {
             string[] items = FolderAndFile();

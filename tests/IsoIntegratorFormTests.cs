@@ -57,6 +57,33 @@ namespace Tests
         }
 
         [Fact]
+        public void OkTakesTheItemSelectedInTheList()
+        {
+            string dir = TempFolder();
+            Directory.CreateDirectory(Path.Combine(dir, "drivers"));
+            foreach (string file in new[] { "BriveDor360WinRE.iso", "a.inf", Path.Combine("drivers", "a.inf") })
+                File.WriteAllText(Path.Combine(dir, file), "");
+            using (IsoIntegratorForm form = new IsoIntegratorForm())
+            {
+                form.Show();
+                foreach (string name in new[] { "BriveDor360WinRE.iso", "drivers" })
+                {
+                    Ui.WhenShown<LocalFolderBrowseDialog>(d =>
+                    {
+                        Ui.Invoke(d, "ListFolder", dir);
+                        d.Controls.OfType<ListBox>().First().SelectedItem = name;
+                        d.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                        if (d.DialogResult != DialogResult.OK)
+                            d.Close();
+                    });
+                    Ui.Field<Button>(form, name == "drivers" ? "btnBrowseDriverDir" : "btnBrowseIsoFile").PerformClick();
+                }
+                Assert.Equal(Path.Combine(dir, "BriveDor360WinRE.iso"), Ui.Field<TextBox>(form, "isotxtbox").Text);
+                Assert.Equal(Path.Combine(dir, "drivers"), Ui.Field<TextBox>(form, "driverstxtbox").Text);
+            }
+        }
+
+        [Fact]
         public void MessageBoxReturnsTheButtonPressed()
         {
             DialogResult result = DialogResult.None;

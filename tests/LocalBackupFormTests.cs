@@ -30,17 +30,24 @@ namespace Tests
         }
 
         [Fact]
-        public void TwoTickedItemsComeBackAfterOk()
+        public void OneTickEnablesOkAndTickedItemsComeBackAfterOk()
         {
             string drive = IsoIntegratorFormTests.TempFolder();
+            List<bool> enabled = new List<bool>();
             LocalBackupForm form = Open(drive, new ExtendedList<string>(), (f, tree, root) =>
             {
+                CustomButton ok = Ui.Field<CustomButton>(f, "btnOk");
+                root.Nodes[0].Checked = true;
+                enabled.Add(ok.Enabled);
+                root.Nodes[0].Checked = false;
+                enabled.Add(ok.Enabled);
                 root.Nodes[0].Checked = true;
                 root.Nodes[2].Checked = true;
-                Ui.Field<CustomButton>(f, "btnOk").PerformClick();
+                ok.PerformClick();
             });
+            Assert.Equal(new[] { true, false }, enabled);
             Assert.Equal(DialogResult.OK, form.DialogResult);
-            Assert.Equal(new[] { Path.Combine(drive, "Docs"), Path.Combine(drive, "b.txt") }, form.SelectedFiles);
+            Assert.Equal(new[] { Path.Combine(drive, "Docs") + "\\", Path.Combine(drive, "b.txt") }, form.SelectedFiles);
         }
 
         [Fact]

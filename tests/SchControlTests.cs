@@ -97,6 +97,29 @@ namespace Tests
             Assert.Null(SchData(app));
         }
 
+        [Fact]
+        public void SetWithNoScheduleShowsAndSavesTheDefaults()
+        {
+            string app = IsoIntegratorFormTests.TempFolder() + "\\";
+            Directory.CreateDirectory(Path.Combine(app, "IBCOMMON"));
+            File.WriteAllText(Path.Combine(app, "IBCOMMON", "SchData.xml"),
+                "<item recno=\"1\" bksetname=\"Documents\" nxttrftime=\"01-05-2030 7:46:00\" mailnoti=\"3\" email=\"a@b.com\" uname=\"alice\" freq=\"246\" cutoff=\"9:00:00 PM\"/>", Encoding.Unicode);
+            using (Form form = new Form())
+            {
+                SchControl sch = Show(form, app, false);
+                Assert.True(Ui.Field<CheckBox>(sch, "ChkEmailNotification_schctrl").Checked);
+                sch.AddBackupsetToSchCmbbox("Photos");
+                Assert.Equal(7, Ui.Field<Control>(sch, "Panel_DaysCheckBox").Controls.OfType<CheckBox>().Count(day => day.Checked));
+                Assert.Equal(new TimeSpan(10, 10, 0), sch.GetTime().TimeOfDay);
+                Assert.False(Ui.Field<CheckBox>(sch, "chkCutoffTime_schctrl").Checked);
+                Assert.False(Ui.Field<CheckBox>(sch, "ChkEmailNotification_schctrl").Checked);
+                Ui.Field<CustomButton>(sch, "cstbtnSaveChanges").PerformClick();
+            }
+            string photos = SchData(app).Split('\n').Single(line => line.Contains("Photos"));
+            Assert.Contains("freq=\"1234567\" cutoff=\"\"", photos);
+            Assert.Contains("mailnoti=\"0\" email=\"\"", photos);
+        }
+
         [Theory]
         [InlineData("en-US", 12, "01")]
         [InlineData("de-DE", 23, "00")]

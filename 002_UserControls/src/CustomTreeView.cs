@@ -8,8 +8,8 @@ namespace UserControls
 {
     /// <summary>
     /// Tree of the drives in DrivesInfo and their folders and files, listed on an expand thread when a
-    /// node is first expanded. The ticked nodes are the paths in Items, and the other way round; the
-    /// context menu of a file or folder excludes it from backup (AddOrRemoveExcludeItem).
+    /// node is first expanded. The ticked nodes are the paths in Items (a folder's with a trailing backslash),
+    /// and the other way round; the context menu of a file or folder excludes it from backup (AddOrRemoveExcludeItem).
     /// </summary>
     public class CustomTreeView : TreeView
     {
@@ -83,7 +83,7 @@ namespace UserControls
             settingChecks = true;
             foreach (TreeNode node in nodes)
             {
-                bool tick = node.Name != string.Empty && (node.Name == adding || items.Contains(node.Name));
+                bool tick = node.Name != string.Empty && (ItemOf(node) == adding || items.Contains(ItemOf(node)));
                 if (node.Checked != tick)
                     node.Checked = tick;
                 SetChecks(node.Nodes, adding);
@@ -96,10 +96,20 @@ namespace UserControls
             base.OnAfterCheck(e);
             if (settingChecks || e.Node.Name == string.Empty)
                 return;
-            if (e.Node.Checked && !items.Contains(e.Node.Name))
-                items.Add(e.Node.Name);
+            string item = ItemOf(e.Node);
+            // AddRange raises its event once the item is in, so the host counts it.
+            if (e.Node.Checked && !items.Contains(item))
+                items.AddRange(new List<string> { item });
             else if (!e.Node.Checked)
-                items.Remove(e.Node.Name);
+                items.Remove(item);
+        }
+
+        /// <summary>
+        /// The item of a ticked node: a folder or drive ends with a backslash, as a backup set stores folders.
+        /// </summary>
+        private static string ItemOf(TreeNode node)
+        {
+            return (string)node.Tag == "File" || node.Name.EndsWith("\\") ? node.Name : node.Name + "\\";
         }
 
         protected override void OnBeforeExpand(TreeViewCancelEventArgs e)

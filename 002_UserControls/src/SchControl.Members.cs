@@ -471,14 +471,19 @@ namespace UserControls
         }
 
         /// <summary>
-        /// Shows the schedule of the chosen set; a set with none gets a new record when it is saved.
+        /// Shows the schedule of the chosen set; a set with none shows the designer's (daily at 10:10, no
+        /// cut-off, no e-mail) and gets a new record when it is saved.
         /// </summary>
         private void cmbbox_Backupsetname_SelectedIndexChanged(object sender, EventArgs e)
         {
             _currentBkpSet = cmbbox_Backupsetname.Text;
             m_schstruct = new GlobalType.Scheduledval { BackupsetName = _currentBkpSet, username = m_GlobalOp.sUsername };
             ChangeScheduleType(_currentBkpSet == RESTORE_SET);
-            DisplaySelectedItem(m_GlobalOp.sUsername, _currentBkpSet);
+            if (!DisplaySelectedItem(m_GlobalOp.sUsername, _currentBkpSet))
+            {
+                m_NoSchFlag = false;
+                Sch_ShowSelectedRecord(new GlobalType.Scheduledval { Nexttransfer = DateTime.Today.AddHours(10).AddMinutes(10).ToString("MM-dd-yyyy H:mm:ss", CultureInfo.InvariantCulture), ScheduledForDay = "1234567", mailnoti = "0", CuttOffTime = string.Empty });
+            }
             CurrentUserName = m_GlobalOp.sUsername;
             CurrentBackupSetName_Lock = _currentBkpSet;
             UpdateSchedulerLockSettings();
