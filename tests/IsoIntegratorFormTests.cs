@@ -9,13 +9,24 @@ namespace Tests
 {
     public class IsoIntegratorFormTests
     {
-        /// <summary>Answers the next browse dialog by typing path into its path box and pressing OK.</summary>
-        internal static void Browse(string path)
+        /// <summary>
+        /// Answers the next browse dialog by typing path into its path box, or with selected: by listing the
+        /// folder path and selecting that item, then pressing OK; a dialog that stays open is closed.
+        /// </summary>
+        internal static void Browse(string path, string selected = null)
         {
             Ui.WhenShown<LocalFolderBrowseDialog>(d =>
             {
-                d.Controls.OfType<TextBox>().First().Text = path;
+                if (selected == null)
+                    d.Controls.OfType<TextBox>().First().Text = path;
+                else
+                {
+                    Ui.Invoke(d, "ListFolder", path);
+                    d.Controls.OfType<ListBox>().First().SelectedItem = selected;
+                }
                 d.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
+                if (d.DialogResult != DialogResult.OK)
+                    d.Close();
             });
         }
 
@@ -68,14 +79,7 @@ namespace Tests
                 form.Show();
                 foreach (string name in new[] { "BriveDor360WinRE.iso", "drivers" })
                 {
-                    Ui.WhenShown<LocalFolderBrowseDialog>(d =>
-                    {
-                        Ui.Invoke(d, "ListFolder", dir);
-                        d.Controls.OfType<ListBox>().First().SelectedItem = name;
-                        d.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick();
-                        if (d.DialogResult != DialogResult.OK)
-                            d.Close();
-                    });
+                    Browse(dir, name);
                     Ui.Field<Button>(form, name == "drivers" ? "btnBrowseDriverDir" : "btnBrowseIsoFile").PerformClick();
                 }
                 Assert.Equal(Path.Combine(dir, "BriveDor360WinRE.iso"), Ui.Field<TextBox>(form, "isotxtbox").Text);
