@@ -73,6 +73,7 @@ namespace Tests
             string app = IsoIntegratorFormTests.TempFolder();
             OldLog(app, "Backup", DateTime.Now.AddDays(-3), "Backup finished.");
             OldLog(app, "Restore", DateTime.Now.AddDays(-20), "Restore finished.");
+            OldLog(app, "Backup", DateTime.Now.AddDays(-200), "Backup finished.");
             using (ViewLogs form = Open(app))
             {
                 ListView list = List(form);
@@ -81,6 +82,8 @@ namespace Tests
                 Assert.Equal(new[] { "Backup", "Restore" }, list.Items.Cast<ListViewItem>().Select(item => item.Text));
                 Ui.Field<ComboBox>(form, "FilterLogFiles_LV").SelectedIndex = 1;
                 Assert.Equal("Backup", list.Items.Cast<ListViewItem>().Single().Text);
+                Ui.Field<ComboBox>(form, "FilterLogFiles_LV").SelectedIndex = 3;
+                Assert.Equal(new[] { "Backup", "Restore", "Backup" }, list.Items.Cast<ListViewItem>().Select(item => item.Text));
             }
         }
     }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Threading;
+using System.Xml.Linq;
 using System.Windows.Forms;
 using UserControls;
 using Xunit;
@@ -118,6 +119,53 @@ namespace Tests
             string photos = SchData(app).Split('\n').Single(line => line.Contains("Photos"));
             Assert.Contains("freq=\"1234567\" cutoff=\"\"", photos);
             Assert.Contains("mailnoti=\"0\" email=\"\"", photos);
+        }
+
+        [Fact]
+        public void SetNameWithAnAmpersandIsSavedAsXmlAndShownAgain()
+        {
+            string app = IsoIntegratorFormTests.TempFolder() + "\\";
+            using (Form form = new Form())
+            {
+                SchControl sch = Show(form, app, false);
+                sch.AddBackupsetToSchCmbbox("Tom & Jerry");
+                Click(sch, "chkDaily_schctrl");
+                Click(sch, "ChkBox_Monday_schctrl");
+                Ui.Field<CustomButton>(sch, "cstbtnSaveChanges").PerformClick();
+            }
+            string line = SchData(app).Split('\n').Single(item => item.Contains("Jerry")).Trim();
+            Assert.Equal("Tom & Jerry", XElement.Parse(line).Attribute("bksetname").Value);
+            using (Form form = new Form())
+            {
+                SchControl sch = Show(form, app, false);
+                sch.AddBackupsetToSchCmbbox("Tom & Jerry");
+                Assert.True(Ui.Field<CheckBox>(sch, "ChkBox_Monday_schctrl").Checked);
+                Assert.False(Ui.Field<CheckBox>(sch, "ChkBox_Tuesday_schctrl").Checked);
+            }
+        }
+
+        [Theory]
+        [InlineData("en-US", "de-DE")]
+        [InlineData("de-DE", "en-US")]
+        public void AfternoonTimeIsKeptWhenTheTimeFormatChanges(string culture, string changedTo)
+        {
+            CultureInfo previous = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo(culture);
+            try
+            {
+                using (Form form = new Form())
+                {
+                    SchControl sch = Show(form, IsoIntegratorFormTests.TempFolder() + "\\", false);
+                    sch.SetTime(new DateTime(2020, 1, 1, 17, 30, 0));
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo(changedTo);
+                    sch.CheckTimeFormat();
+                    Assert.Equal(new TimeSpan(17, 30, 0), sch.GetTime().TimeOfDay);
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = previous;
+            }
         }
 
         [Theory]

@@ -186,6 +186,7 @@ namespace UserControls
             // This header band is painted after the outline, from x 2 to Width-3, down to 6 px
             // below the logo.
             bounds = new Rectangle(2, 0, this.Width - 3, PictureBox1.Bottom + 6);
+            drawPen.Dispose();
             drawPen = new Pen(Color.FromArgb(234, 241, 247));
             DrawRoundedRectangle(graphics, bounds, 1, drawPen, Color.FromArgb(234, 241, 247));       
             drawPen.Dispose();
@@ -248,8 +249,10 @@ namespace UserControls
                 gfxPath.AddArc(Bounds.X + Bounds.Width - CornerRadius, Bounds.Y + Bounds.Height - CornerRadius, CornerRadius, CornerRadius, 0, 90);
                 gfxPath.AddArc(Bounds.X, Bounds.Y + Bounds.Height - CornerRadius, CornerRadius, CornerRadius, 90, 90);
                 gfxPath.CloseAllFigures();
-                gfx.FillPath(new SolidBrush((FillColor)), gfxPath);
+                using (SolidBrush fillBrush = new SolidBrush(FillColor))
+                    gfx.FillPath(fillBrush, gfxPath);
                 gfx.DrawPath(DrawPen, gfxPath);
+                gfxPath.Dispose();
             }
             catch
             { }

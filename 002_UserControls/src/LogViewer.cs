@@ -713,6 +713,7 @@ namespace UserControls
                 {
                     tabFont.Dispose();
                     tabBackColor.Dispose();
+                    tabForeColor.Dispose();
                 }
                 else
                 {
@@ -731,6 +732,7 @@ namespace UserControls
                 closeArea.Size = new System.Drawing.Size((this.tcLogs_LV.Right - closeArea.Left), lastTabRect.Height + 2);
 
                 e.Graphics.FillRectangle(b, closeArea);
+                b.Dispose();
             }
             catch { }
         }

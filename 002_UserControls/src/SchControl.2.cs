@@ -294,9 +294,12 @@ namespace UserControls
 
         private void ChkBoxWeeks_CheckedChanged(object sender, EventArgs e)
         {
+            Font oldFont = (sender as CheckBox).Font;
             if ((sender as CheckBox).Checked)
                 (sender as CheckBox).Font = new Font(strFontName, 12F, FontStyle.Bold, GraphicsUnit.Pixel);
             else (sender as CheckBox).Font = new Font(strFontName, 12F, FontStyle.Regular, GraphicsUnit.Pixel);
+            if (!ReferenceEquals(oldFont, (sender as CheckBox).Font))
+                oldFont.Dispose();
         }
 
         private void SchPanelResize()
@@ -417,6 +420,7 @@ namespace UserControls
                             }
                             else
                             {
+                                bool bPrevState = m_LoadFlag;
                                 try
                                 {
                                     // An invalid e-mail cancels the switch by reselecting the
@@ -430,14 +434,15 @@ namespace UserControls
                                     // m_LoadFlag is raised while filling and saving so the change
                                     // handlers it triggers do not update the list view, then
                                     // restored to its earlier value.
-                                    bool bPrevState = m_LoadFlag;
                                     m_LoadFlag = true;
                                     Sch_Filldata(ref m_schstruct);
                                     cstbtnSaveChanges_Click(null, null);
                                     m_LoadFlag = bPrevState;
                                 }
-                                catch (Exception)
+                                catch (Exception ex)
                                 {//if user want to discard the changes, no need to show any error
+                                    m_LoadFlag = bPrevState;
+                                    Write_Trace("Sch_list_lv_Click save: " + ex.Message);
                                 }
                             }
 
@@ -596,6 +601,7 @@ namespace UserControls
                     Pen pen = new Pen(Color.FromArgb(171, 180, 197));
                     Rectangle rect = new Rectangle(panelSch1.Location.X - 2, panelSch1.Location.Y - 2, panelSch5_schctrl.Width + 2, panelSch5_schctrl.Bottom + 2);
                     gcls.DrawRectangle(pen, 0, panelSch6.Bottom, flowLayoutPanel1.Width, flowLayoutPanel1.Height - bufferedFlowLayoutPanel1.Height + 5);
+                    pen.Dispose();
                 }
                 catch
                 {
@@ -741,8 +747,9 @@ namespace UserControls
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                Write_Trace("mnu_Delete_Click: " + ex.Message);
             }
         }
 

@@ -151,6 +151,7 @@ namespace UserControls
                 Pen penGray = new Pen(Color.FromArgb(143, 172, 187), 2);
 
                 gx.DrawRectangle(penGray, flowLayoutPanel1.Location.X, flowLayoutPanel1.Location.Y, flowLayoutPanel1.Width, flowLayoutPanel1.Height);
+                penGray.Dispose();
                 gx.Dispose();
             }
             catch
@@ -463,6 +464,7 @@ namespace UserControls
                 if (schTimer == null)
                 {
                     schTimer = new System.Timers.Timer(interval);
+                    schTimer.SynchronizingObject = upButton;
                     schTimer.Elapsed +=  new System.Timers.ElapsedEventHandler(SchTimerElapsed);
                 }
                 else
@@ -475,6 +477,8 @@ namespace UserControls
 
         private void SchTimerElapsed(object sender, ElapsedEventArgs e)
         {
+            if (!schTimer.Enabled)
+                return;
             isClick = false;
             upButton.Invoke(new MethodInvoker(() => mouseAction(mouseClick)));
             interval = (int)(interval * 0.9);
@@ -648,8 +652,8 @@ namespace UserControls
                 {
                     meridienLabel.Hide();
                 }
-                curTimeFormat = sysTimeFormat;
                 SetTime(GetTime());
+                curTimeFormat = sysTimeFormat;
                 ChangeHour(true, 0);
             }
             catch

@@ -145,7 +145,7 @@ namespace UserControls
                 m_schlist = new List<GlobalType.Scheduledval>();
                 foreach (Match item in Regex.Matches(data ?? string.Empty, "<item [^>]*/>"))
                 {
-                    Dictionary<string, string> attrs = Regex.Matches(item.Value, "(\\w+)=\"([^\"]*)\"").Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => m.Groups[2].Value);
+                    Dictionary<string, string> attrs = Regex.Matches(item.Value, "(\\w+)=\"([^\"]*)\"").Cast<Match>().ToDictionary(m => m.Groups[1].Value, m => System.Net.WebUtility.HtmlDecode(m.Groups[2].Value));
                     Func<string, string> attr = key => attrs.ContainsKey(key) ? attrs[key] : string.Empty;
                     m_schlist.Add(new GlobalType.Scheduledval
                     {

@@ -21,19 +21,19 @@ namespace UserControls
             {
                 strEntry = "<item "
                         + "recno=\"" + wizsch.recordno + "\" "
-                        + "bksetname=\"" + wizsch.BackupsetName + "\" "
+                        + "bksetname=\"" + System.Security.SecurityElement.Escape(wizsch.BackupsetName) + "\" "
                         + "nxttrftime=\"" + wizsch.Nexttransfer + "\" "
                         + "schtime=\"" + wizsch.Actualtransfer + "\" "
-                        + "dstpath=\"" + wizsch.destination + "\" "
+                        + "dstpath=\"" + System.Security.SecurityElement.Escape(wizsch.destination) + "\" "
                         + "encopt=\"" + wizsch.EncOption + "\" "
                         + "mirropt=\"" + wizsch.Mirroring + "\" "
                         + "mailnoti=\"" + wizsch.mailnoti + "\" "
-                        + "email=\"" + wizsch.Mailto + "\" "
-                        + "uname=\"" + wizsch.username + "\" "
+                        + "email=\"" + System.Security.SecurityElement.Escape(wizsch.Mailto) + "\" "
+                        + "uname=\"" + System.Security.SecurityElement.Escape(wizsch.username) + "\" "
                         + "freq=\"" + wizsch.ScheduledForDay + "\" "
                         + "cutoff=\"" + wizsch.CuttOffTime + "\" "
-                        + "ProfileUser=\"" + wizsch.ProfileUser + "\" "
-                        + "Drive=\"" + wizsch.Drive + "\"/>";
+                        + "ProfileUser=\"" + System.Security.SecurityElement.Escape(wizsch.ProfileUser) + "\" "
+                        + "Drive=\"" + System.Security.SecurityElement.Escape(wizsch.Drive) + "\"/>";
                 sOutBuffer = strEntry;
                 return true;
             }
@@ -226,7 +226,7 @@ namespace UserControls
             try
             {
                 if (m_schstruct.Nexttransfer == "") return;
-                WrtBuffer = m_schstruct.recordno + "\b\b" + m_schstruct.BackupsetName + "\b\b" + Convert.ToDateTime(m_schstruct.Nexttransfer).ToString("MM-dd-yyyy H:mm:ss") + "\b\b" + Convert.ToDateTime(m_schstruct.Actualtransfer).ToString("MM-dd-yyyy H:mm:ss") + "\b\b" + m_schstruct.destination + "\b\b" + m_schstruct.Frequency + "\b\b" + m_schstruct.Type + "" + m_schstruct.Mailto + "\b\b" + m_schstruct.Ccto + "\b\b" + m_schstruct.hostname + "\b\b" + m_schstruct.Attachlog + "\b\b" + m_schstruct.EncOption + "\b\b" + m_schstruct.Mirroring + "\b\b" + m_schstruct.mailnoti + "\b\b" + m_schstruct.Datesort + "\b\b" + m_GlobalOp.sUsername + "" + m_schstruct.deletefile + "\b\b" + m_schstruct.ScheduledForDay;
+                WrtBuffer = m_schstruct.recordno + "\b\b" + m_schstruct.BackupsetName + "\b\b" + Convert.ToDateTime(m_schstruct.Nexttransfer).ToString("MM-dd-yyyy H:mm:ss") + "\b\b" + Convert.ToDateTime(m_schstruct.Actualtransfer).ToString("MM-dd-yyyy H:mm:ss") + "\b\b" + m_schstruct.destination + "\b\b" + m_schstruct.Frequency + "\b\b" + m_schstruct.Type + "\b\b" + m_schstruct.Mailto + "\b\b" + m_schstruct.Ccto + "\b\b" + m_schstruct.hostname + "\b\b" + m_schstruct.Attachlog + "\b\b" + m_schstruct.EncOption + "\b\b" + m_schstruct.Mirroring + "\b\b" + m_schstruct.mailnoti + "\b\b" + m_schstruct.Datesort + "\b\b" + m_GlobalOp.sUsername + "\b\b" + m_schstruct.deletefile + "\b\b" + m_schstruct.ScheduledForDay;
                 objUtil.File_WriteAppend(m_GlobalOp.sAppPath + "\\" + IBCOMMON + "\\", PRV_SCH_DATA_FILE, WrtBuffer, false, false, 0, System.Text.Encoding.Unicode);
 
             }
@@ -369,7 +369,7 @@ namespace UserControls
                     {
                         optMonthly.CheckState = CheckState.Checked;
                         DTPMonthly.Enabled = true;
-                        DTPMonthly.Value = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.ParseExact(schdata.Nexttransfer, "MM-dd-yyyy H:mm:ss", System.Globalization.CultureInfo.InvariantCulture).Day);
+                        DTPMonthly.Value = new DateTime(DateTime.Now.Year, DateTime.Now.Month, Math.Min(DateTime.ParseExact(schdata.Nexttransfer, "MM-dd-yyyy H:mm:ss", System.Globalization.CultureInfo.InvariantCulture).Day, DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month)));
                         AddToBriveDorSchInitSettings("SCHEDULEDFORDAY", "Monthly");
                     }
                     else if (Data1.ToLowerInvariant().CompareTo("Hourly".ToLowerInvariant()) == 0)

@@ -118,9 +118,11 @@ namespace UserControls
                 gfxPath.AddArc(Bounds.X + Bounds.Width - CornerRadius, Bounds.Y + Bounds.Height - CornerRadius, CornerRadius, CornerRadius, 0, 90);
                 gfxPath.AddArc(Bounds.X, Bounds.Y + Bounds.Height - CornerRadius, CornerRadius, CornerRadius, 90, 90);
                 gfxPath.CloseAllFigures();
-                gfx.FillPath(new SolidBrush(FillColor), gfxPath);
+                using (SolidBrush fillBrush = new SolidBrush(FillColor))
+                    gfx.FillPath(fillBrush, gfxPath);
 
                 gfx.DrawPath(DrawPen, gfxPath);
+                gfxPath.Dispose();
             }
             catch (Exception exp)
             {
@@ -146,6 +148,7 @@ namespace UserControls
                 // Fills the header band above the log viewer, stopping 7 pixels short of it. With
                 // the viewer at Y = 61, the band is 54 pixels high.
                 Bounds = new Rectangle(0, 0, this.Width - 1, (this.logViewer.Location.Y - 7));
+                DrawPen.Dispose();
                 DrawPen = new Pen(Color.FromArgb(234, 241, 247));
 
                 DrawRoundedRectangle(gfx, Bounds, 1, DrawPen, Color.FromArgb(234, 241, 247));
@@ -258,7 +261,7 @@ namespace UserControls
 
         /// <summary>
         /// Maps the filter index to a day count for LoadLogs: 0 gives 7, 1 gives 14, 2 gives 31, 3
-        /// gives 90, and anything else, including -1, gives 7.
+        /// gives every day back to DateTime.MinValue, and anything else, including -1, gives 7.
         /// </summary>
         private void FilterLogFiles_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -279,7 +282,7 @@ namespace UserControls
                         noOfDays = 31;
                         break;
                     case 3:
-                        noOfDays = 90;
+                        noOfDays = (DateTime.Now.Date - DateTime.MinValue).Days;
                         break;
                     default:
                         noOfDays = 7;
