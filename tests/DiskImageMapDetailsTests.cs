@@ -23,7 +23,9 @@ namespace Tests
         {
             string ann = "<item drive=\"Y\" unc=\"\\\\srv\\share\" username=\"ann\" password=\"" + Util.EncryptPwd("s3cret") + "\"/>";
             Directory.CreateDirectory(Common);
-            File.WriteAllText(Common + "MapIMDet.txt", "<item drive=\"W\" unc=\"\\\\other\\docs\" username=\"R&amp;D\" password=\"x\"/>\r\n" + ann, Encoding.Unicode);
+            // Old entries: one whose stored password holds an escaped ampersand, one without user name and password.
+            File.WriteAllText(Common + "MapIMDet.txt", "<item drive=\"W\" unc=\"\\\\other\\docs\" username=\"R&amp;D\" password=\"x\"/>\r\n"
+                + "<item drive=\"V\" unc=\"\\\\third\\data\" username=\"val\" password=\"p&amp;q\"/>\r\n<item drive=\"U\" unc=\"\\\\fourth\\docs\"/>\r\n" + ann, Encoding.Unicode);
             TcpListener service = new TcpListener(IPAddress.Loopback, int.Parse(ResourceDictionary.Resources.GetResource("ServiceTCPPort")));
             service.Start();
             try
@@ -39,7 +41,8 @@ namespace Tests
                 Assert.Equal(DialogResult.OK, ShowDialog(form));
                 Assert.Equal(@"\\srv\share", form.UNCPath);
                 string[] lines = File.ReadAllLines(Common + "MapIMDet.txt");
-                Assert.Equal(new[] { ann, "<item drive=\"W\" unc=\"\\\\other\\docs\" username=\"R&#38;D\" password=\"x\" currentuse=\"0\"/>" }, lines);
+                Assert.Equal(new[] { ann, "<item drive=\"W\" unc=\"\\\\other\\docs\" username=\"R&#38;D\" password=\"x\" currentuse=\"0\"/>",
+                    "<item drive=\"V\" unc=\"\\\\third\\data\" username=\"val\" password=\"p&#38;q\" currentuse=\"0\"/>", "<item drive=\"U\" unc=\"\\\\fourth\\docs\"/>" }, lines);
             }
             finally
             {

@@ -77,17 +77,38 @@ namespace Tests
                 backup.Expand();
                 Assert.Equal(new[] { "daily" }, backup.Nodes.Cast<TreeNode>().Select(n => n.Text));
 
+                // A stored line of another server that lacks its user name and password.
+                File.AppendAllText(MapIMDet(), Environment.NewLine + "<item drive=\"*\" unc=\"\\\\old" + host + "\\x\"/>", Encoding.Unicode);
                 tree.SelectedNode = backup.Nodes[0];
                 Ui.Field<UserControls.CustomButton>(view, "btnSelect").PerformClick();
                 Assert.Equal(DialogResult.OK, view.DialogResult);
                 Assert.Equal(new DirectoryInfo("/" + host + "/backup/daily").FullName, view.SelectedFolder);
             }
-            XElement item = File.ReadAllLines(MapIMDet(), Encoding.Unicode).Select(XElement.Parse)
-                .Single(i => (string)i.Attribute("unc") == @"\\" + host + @"\backup\daily");
+            XElement[] items = File.ReadAllLines(MapIMDet(), Encoding.Unicode).Select(XElement.Parse).ToArray();
+            Assert.Contains(items, i => (string)i.Attribute("unc") == @"\\old" + host + @"\x");
+            XElement item = items.Single(i => (string)i.Attribute("unc") == @"\\" + host + @"\backup\daily");
             Assert.Equal("bob", (string)item.Attribute("username"));
             Assert.Equal(Util.EncryptPwd(Password), (string)item.Attribute("password"));
             Assert.NotEqual(Password, (string)item.Attribute("password"));
             Assert.Equal("1", (string)item.Attribute("currentuse"));
+        }
+
+        [Fact]
+        public void IpPathKnownOnlyFromTheSavedFileListsItsFolders()
+        {
+            Directory.CreateDirectory("/" + host + "/backup/daily/mon");
+            Directory.CreateDirectory(MapIMDet().Substring(0, MapIMDet().LastIndexOf('\\')));
+            File.AppendAllText(MapIMDet(), Environment.NewLine + "<item drive=\"\\\\\" unc=\"\\\\" + host + "\\backup\" username=\"bob\" password=\"" + Util.EncryptPwd(Password) + "\"/>", Encoding.Unicode);
+            using (NetworkView view = new NetworkView(false, true))
+            {
+                view.DrawNetworkTree(@"\\" + host + @"\backup");
+                view.Show();
+                TreeNode root = Ui.Field<TreeView>(view, "treeView1").Nodes[0];
+                root.Expand();
+                Assert.Equal(new[] { "daily" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                root.Nodes[0].Expand();
+                Assert.Equal(new[] { "mon" }, root.Nodes[0].Nodes.Cast<TreeNode>().Select(n => n.Text));
+            }
         }
 
         [Fact]

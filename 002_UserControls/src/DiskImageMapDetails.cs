@@ -52,7 +52,7 @@ namespace UserControls
             // The status file path below depends on this user name.
             objUtil.ReadUserProfile( objUtil.APPDATA_PATH + @"\" + IBCOMMON + @"\", IBWINIDRIVEINI, ELMERAIDRIVE, "UserName", ref sAppUserName );
             // The singleton holds a reference to this form until the handler is removed. That
-            // happens only on success or through the close button.
+            // happens on success, through the close button and when the form closes.
             TCPClientWrapper.Instance.MessageReceived += new MessageReceivedEventHandler( Instance_MessageReceived );
             InitializeComponent();
             //timer to monitor the NETUSE COMMAND invoked through AdvanceBackup
@@ -365,8 +365,12 @@ namespace UserControls
                 gfxPath.AddArc( Bounds.X, Bounds.Y + Bounds.Height - CornerRadius, CornerRadius, CornerRadius, 90, 90 );
                 gfxPath.CloseAllFigures();
 
-                gfx.FillPath( new SolidBrush( FillColor ), gfxPath );
+                using( SolidBrush fillBrush = new SolidBrush( FillColor ) )
+                {
+                    gfx.FillPath( fillBrush, gfxPath );
+                }
                 gfx.DrawPath( DrawPen, gfxPath );
+                gfxPath.Dispose();
             }
             catch( Exception ex )
             {
@@ -390,8 +394,10 @@ namespace UserControls
                 // Guards against a zero-sized client area.
                 if( newBounds.Width > 0 && newBounds.Height > 0 )
                 {
-                    SolidBrush backBrush = new SolidBrush( Color.FromArgb( 251, 253, 254 ) );
-                    e.Graphics.FillRectangle( backBrush, newBounds );
+                    using( SolidBrush backBrush = new SolidBrush( Color.FromArgb( 251, 253, 254 ) ) )
+                    {
+                        e.Graphics.FillRectangle( backBrush, newBounds );
+                    }
                 }
 
 
@@ -402,6 +408,7 @@ namespace UserControls
                 Pen borderPen_Main = new Pen( Color.FromArgb( 120, 150, 166 ) );
                 Graphics formGraphics = this.CreateGraphics();
                 DrawRoundedRectangle( gfx_Main, rect_Main, 1, borderPen_Main, Color.Transparent );
+                borderPen_Main.Dispose();
 
                 // After the inset this becomes a 2 px band at y 61, the separator under the
                 // header.
@@ -533,39 +540,47 @@ namespace UserControls
                     // rewritten file.
                     if( line.Contains( "drive" ) )
                     {
-                        XmlReader xmlreader = XmlReader.Create( new StringReader( line ) );
-                        xmlreader.Read();
-                        // Reduces a path to its host. For example, "\\srv\share\dir" becomes
-                        // "srv\share\dir", then "srv", then "\\srv". Old entries on the same host
-                        // (case-sensitive) are dropped, so the new entry replaces them.
-                        string uncpath = UNCPath.Substring(2);
-                        if (uncpath.Contains(@"\"))
+                        try
                         {
-                            uncpath = uncpath.Substring(0, uncpath.IndexOf(@"\"));
-                        }
-                        uncpath = @"\\" + uncpath;
-                        // Every kept line must carry drive, unc, username and password attributes.
-                        // A missing one returns null, and Trim then throws into the catch.
-                        string sOldUNCPath = xmlreader.GetAttribute("unc").Trim();
-                        sOldUNCPath = sOldUNCPath.Substring(2);
-                        if (sOldUNCPath.Contains(@"\"))
-                        {
-                            sOldUNCPath = sOldUNCPath.Substring(0, sOldUNCPath.IndexOf(@"\"));
-                        }
-                        sOldUNCPath = @"\\" + sOldUNCPath;
+                            XmlReader xmlreader = XmlReader.Create( new StringReader( line ) );
+                            xmlreader.Read();
+                            // Reduces a path to its host. For example, "\\srv\share\dir" becomes
+                            // "srv\share\dir", then "srv", then "\\srv". Old entries on the same host
+                            // (case-sensitive) are dropped, so the new entry replaces them.
+                            string uncpath = UNCPath.Substring(2);
+                            if (uncpath.Contains(@"\"))
+                            {
+                                uncpath = uncpath.Substring(0, uncpath.IndexOf(@"\"));
+                            }
+                            uncpath = @"\\" + uncpath;
+                            // A line missing its drive, unc, username or password attribute gets null,
+                            // and Trim then throws into the catch below, which keeps the line unchanged.
+                            string sOldUNCPath = xmlreader.GetAttribute("unc").Trim();
+                            sOldUNCPath = sOldUNCPath.Substring(2);
+                            if (sOldUNCPath.Contains(@"\"))
+                            {
+                                sOldUNCPath = sOldUNCPath.Substring(0, sOldUNCPath.IndexOf(@"\"));
+                            }
+                            sOldUNCPath = @"\\" + sOldUNCPath;
                         
                         
-                        // check the UNC host is not same
-                       if (sOldUNCPath != uncpath)
+                            // check the UNC host is not same
+                           if (sOldUNCPath != uncpath)
+                            {
+                                // Old entries are rewritten with currentuse="0", their unc, user name and
+                                // password escaped again (GetAttribute unescapes them).
+                                string oldLine = @"<item" + " " + "drive=" + "\"" + xmlreader.GetAttribute( "drive" ).Trim() +
+                         "\"" + " " + "unc=" + "\"" + Util.xmlCharConversion( xmlreader.GetAttribute( "unc" ).Trim(), false ) + "\"" + " " + "username=" +
+                         "\"" + Util.xmlCharConversion( xmlreader.GetAttribute( "username" ).Trim(), false ) + "\""+ " " + "password=" + "\"" + Util.xmlCharConversion( xmlreader.GetAttribute( "password" ).Trim(), false ) +"\""+ " " + "currentuse=" +
+                         "\"" + "0" + "\""+ "/>";
+                                strMapData = strMapData + Environment.NewLine + oldLine;
+                            }
+                        }
+                        catch( Exception ex )
                         {
-                            // Old entries are rewritten with currentuse="0", their unc and user name
-                            // escaped again (GetAttribute unescapes them). Their passwords are copied
-                            // exactly as stored.
-                            string oldLine = @"<item" + " " + "drive=" + "\"" + xmlreader.GetAttribute( "drive" ).Trim() +
-                     "\"" + " " + "unc=" + "\"" + Util.xmlCharConversion( xmlreader.GetAttribute( "unc" ).Trim(), false ) + "\"" + " " + "username=" +
-                     "\"" + Util.xmlCharConversion( xmlreader.GetAttribute( "username" ).Trim(), false ) + "\""+ " " + "password=" + "\"" + xmlreader.GetAttribute( "password" ).Trim() +"\""+ " " + "currentuse=" +
-                     "\"" + "0" + "\""+ "/>";
-                            strMapData = strMapData + Environment.NewLine + oldLine;
+                            // A line that cannot be read is kept as it was.
+                            objUtil.Write_Trace( objUtil.FormatExceptionData( ex ) );
+                            strMapData = strMapData + Environment.NewLine + line;
                         }
                     }
                 }
@@ -577,6 +592,15 @@ namespace UserControls
             {
                 objUtil.Write_Trace( objUtil.FormatExceptionData( ex ) );
             }
+        }
+        /// <summary>
+        /// Stops responses from reaching this form however it is closed
+        /// </summary>
+        /// <param name="e"></param>
+        protected override void OnFormClosed( FormClosedEventArgs e )
+        {
+            TCPClientWrapper.Instance.MessageReceived -= new MessageReceivedEventHandler( Instance_MessageReceived );
+            base.OnFormClosed( e );
         }
         /// <summary>
         /// Close the form when the close button is clicked

@@ -277,6 +277,7 @@ namespace Backup.Controls
             }
             catch (Exception ex)
             {
+                objUtil.Write_Trace("Error in NetworkView.btnSelect_Click: " + ex.ToString());
             }
         }
 
@@ -311,11 +312,11 @@ namespace Backup.Controls
                                 uncpath = uncpath.Substring(0, uncpath.IndexOf(@"\"));
 
                             uncpath = @"\\" + uncpath;
-                            // Host-only entries match in both directions. For example, "\\nas01"
-                            // matches the selected "\\nas01\share\dir". The first matching line
-                            // wins, and if none matches, usrNme and paswrd keep their earlier
-                            // values.
-                            if (uncpath.Contains(serverName) || serverName.Contains(uncpath))
+                            // Host-only entries match in both directions, on whole path segments.
+                            // For example, "\\nas01" matches the selected "\\nas01\share\dir" but
+                            // not "\\nas012\share". The first matching line wins, and if none
+                            // matches, usrNme and paswrd keep their earlier values.
+                            if ((uncpath + @"\").Contains(serverName + @"\") || (serverName + @"\").Contains(uncpath + @"\"))
                             {
                                 usrNme = XR.GetAttribute("username");
                                 paswrd = XR.GetAttribute("password");
@@ -326,9 +327,9 @@ namespace Backup.Controls
                         else if (XR.GetAttribute("drive").Trim() == @"\\")
                         {
                             // "\\" entries are compared on their full unc, which must contain
-                            // serverName.
+                            // serverName on whole path segments.
                             string uncpath = XR.GetAttribute("unc").Trim();
-                            if (uncpath.Contains(serverName))
+                            if ((uncpath + @"\").Contains(serverName + @"\"))
                             {
                                 usrNme = XR.GetAttribute("username");
                                 paswrd = XR.GetAttribute("password");
@@ -816,9 +817,9 @@ namespace Backup.Controls
                                         while (uncpath.Contains(@"\"))
                                         {
                                             uncpath = uncpath.Substring(0, uncpath.LastIndexOf(@"\"));
-                                            rootpath = uncpath;
                                             if (allUNCPaths.TryGetValue(uncpath, out temppath))
                                             {
+                                                rootpath = uncpath;
                                                 realroot = allUNCPaths[uncpath];
                                                 break;
                                             }
@@ -989,9 +990,9 @@ namespace Backup.Controls
                                     while (uncpath.Contains(@"\"))
                                     {
                                         uncpath = uncpath.Substring(0, uncpath.LastIndexOf(@"\"));
-                                        rootpath = uncpath;
                                         if (allUNCPaths.TryGetValue(uncpath, out temppath))
                                         {
+                                            rootpath = uncpath;
                                             realroot = allUNCPaths[uncpath];
                                             break;
                                         }
@@ -1167,9 +1168,9 @@ namespace Backup.Controls
                                 while (uncpath.Contains(@"\"))
                                 {
                                     uncpath = uncpath.Substring(0, uncpath.LastIndexOf(@"\"));
-                                    rootpath = uncpath;
                                     if (allUNCPaths.TryGetValue(uncpath, out temppath))
                                     {
+                                        rootpath = uncpath;
                                         realroot = allUNCPaths[uncpath];
                                         break;
                                     }
@@ -1231,9 +1232,9 @@ namespace Backup.Controls
                         while (uncpath.Contains(@"\"))
                         {
                             uncpath = uncpath.Substring(0, uncpath.LastIndexOf(@"\"));
-                            rootpath = uncpath;
                             if (allUNCPaths.TryGetValue(uncpath, out temppath))
                             {
+                                rootpath = uncpath;
                                 realroot = allUNCPaths[uncpath];
                                 break;
                             }
@@ -1353,26 +1354,35 @@ namespace Backup.Controls
                 {
                     if (strLine.Contains("drive"))
                     {
-                        XmlReader XR = XmlReader.Create(new StringReader(strLine));
-                        XR.Read();
-
-                        if(XR.GetAttribute("drive").Trim() != "*")
+                        try
                         {
-                            currentTXT = currentTXT + Environment.NewLine + strLine;
-                        }
-                        else
-                        {
-                            if (XR.GetAttribute("unc").Trim() != serverName)
-                            {                              
-                                // GetAttribute returns unescaped values, so the rewritten line is
-                                // escaped again. The stored password keeps its encrypted form and
-                                // is not decrypted here.
-                                string temp = @"<item drive=""" + XR.GetAttribute("drive").Trim() + @""" unc=""" + XR.GetAttribute("unc").Trim() + @""" username=""" + XR.GetAttribute("username").Trim() + @""" password=""" + XR.GetAttribute("password").Trim() + @""" currentuse=""0""/>";
-                                temp = temp.Replace("&", "&amp;");
-                                temp = temp.Replace("'", "&apos;");
+                            XmlReader XR = XmlReader.Create(new StringReader(strLine));
+                            XR.Read();
 
-                                currentTXT = currentTXT + Environment.NewLine + temp;
+                            if(XR.GetAttribute("drive").Trim() != "*")
+                            {
+                                currentTXT = currentTXT + Environment.NewLine + strLine;
                             }
+                            else
+                            {
+                                if (XR.GetAttribute("unc").Trim() != serverName)
+                                {                              
+                                    // GetAttribute returns unescaped values, so the rewritten line is
+                                    // escaped again. The stored password keeps its encrypted form and
+                                    // is not decrypted here.
+                                    string temp = @"<item drive=""" + XR.GetAttribute("drive").Trim() + @""" unc=""" + XR.GetAttribute("unc").Trim() + @""" username=""" + XR.GetAttribute("username").Trim() + @""" password=""" + XR.GetAttribute("password").Trim() + @""" currentuse=""0""/>";
+                                    temp = temp.Replace("&", "&amp;");
+                                    temp = temp.Replace("'", "&apos;");
+
+                                    currentTXT = currentTXT + Environment.NewLine + temp;
+                                }
+                            }
+                        }
+                        catch (Exception ex)
+                        {
+                            // A line that cannot be read is kept as it was.
+                            objUtil.Write_Trace("Error in NetworkView.SaveMapDetails: " + ex.ToString());
+                            currentTXT = currentTXT + Environment.NewLine + strLine;
                         }
                     }                    
                 }
