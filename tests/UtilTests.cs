@@ -1,4 +1,9 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Backup.Controls;
 using IDComponent.AppResource;
 using IDComponent.Utility;
 using Xunit;
@@ -44,6 +49,44 @@ namespace Tests
             Assert.Equal("", ResourceDictionary.Resources.GetResource("NoSuchKey"));
             Assert.EndsWith("\\", Util.GetLocalPath());
             Assert.True(Directory.Exists(Util.GetLocalPath()));
+        }
+
+        [Fact]
+        public void HostWithoutAddressIsReachedWithTheHostQualifiedUserName()
+        {
+            string host = "utilhost" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string account = @"\\" + host + @"\share" + "\t" + host + Path.DirectorySeparatorChar + "bob\tS3cret";
+            string shares = Path.Combine(Ui.StubsBin, "shares.txt");
+            Directory.CreateDirectory("/" + host + "/share");
+            File.AppendAllLines(shares, new[] { account });
+            try
+            {
+                Util util = new Util(Util.GetLocalPath(), "");
+                List<string> errors = new List<string>();
+                string newUnc = "";
+                Assert.True(util.CheckNetUseCommand(@"\\" + host + @"\share", "bob", "S3cret", ref errors, ref newUnc));
+                Assert.Equal(@"\\" + host + @"\share", newUnc);
+                Assert.True(util.CheckNetUseCommand_upload(@"\\" + host + @"\share\upload", "bob", "S3cret", ref errors, ref newUnc));
+                Assert.Equal(@"\\" + host + @"\share\upload", newUnc);
+            }
+            finally
+            {
+                Directory.Delete("/" + host, true);
+                File.WriteAllLines(shares, File.ReadAllLines(shares).Where(l => l != account));
+            }
+        }
+
+        [Fact]
+        public void MissingHostIsNotReportedAsAccessDenied()
+        {
+            using (NetworkPathForBrowser dialog = new NetworkPathForBrowser())
+            {
+                dialog.Show();
+                dialog.Controls.Find("txtPath", true)[0].Text = @"\\utilnohost" + Guid.NewGuid().ToString("N").Substring(0, 8) + @"\share";
+                dialog.Controls.Find("txtUserName", true)[0].Text = "bob";
+                string message = Ui.NextMessage(() => dialog.Controls.OfType<Button>().First(b => b.Text == "OK").PerformClick());
+                Assert.Equal("System error 53 has occurred.", message);
+            }
         }
     }
 }

@@ -130,7 +130,7 @@ namespace IDComponent.Utility
             {
                 byte[] originalBytes = Encoding.UTF8.GetBytes(str);
                 byte[] encodedBytes = Encoding.Convert(Encoding.UTF8, Encoding.GetEncoding("windows-1252"), originalBytes);
-                result = Encoding.UTF8.GetString(encodedBytes);
+                result = Encoding.GetEncoding("windows-1252").GetString(encodedBytes);
             }
             catch (Exception ex)
             {
@@ -677,8 +677,6 @@ namespace IDComponent.Utility
                 do
                 {
                     System.Threading.Thread.Sleep(100);
-                    output += p.StandardOutput.ReadLine();
-                    error += p.StandardError.ReadLine();
 
                     if (File.Exists(APPDATA_PATH + IBCOMMON + "\\MapTrmn.txt") &&
                         File.ReadAllText(APPDATA_PATH + IBCOMMON + "\\MapTrmn.txt").Contains("3"))
@@ -689,6 +687,12 @@ namespace IDComponent.Utility
                         break;
                     }
                 } while (!p.HasExited);
+                if (string.IsNullOrEmpty(error))
+                {
+                    output += p.StandardOutput.ReadLine();
+                    error += p.StandardError.ReadLine();
+                }
+                p.Dispose();
 
                 string displayPath = sArgs;
                 string maskedPassword = GetMaskedString(strMapPassword, 0);
@@ -1183,11 +1187,13 @@ namespace IDComponent.Utility
                 if (!isResolvedToIPAddress)
                 {
                     IPAddress resolvedIPAddress = null;
-                    GetResolvedConnecionIPAddress(hostNameOrIP, out resolvedIPAddress);
-                    sharePath = Regex.Replace(uncPath, hostNameOrIP, resolvedIPAddress.ToString(), RegexOptions.IgnoreCase);
-                    newUncPath = sharePath;
-                    Logger.Log("Third Try with UNC Path: " + GetMaskedIPAddressString(sharePath), Logger.Severity.Info);
-                    getConnectionSuccess = CheckNetUseStartExecution(sharePath, username, password, ref error, drive);
+                    if (GetResolvedConnecionIPAddress(hostNameOrIP, out resolvedIPAddress))
+                    {
+                        sharePath = Regex.Replace(uncPath, hostNameOrIP, resolvedIPAddress.ToString(), RegexOptions.IgnoreCase);
+                        newUncPath = sharePath;
+                        Logger.Log("Third Try with UNC Path: " + GetMaskedIPAddressString(sharePath), Logger.Severity.Info);
+                        getConnectionSuccess = CheckNetUseStartExecution(sharePath, username, password, ref error, drive);
+                    }
 
                     if (getConnectionSuccess == true)
                     {
@@ -1261,7 +1267,7 @@ namespace IDComponent.Utility
                     runspace.Open();
                     try
                     {
-                        new RunspaceInvoke(runspace).Invoke("set-executionpolicy unrestricted");
+                        new RunspaceInvoke(runspace).Invoke("set-executionpolicy -scope process unrestricted");
                     }
                     catch (Exception ex)
                     {
@@ -1278,8 +1284,8 @@ namespace IDComponent.Utility
                         {
                             foreach (var result in ps.Invoke())
                             {
-                                String ipadd = (String)result.Properties["IPAddress"].Value;
-                                if (ipadd.Contains("."))
+                                String ipadd = (String)result.Properties["IPAddress"]?.Value;
+                                if (ipadd != null && ipadd.Contains("."))
                                 {
                                     list_ipadd.Add(ipadd.ToString());
                                     Logger.Log("output dns list" + GetMaskedIPAddressString(ipadd), Logger.Severity.Info);
@@ -1546,11 +1552,13 @@ namespace IDComponent.Utility
                 if (!isResolvedToIPAddress)
                 {
                     IPAddress resolvedIPAddress = null;
-                    GetResolvedConnecionIPAddress(hostNameOrIP, out resolvedIPAddress);
-                    sharePath = Regex.Replace(uncPath, hostNameOrIP, resolvedIPAddress.ToString(), RegexOptions.IgnoreCase);
-                    newUncPath = sharePath;
-                    Logger.Log("Third Try with UNC Path: " + GetMaskedIPAddressString(sharePath), Logger.Severity.Info);
-                    getConnectionSuccess = CheckNetUseStartExecution(sharePath, username, password, ref error, drive);
+                    if (GetResolvedConnecionIPAddress(hostNameOrIP, out resolvedIPAddress))
+                    {
+                        sharePath = Regex.Replace(uncPath, hostNameOrIP, resolvedIPAddress.ToString(), RegexOptions.IgnoreCase);
+                        newUncPath = sharePath;
+                        Logger.Log("Third Try with UNC Path: " + GetMaskedIPAddressString(sharePath), Logger.Severity.Info);
+                        getConnectionSuccess = CheckNetUseStartExecution(sharePath, username, password, ref error, drive);
+                    }
 
                     if (getConnectionSuccess == true)
                     {
@@ -1782,11 +1790,13 @@ namespace IDComponent.Utility
                 if (!isResolvedToIPAddress)
                 {
                     IPAddress resolvedIPAddress = null;
-                    GetResolvedConnecionIPAddress(hostNameOrIP, out resolvedIPAddress);
-                    sharePath = Regex.Replace(uncPath, hostNameOrIP, resolvedIPAddress.ToString(), RegexOptions.IgnoreCase);
-                    newUncPath = sharePath;
-                    Logger.Log("Util.CheckNetUseCommand_upload:Third Try with UNC Path: " + GetMaskedIPAddressString(sharePath), Logger.Severity.Info);
-                    getConnectionSuccess = CheckNetUseStartExecution(sharePath, username, password, ref error, drive);
+                    if (GetResolvedConnecionIPAddress(hostNameOrIP, out resolvedIPAddress))
+                    {
+                        sharePath = Regex.Replace(uncPath, hostNameOrIP, resolvedIPAddress.ToString(), RegexOptions.IgnoreCase);
+                        newUncPath = sharePath;
+                        Logger.Log("Util.CheckNetUseCommand_upload:Third Try with UNC Path: " + GetMaskedIPAddressString(sharePath), Logger.Severity.Info);
+                        getConnectionSuccess = CheckNetUseStartExecution(sharePath, username, password, ref error, drive);
+                    }
 
                     if (getConnectionSuccess == true)
                     {
@@ -2064,7 +2074,7 @@ namespace IDComponent.Utility
                     Logger.Log("Error: " + err, Logger.Severity.Info);
                     // Wrong Username or share Permission.
                     // 5 - error code for Access denied. (wrong username, wrong share permissions)
-                    if (err.Contains("5"))
+                    if (Regex.IsMatch(err, @"\b5\b"))
                     {
                         errorMessage = "The network connection could not be accessed. " + "\n" + "Reason: Access Denied.";
                         return errorMessage;
