@@ -77,6 +77,39 @@ namespace Tests
         }
 
         [Fact]
+        public void AFailedRunIsNotReportedAsDone()
+        {
+            string drivers = IsoIntegratorFormTests.TempFolder(), tree = IsoIntegratorFormTests.TempFolder();
+            File.WriteAllText(Path.Combine(drivers, "testdrv.inf"), "[Version]");
+            // An ISO that does not mount, and one whose BOOT.WIM is no Windows image.
+            string unreadable = Path.Combine(IsoIntegratorFormTests.TempFolder(), "BriveDor360WinRE.iso");
+            File.WriteAllText(unreadable, "");
+            Directory.CreateDirectory(Path.Combine(tree, "SOURCES"));
+            File.WriteAllText(Path.Combine(tree, "SOURCES", "BOOT.WIM"), "not a wim");
+            string noWim = Path.Combine(IsoIntegratorFormTests.TempFolder(), "BriveDor360WinRE.iso");
+            new MainForm().CreateISO(tree, noWim, "WINRE");
+            foreach (string iso in new[] { unreadable, noWim })
+            {
+                using (IsoIntegratorForm form = new IsoIntegratorForm())
+                {
+                    form.Show();
+                    Ui.Field<TextBox>(form, "isotxtbox").Text = iso;
+                    Ui.Field<TextBox>(form, "driverstxtbox").Text = drivers;
+                    // The first message after the run is the one posted here, not a success message.
+                    string message = Ui.NextMessage(() =>
+                    {
+                        Ui.Invoke(form, "btnAddDriverToIso_Click", null, EventArgs.Empty);
+                        Ui.PumpUntil(() => !Ui.Field<Thread>(form, "mainThread").IsAlive, 120);
+                        Application.DoEvents();
+                        Ui.Invoke(form, "ShowMessage", "next");
+                    });
+                    Assert.Equal("next", message);
+                    Assert.False(File.Exists(Path.Combine(Path.GetDirectoryName(iso), "BriveDor360WinRE_Updated.iso")));
+                }
+            }
+        }
+
+        [Fact]
         public void AddRefusesADriversFolderWithoutInf()
         {
             string drivers = IsoIntegratorFormTests.TempFolder();

@@ -26,6 +26,7 @@ namespace IsoIntegrator
         public static string beforeassigning = string.Empty;
         static bool exFATCheck = false;
         private static bool _isISODownloadSuccessful = false;
+        private static bool _isISODownloadCompleted = false;
         private static string eProgressPercentage = string.Empty;
         private static bool IsoWithDrivers = false;
         public static int index;
@@ -279,6 +280,12 @@ namespace IsoIntegrator
             {
                 exFATCheck = false;
                 List<string> commands1 = BeforePrepareBootableUSBCreationCommand(strDriveLetter);
+                if (commands1 == null)
+                {
+                    StopDummyProgress();
+                    EnableDisableControls(true);
+                    return;
+                }
                 FormatBefore(commands1, commandsExecuted);
 
                 foreach (DriveInfo drive in DriveInfo.GetDrives())
@@ -336,7 +343,7 @@ namespace IsoIntegrator
                     if (File.Exists(isoFilePath))
                     {
                         var argument = new Tuple<string, string>(isoFilePath, extractPathBriveDor);
-                        progressCreatingIso.Value = 0;
+                        this.Invoke(new MethodInvoker(() => progressCreatingIso.Value = 0));
                         backgroundWorker.RunWorkerAsync(argument);
                     }
                     else
@@ -346,9 +353,9 @@ namespace IsoIntegrator
                 }
                 else
                 {
-                    isoFilePath = txtUpdatedISO.Text;
+                    isoFilePath = (string)this.Invoke(new Func<string>(() => txtUpdatedISO.Text));
                     var argument = new Tuple<string, string>(isoFilePath, extractPathBriveDor);
-                    progressCreatingIso.Value = 0;
+                    this.Invoke(new MethodInvoker(() => progressCreatingIso.Value = 0));
                     backgroundWorker.RunWorkerAsync(argument);
                 }
                 writetrace("BriveDor360WinRE.iso file is downloaded in this location :" + isoFilePath);
@@ -409,6 +416,10 @@ namespace IsoIntegrator
             catch (Exception ex)
             {
                 writetrace($"Error in WebClient_DownloadFileCompleted: {ex.Message}");
+            }
+            finally
+            {
+                _isISODownloadCompleted = true;
             }
 
         }
@@ -477,6 +488,7 @@ namespace IsoIntegrator
         public void DownloadISOFileAsync(string fileUrl, string destinationPath)
         {
             _isISODownloadSuccessful = false;
+            _isISODownloadCompleted = false;
             eProgressPercentage = string.Empty;
             try
             {
@@ -502,6 +514,11 @@ namespace IsoIntegrator
                             ShowErrorScreen();
                         }
                     } while (client.IsBusy);                  
+                    // IsBusy turns false before the completed handler has set the result.
+                    while (!_isISODownloadCompleted)
+                    {
+                        Thread.Sleep(100);
+                    }
                     if (client != null)
                     {
                         client.DownloadProgressChanged -= WebClient_DownloadProgressChanged;
@@ -549,33 +566,35 @@ namespace IsoIntegrator
             try
             {
 
-                Process p = new Process();
-                p.StartInfo.FileName = "diskpart.exe";
-                p.StartInfo.Verb = "runas";
-                p.StartInfo.UseShellExecute = false;
-                p.StartInfo.CreateNoWindow = true;
-                p.StartInfo.RedirectStandardInput = true;
-                p.StartInfo.RedirectStandardOutput = true;
-                p.StartInfo.RedirectStandardError = true;
-                p.Start();
-
-                // Write the commands to the StandardInput of the process
-                foreach (string command in commandList)
+                using (Process p = new Process())
                 {
-                    p.StandardInput.WriteLine(command);
-                    commandsExecuted.Append(command + Environment.NewLine);
-                    writetrace(command);
-                }
-                // Read the output and errors
-                output = p.StandardOutput.ReadToEnd();
-                writetrace(output);
-                var err = p.StandardError.ReadToEnd();
-                if (!string.IsNullOrEmpty(err))
-                {
-                    writetrace("Errors: " + err);
-                }
+                    p.StartInfo.FileName = "diskpart.exe";
+                    p.StartInfo.Verb = "runas";
+                    p.StartInfo.UseShellExecute = false;
+                    p.StartInfo.CreateNoWindow = true;
+                    p.StartInfo.RedirectStandardInput = true;
+                    p.StartInfo.RedirectStandardOutput = true;
+                    p.StartInfo.RedirectStandardError = true;
+                    p.Start();
 
-                p.WaitForExit();
+                    // Write the commands to the StandardInput of the process
+                    foreach (string command in commandList)
+                    {
+                        p.StandardInput.WriteLine(command);
+                        commandsExecuted.Append(command + Environment.NewLine);
+                        writetrace(command);
+                    }
+                    // Read the output and errors
+                    output = p.StandardOutput.ReadToEnd();
+                    writetrace(output);
+                    var err = p.StandardError.ReadToEnd();
+                    if (!string.IsNullOrEmpty(err))
+                    {
+                        writetrace("Errors: " + err);
+                    }
+
+                    p.WaitForExit();
+                }
             }
             catch (Exception ex)
             {
@@ -675,33 +694,35 @@ namespace IsoIntegrator
             try
             {
 
-                Process p = new Process();
-                p.StartInfo.FileName = "diskpart.exe";
-                p.StartInfo.Verb = "runas";
-                p.StartInfo.UseShellExecute = false;
-                p.StartInfo.CreateNoWindow = true;
-                p.StartInfo.RedirectStandardInput = true;
-                p.StartInfo.RedirectStandardOutput = true;
-                p.StartInfo.RedirectStandardError = true;
-                p.Start();
-
-                // Write the commands to the StandardInput of the process
-                foreach (string command in commandList)
+                using (Process p = new Process())
                 {
-                    p.StandardInput.WriteLine(command);
-                    commandsExecuted.Append(command + Environment.NewLine);
-                    writetrace("Before Format: " + command);
-                }
-                // Read the output and errors
-                output = p.StandardOutput.ReadToEnd();
-                writetrace(output);
-                var err = p.StandardError.ReadToEnd();
-                if (!string.IsNullOrEmpty(err))
-                {
-                    writetrace("Errors: " + err);
-                }
+                    p.StartInfo.FileName = "diskpart.exe";
+                    p.StartInfo.Verb = "runas";
+                    p.StartInfo.UseShellExecute = false;
+                    p.StartInfo.CreateNoWindow = true;
+                    p.StartInfo.RedirectStandardInput = true;
+                    p.StartInfo.RedirectStandardOutput = true;
+                    p.StartInfo.RedirectStandardError = true;
+                    p.Start();
 
-                p.WaitForExit();
+                    // Write the commands to the StandardInput of the process
+                    foreach (string command in commandList)
+                    {
+                        p.StandardInput.WriteLine(command);
+                        commandsExecuted.Append(command + Environment.NewLine);
+                        writetrace("Before Format: " + command);
+                    }
+                    // Read the output and errors
+                    output = p.StandardOutput.ReadToEnd();
+                    writetrace(output);
+                    var err = p.StandardError.ReadToEnd();
+                    if (!string.IsNullOrEmpty(err))
+                    {
+                        writetrace("Errors: " + err);
+                    }
+
+                    p.WaitForExit();
+                }
             }
             catch (Exception ex)
             {
@@ -980,7 +1001,7 @@ namespace IsoIntegrator
                                 DismountIso(isoFile);
                                 writetrace("Failed !!!! --> Pendrive not reconnected within 1 minute. Copying process failed.");
                                 backgroundWorker.ReportProgress(0);
-                                lblProgressTitle.Text = "Copying Failed !!";
+                                this.Invoke(new MethodInvoker(() => lblProgressTitle.Text = "Copying Failed !!"));
                                 CopySuccess = false;
                                 return;
                             }
@@ -999,13 +1020,15 @@ namespace IsoIntegrator
                         }
                         catch (Exception)
                         {
+                            DismountIso(isoFile);
+                            return;
                         }
                     }
                     else
                     {
                         var progressPercentage = (int)(0);
                         backgroundWorker.ReportProgress(progressPercentage);
-                        lblProgressTitle.Text = "Copying Stopped.";
+                        this.Invoke(new MethodInvoker(() => lblProgressTitle.Text = "Copying Stopped."));
                         writetrace("Copying cancelled by user.");
                         MessageBoxForm.Show("Copying ISO file cancelled.");
                         DismountIso(isoFile);

@@ -66,8 +66,8 @@ namespace IsoIntegrator
                 config = RunspaceConfiguration.Create();
                 this.runspace = RunspaceFactory.CreateRunspace(config);
                 runspace.Open();
-                this.isoFilePath = this.isotxtbox.Text;
-                this.driversFolderPath = this.driverstxtbox.Text;
+                this.isoFilePath = (string)this.Invoke(new Func<string>(() => this.isotxtbox.Text));
+                this.driversFolderPath = (string)this.Invoke(new Func<string>(() => this.driverstxtbox.Text));
                 // This path is used later for creating ISO from the folder having contents of inject iso
                 finalIsoPath = Directory.GetParent(this.isoFilePath).ToString().TrimEnd(new char[] { '\\' }) + "\\BriveDor360WinRE_Updated.iso";
                 // Path.GetTempPath ends with a backslash, so this gives %TEMP%\WINRETEMP. OS,
@@ -82,7 +82,11 @@ namespace IsoIntegrator
 
                 // Leftovers of an earlier or interrupted run are cleared before anything is
                 // mounted. Stopping wimserv first lets a mounted image be released.
-                Unmount(WINRETEMPPATH + "\\TempWIM\\BOOT.WIM");
+                string member = string.Empty;
+                shellCommand = new Dictionary<string, string>();
+                shellCommand.Add("Path", WINRETEMPMountPATH);
+                shellCommand.Add("Discard", "");
+                ExecuteShellCommand("Dismount-WindowsImage", shellCommand, ref member);
                 Thread.Sleep(500);
 
                 DeleteFilesAndFoldersRecursively(WINRETEMPWIMPATH);
@@ -135,9 +139,11 @@ namespace IsoIntegrator
                 {
                     //Inject drivers
                     status = InjectDriversIntoImage($"{WINRETEMPPATH}", this.driversFolderPath);
+                    hasErrors |= !status;
                     // if this function is over means completed , return back now
                     return;
                 }
+                hasErrors = true;
             }
             catch (ThreadAbortException)
             {
@@ -163,6 +169,7 @@ namespace IsoIntegrator
                 DeleteFilesAndFoldersRecursively(WINRETEMPWIMPATH);
                 DeleteFilesAndFoldersRecursively(WINRETEMPOSPATH);
                 DeleteFilesAndFoldersRecursively(WINRETEMPPATH);
+                runspace?.Dispose();
                 EnableDisableButtons(true);
                 Thread.Sleep(100);
             }
@@ -288,7 +295,7 @@ namespace IsoIntegrator
             RemoveReadOnlyAttribute(bootImage_Wim);
             RemoveReadOnlyAttributeDir(mountDir);
             // This is the folder the updated ISO is written to.
-            RemoveReadOnlyAttributeDir(Directory.GetParent(this.isotxtbox.Text).FullName);
+            RemoveReadOnlyAttributeDir(Directory.GetParent(this.isoFilePath).FullName);
             try
             {
                 shellCommand.Add("ImagePath", bootImage_Wim);
@@ -334,8 +341,15 @@ namespace IsoIntegrator
                 shellCommand.Add("Recurse", "");
                 UpdateProgressLevel("Adding Drivers...");
                 // Recurse also picks up .inf files in subfolders, while the folder checks in the
-                // UI look only at the top level.
-                ExecuteShellCommand("Add-WindowsDriver", shellCommand, ref WimIndexMember);
+                // UI look only at the top level. It also fails when the image was not mounted; the
+                // image is then dismounted with Discard and no ISO is built.
+                if (!ExecuteShellCommand("Add-WindowsDriver", shellCommand, ref WimIndexMember))
+                {
+                    shellCommand.Add("Path", mountDir);
+                    shellCommand.Add("Discard", "");
+                    ExecuteShellCommand("Dismount-WindowsImage", shellCommand, ref WimIndexMember);
+                    return false;
+                }
 
                 //Unmount the WIM
                 shellCommand.Add("Path", mountDir);
@@ -344,7 +358,8 @@ namespace IsoIntegrator
                 shellCommand.Add("Save", "");
                 UpdateProgressLevel("DisMounting windows image...");
 
-                ExecuteShellCommand("Dismount-WindowsImage", shellCommand, ref WimIndexMember);
+                if (!ExecuteShellCommand("Dismount-WindowsImage", shellCommand, ref WimIndexMember))
+                    return false;
 
                 UpdateProgressLevel("Copying ISO...");
 
@@ -514,6 +529,8 @@ namespace IsoIntegrator
                 // empty parameter set. The Add calls for "Path" and "ImagePath" after each
                 // ExecuteShellCommand depend on this to avoid duplicate-key exceptions.
                 this.shellCommand = new Dictionary<string, string>();
+                powerShell.Runspace.Dispose();
+                powerShell.Dispose();
             }
 
             return status;
@@ -1178,6 +1195,7 @@ namespace IsoIntegrator
                 // Abort raises ThreadAbortException in the worker. The handler in whichever step
                 // is running also cleans up and sets hasErrors.
                 mainThread.Abort();
+                mainThread.Join();
 
                 ShowMessage("ISO Creation Aborted!");
                 Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
@@ -1210,9 +1228,9 @@ namespace IsoIntegrator
                 Unmount(WINRETEMPPATH + "\\TempWIM\\BOOT.WIM");
                 Thread.Sleep(500);
                 string memeber = string.Empty;
-                // The worker may have left keys in shellCommand between cmdlets. A duplicate key
-                // throws here and is ignored, and the dismount then runs with whatever the
-                // dictionary holds.
+                // The worker may have left keys in shellCommand between cmdlets, so the dismount
+                // starts from an empty one.
+                shellCommand = new Dictionary<string, string>();
                 try
                 {
                     shellCommand.Add("Path", WINRETEMPMountPATH);
