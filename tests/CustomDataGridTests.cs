@@ -80,22 +80,74 @@ namespace Tests
         public void DroppedFilesAreAddedAndReportedAsAdd()
         {
             string dir = IsoIntegratorFormTests.TempFolder();
+            string sub = dir + "\\sub\\";
             string[] dropped = { dir + "\\note.txt", dir + "\\extra.log" };
             File.WriteAllText(Path.Combine(dir, "note.txt"), "n");
             File.WriteAllText(Path.Combine(dir, "extra.log"), "e");
             File.WriteAllText(Path.Combine(dir, "kept.txt"), "k"); // not dropped, so the folder is not taken whole
+            Directory.CreateDirectory(Path.Combine(dir, "sub"));
+            File.WriteAllText(Path.Combine(dir, "sub", "in.txt"), "i");
             using (Form form = new Form())
             {
-                CustomDataGrid grid = Grid(form, "Set1");
+                CustomDataGrid grid = Grid(form, "Set1", sub);
                 BackupSetGridChangedEventArgs change = null;
                 grid.BackupSetGridChanged += (s, e) => change = e;
-                DataObject data = new DataObject(DataFormats.FileDrop, dropped);
+                // The first item lies under a folder already in the set.
+                DataObject data = new DataObject(DataFormats.FileDrop, new[] { sub + "in.txt" }.Concat(dropped).ToArray());
                 Ui.Invoke(grid.DataGridView, "OnDragDrop", new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
                 Assert.Equal(BackupSetChangeType.Add, change.GridChangeType);
                 Assert.Equal(dropped, change.ModifiedItems);
-                Assert.Equal(dropped, grid.Items);
+                Assert.Equal(new[] { sub }.Concat(dropped), grid.Items);
                 WaitForTotal();
             }
+        }
+
+        [Fact]
+        public void SortingWhileSizesAreCalculatedKeepsEverySize()
+        {
+            string dir = IsoIntegratorFormTests.TempFolder();
+            Directory.CreateDirectory(Path.Combine(dir, "big"));
+            // 20,000 empty files take the size worker a few hundred milliseconds.
+            System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("sh", "-c \"seq 20000 | xargs touch\"") { WorkingDirectory = Path.Combine(dir, "big"), UseShellExecute = false }).WaitForExit();
+            File.WriteAllBytes(Path.Combine(dir, "file.txt"), new byte[1234]);
+            File.WriteAllText(Path.Combine(dir, "kept.txt"), "k"); // not dropped, so the folder is not taken whole
+            using (Form form = new Form())
+            {
+                CustomDataGrid grid = Grid(form, "Set1");
+                DataObject data = new DataObject(DataFormats.FileDrop, new[] { dir + "\\big", dir + "\\file.txt" });
+                Ui.Invoke(grid.DataGridView, "OnDragDrop", new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+                System.Threading.Thread.Sleep(100); // the size worker is still in the big folder
+                Ui.Invoke(grid.DataGridView, "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(1, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
+                WaitForTotal();
+                Assert.Equal(Util.FormatSize(1234), grid.PathCollection.Single(fd => fd.Path == dir + "\\file.txt").Size);
+                Assert.Equal(Util.FormatSize(1234), sizes.Last());
+            }
+        }
+
+        [Fact]
+        public void RangesAddedBackToBackBothReachTheGrid()
+        {
+            string[] items = FolderAndFile();
+            using (Form form = new Form())
+            {
+                CustomDataGrid grid = Grid(form, "Set1");
+                List<string> added = new List<string>();
+                grid.BackupSetGridChanged += (s, e) => added.AddRange(e.ModifiedItems);
+                grid.Items.AddRange(new List<string> { items[0] });
+                grid.Items.AddRange(new List<string> { items[1] });
+                WaitForTotal();
+                Assert.Equal(items, added);
+                Assert.Equal(items, grid.PathCollection.Select(fd => fd.Path));
+                Assert.Equal(Util.FormatSize(9234), sizes.Last());
+            }
+        }
+
+        [Fact]
+        public void RemovingARangeKeepsRepeatsOfOtherItems()
+        {
+            ExtendedList<string> list = new ExtendedList<string>(new List<string> { "a", "b", "a", "c" });
+            list.RemoveRange(new List<string> { "c" });
+            Assert.Equal(new[] { "a", "b", "a" }, list);
         }
 
         [Fact]
@@ -125,7 +177,8 @@ namespace Tests
             string folder = Util.GetLocalPath() + "IBCOMMON\\" + user + "\\";
             try
             {
-                new Util(Util.GetLocalPath(), "").AddToBackupSet(items.ToList(), "Set1", user, true);
+                // The set also holds a file that has no row in the grid; its stats come first.
+                new Util(Util.GetLocalPath(), "").AddToBackupSet(new[] { FolderAndFile()[1] }.Concat(items).ToList(), "Set1", user, true);
                 using (Form form = new Form())
                 {
                     CustomDataGrid grid = Grid(form, "Set1", items);

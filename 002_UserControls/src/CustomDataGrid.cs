@@ -29,6 +29,7 @@ namespace UserControls
         List<BackgroundWorker> bck_wrkers = new List<BackgroundWorker>();
         BackgroundWorker _addworker = new BackgroundWorker();
         BackgroundWorker _removeworker = new BackgroundWorker();
+        List<string> pendingrangeitems = new List<string>();
         string FilePath = Application.StartupPath + @"\path.txt";
         Int64 EstBackupSetSize = 0;
         string sUserName = string.Empty;
@@ -292,6 +293,9 @@ namespace UserControls
                 // The paths present before the add, so the Except below yields only the paths this
                 // add introduced.
                 List<string> _olditems = new List<string>(pathcollection.Select(item => item.Path).ToList<string>());
+                // Rows are added to a copy, so the grid keeps painting the old list until
+                // BindToGrid rebinds.
+                pathcollection = new List<FileDetails>(pathcollection);
                 for (int i = 0; i < stritems.Count(); i++)
                 {
                     string str = stritems[i];
@@ -327,6 +331,8 @@ namespace UserControls
                         detail = pathcollection.Where(file => file.Path == items[i]).FirstOrDefault();
                         // Only paths present in both the stats and the grid are updated; stats
                         // entry i belongs to items[i].
+                        if (detail == null)
+                            continue;
                         if (detail.Path.EndsWith("\\"))
                         {
                             if (Directory.Exists(detail.Path) == false)
@@ -437,6 +443,14 @@ namespace UserControls
 
                 if (ItemsChanged != null){
                  ItemsChanged(this, new EventArgs());
+                }
+
+                // Ranges added meanwhile go next; the control stays busy until they are in.
+                if (pendingrangeitems.Count > 0)
+                {
+                    _addworker.RunWorkerAsync(new object[] { new List<string>(pendingrangeitems) });
+                    pendingrangeitems.Clear();
+                    return;
                 }
                 
                 // While the remove worker is still running, the control stays busy and listeners
@@ -552,9 +566,12 @@ namespace UserControls
                 dataGridView1.ScrollBars = ScrollBars.None;
                 if (ItemsChanging != null)
                     ItemsChanging(this, e);
-                // RunWorkerAsync throws InvalidOperationException while the add worker is still
-                // busy, so a second range add must wait for the first to complete.
-                _addworker.RunWorkerAsync(new object[] { e.collection });
+                // A range added while the add worker is still busy waits and is added when that
+                // worker completes.
+                if (_addworker.IsBusy)
+                    pendingrangeitems.AddRange(e.collection);
+                else
+                    _addworker.RunWorkerAsync(new object[] { e.collection });
                 _Isbusy = true;
             }
             catch
@@ -982,9 +999,9 @@ namespace UserControls
                     if (worker.CancellationPending)
                     {
                         e.Cancel = true;
-                        // A cancelled worker takes itself out of bck_wrkers so later "any busy
-                        // worker" checks stop counting it.
-                        bck_wrkers.Remove(worker);
+                        // A cancelled worker takes itself out of bck_wrkers, on the UI thread that
+                        // uses the list, so later "any busy worker" checks stop counting it.
+                        dataGridView1.BeginInvoke(new Action(() => bck_wrkers.Remove(worker)));
                         break;
                     }
                     else
@@ -1024,9 +1041,10 @@ namespace UserControls
                 _worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(_worker_RunWorkerCompleted);
                 // Tracked so that any edit to the set can cancel size workers still running.
                 bck_wrkers.Add(_worker);
-                // The worker measures the list it was given, even if pathcollection is replaced
-                // meanwhile; the FileDetails objects are shared, so sizes still land on the rows.
-                _worker.RunWorkerAsync(new object[] { collection });
+                // The worker measures a copy of the list it was given, so rows added, removed or
+                // sorted meanwhile do not break its walk; the FileDetails objects are shared, so
+                // sizes still land on the rows.
+                _worker.RunWorkerAsync(new object[] { new List<FileDetails>(collection) });
             }
         }
 
@@ -1605,7 +1623,7 @@ namespace UserControls
                             for (int i = 0; i < pathstr.Length; i++)
                             {
                                 if (_items.Contains(item))
-                                    return;
+                                    break;
 
                                 item = item.TrimEnd('\\');
 
@@ -1616,6 +1634,10 @@ namespace UserControls
                                 //appending "\\" at path end..
                                 item += "\\";
                             }
+                            // An item under a folder already in the set is skipped; the rest of
+                            // the drop goes on.
+                            if (_items.Contains(item))
+                                continue;
                         }
 
 

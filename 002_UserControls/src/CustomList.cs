@@ -161,9 +161,9 @@ namespace UserControls
 
         public void RemoveRange(List<T> collection)
         {
-            // Except returns distinct items, so besides removing the given items this also drops
-            // duplicates of every remaining item and replaces the inner list.
-            items = items.Except(collection).ToList();
+            // Every copy of the given items is removed; other items keep their repeats. The inner
+            // list is replaced.
+            items = items.Where(item => !collection.Contains(item)).ToList();
             if (collection.Count > 0 && ItemRangeRemoved != null)
             {
                 ItemRangeRemoved(this, new ListChangedEventArgs<T>() 
