@@ -97,6 +97,7 @@ namespace UserControls
                                       MouseHoverColor = CustomButtonColor.Default_MouseHoverColor,
                                   };
                 toolTip = new ToolTip();
+                Disposed += (sender, e) => toolTip.Dispose();
                 TextChanged += new EventHandler(CustomButton_TextChanged);
                 ImageStyle = new ImageButtonStyle { ShowImage = false };
                 CornerRadius = new CornerRadius { All = 4 };
@@ -168,7 +169,8 @@ namespace UserControls
 
                     // Two-tone fill: the left part, from 0 to EndPoint1, keeps only the left
                     // corners rounded.
-                    GraphicsExtension.FillRoundedRectangle(gfx, new SolidBrush(color1), 0, 0, CustomStyle.EndPoint1, Bounds.Height, Bounds.Location, cornerRad);
+                    using (SolidBrush brush1 = new SolidBrush(color1))
+                        GraphicsExtension.FillRoundedRectangle(gfx, brush1, 0, 0, CustomStyle.EndPoint1, Bounds.Height, Bounds.Location, cornerRad);
 
                     cornerRad.BottomLeft = cornerRad.TopLeft = 0;
                     cornerRad.TopRight = CornerRadius.TopRight; cornerRad.BottomRight = CornerRadius.BottomRight;
@@ -179,9 +181,10 @@ namespace UserControls
                     // The right part starts where the left one ends, so the two colours meet
                     // without a gap.
                     var location = new Point(Bounds.Location.X + CustomStyle.EndPoint1, Bounds.Location.Y);
-                    GraphicsExtension.FillRoundedRectangle(gfx, new SolidBrush(color2), CustomStyle.EndPoint1, 0, width,
-                                                           Bounds.Height,
-                                                           location, cornerRad);
+                    using (SolidBrush brush2 = new SolidBrush(color2))
+                        GraphicsExtension.FillRoundedRectangle(gfx, brush2, CustomStyle.EndPoint1, 0, width,
+                                                               Bounds.Height,
+                                                               location, cornerRad);
                 }
                 else
                 {
@@ -204,8 +207,9 @@ namespace UserControls
             {
                 // The border is drawn as a filled rounded shape under the face, using the current
                 // pen's brush; the face drawn after it covers all but the edge.
-                GraphicsExtension.FillRoundedRectangle(gfx,myPen.Brush, Bounds,
-                    new Point(1, 1), CornerRadius);
+                using (Brush penBrush = myPen.Brush)
+                    GraphicsExtension.FillRoundedRectangle(gfx,penBrush, Bounds,
+                        new Point(1, 1), CornerRadius);
             }
             catch
             { }
@@ -243,7 +247,7 @@ namespace UserControls
                 Rectangle outerBounds, fillRectBounds;
                 outerBounds = new Rectangle(0, 0, this.Width, this.Height);
                 fillRectBounds = new Rectangle(1, 1, this.Width - 2, this.Height - 2);
-                myPen = new Pen(new SolidBrush(CustomStyle.BorderColor));
+                myPen = new Pen(CustomStyle.BorderColor);
 
                 color1 = CustomStyle.Color1;
                 color2 = CustomStyle.Color2;
@@ -260,6 +264,7 @@ namespace UserControls
                     case EventType.Enter:
                         if (normalColor == default(Color)) { normalColor = CustomStyle.NormalColor; }
                         brush = new SolidBrush(CustomStyle.SelectionColor);
+                        myPen.Dispose();
                         myPen = new Pen(CustomStyle.MouseHoverBorderColor);
                         // The hover state uses its own fixed two-tone colours whatever Color1 and
                         // Color2 are.
@@ -269,6 +274,7 @@ namespace UserControls
                         outerBounds.Location = new Point(0, 0);
                         // This replaces the SelectionColor brush made above, so hover and enter
                         // show MouseHoverColor.
+                        brush.Dispose();
                         brush = new SolidBrush(CustomStyle.MouseHoverColor);
                         Cursor = Cursors.Hand;
                         break;
@@ -280,6 +286,7 @@ namespace UserControls
                         break;
                     case EventType.Click:
                         brush = new SolidBrush(CustomStyle.ClickColor); ;
+                        myPen.Dispose();
                         myPen = new Pen(CustomStyle.ClickBorderColor);
                         outerBounds = new Rectangle(0, 0, this.Width, this.Height);
                         outerBounds.Location = new Point(0, 0);
@@ -287,6 +294,7 @@ namespace UserControls
                     case EventType.Disable:
                             ForeColor = Color.White;
                             brush = new SolidBrush(Color.FromArgb(220, 220, 220));
+                            myPen.Dispose();
                             myPen = new Pen(Color.FromArgb(220, 220, 220));
                         break;
                     case EventType.Select:
@@ -345,9 +353,8 @@ namespace UserControls
                         buttonText = buttonText.Substring(0, buttonText.Length - 1);
                         textSize = TextRenderer.MeasureText(buttonText, Font);
                     }
-                    // This needs at least three characters left after trimming; a shorter result
-                    // throws and the catch around OnPaint ends the paint.
-                    buttonText = buttonText.Substring(0, buttonText.Length - 3) + "...";
+                    // With fewer than three characters left the ellipsis alone is drawn.
+                    buttonText = buttonText.Substring(0, Math.Max(0, buttonText.Length - 3)) + "...";
                 }
                 if (ImageStyle.ShowImage)
                 {
@@ -372,19 +379,31 @@ namespace UserControls
                         TextRenderer.DrawText(pe.Graphics, buttonText, Font,
                                             textBounds, ForeColor, flags);
                     }
+                    else
+                    {
+                        // Any other alignment centres the image horizontally.
+                        pe.Graphics.DrawImage(Image, (this.Width - ImageStyle.ImageSize.Width) / 2, ImageStyle.Padding.Top,
+                                              ImageStyle.ImageSize.Width, ImageStyle.ImageSize.Height);
+
+                        TextRenderer.DrawText(pe.Graphics, buttonText, Font,
+                                            textBounds, ForeColor, flags);
+                    }
                 }
                 else
                     TextRenderer.DrawText(pe.Graphics, buttonText, Font,
                                           textBounds, ForeColor, flags);
+            }
+            catch
+            { }
+            finally
+            {
                 // Pen and brush are made fresh on every paint and released here so GDI handles do
-                // not pile up. An exception before this point skips the release.
+                // not pile up, also when the paint fails part way.
                 if(myPen != null) myPen.Dispose();
                 if (brush != null) brush.Dispose();
                 myPen = null;
                 brush = null;
             }
-            catch
-            { }
         }
 
         protected override void OnMouseEnter(EventArgs e)

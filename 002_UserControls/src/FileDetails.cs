@@ -43,9 +43,9 @@ namespace UserControls
         /// </summary>
         public int Compare(FileDetails x, FileDetails y)
         {
-            // Stays -1 when the order is neither Ascending nor Descending, or when a path is
-            // empty, so such pairs always report x before y.
-            int n = -1;
+            // Stays 0 when the order is neither Ascending nor Descending, so such pairs compare
+            // as equal.
+            int n = 0;
             if (x == null || y == null)
                 return 0;
 
@@ -126,9 +126,13 @@ namespace UserControls
                     break;
                 case "Path":
                 default:
-                    // An empty path on either side leaves n at -1, so two empty paths are not
-                    // treated as equal.
-                    if (!String.IsNullOrEmpty(x.Path) && !String.IsNullOrEmpty(y.Path))
+                    // An empty path sorts first ascending and last descending; two empty paths
+                    // are equal.
+                    if (String.IsNullOrEmpty(x.Path) != String.IsNullOrEmpty(y.Path))
+                    {
+                        n = String.IsNullOrEmpty(x.Path) == (sort_order == SortOrder.Descending) ? 1 : -1;
+                    }
+                    else if (!String.IsNullOrEmpty(x.Path))
                     {
                         if (sort_order == SortOrder.Ascending)
                         {

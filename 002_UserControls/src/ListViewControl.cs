@@ -168,14 +168,17 @@ namespace UserControls
                 // Each line lies one pixel outside the list bounds, inside the inset left by the
                 // resize code.
                 Rectangle rect = m_ListViewControl.Bounds;
-                //Top Border
-                e.Graphics.DrawLine(new Pen(Color.FromArgb(255, 143, 143, 143)), rect.X - 2, rect.Y - 1, rect.Right - 1, rect.Y - 1);
-                //Left Border
-                e.Graphics.DrawLine(new Pen(Color.FromArgb(255, 143, 143, 143)), rect.X - 1, rect.Y, rect.X - 1, rect.Bottom);
-                //Bottom Border
-                e.Graphics.DrawLine(new Pen(Color.FromArgb(255, 242, 240, 228)), rect.X, rect.Bottom, rect.Right, rect.Bottom);
-                //Right Border
-                e.Graphics.DrawLine(new Pen(Color.FromArgb(255, 143, 143, 143)), rect.Right, rect.Top, rect.Right, rect.Bottom);
+                using (Pen borderPen = new Pen(Color.FromArgb(255, 143, 143, 143)), bottomPen = new Pen(Color.FromArgb(255, 242, 240, 228)))
+                {
+                    //Top Border
+                    e.Graphics.DrawLine(borderPen, rect.X - 2, rect.Y - 1, rect.Right - 1, rect.Y - 1);
+                    //Left Border
+                    e.Graphics.DrawLine(borderPen, rect.X - 1, rect.Y, rect.X - 1, rect.Bottom);
+                    //Bottom Border
+                    e.Graphics.DrawLine(bottomPen, rect.X, rect.Bottom, rect.Right, rect.Bottom);
+                    //Right Border
+                    e.Graphics.DrawLine(borderPen, rect.Right, rect.Top, rect.Right, rect.Bottom);
+                }
             }
             catch
             {
@@ -220,7 +223,8 @@ namespace UserControls
                 }                                              
                 // The header background is drawn first; borders, sort image and text are painted
                 // over it.
-                e.Graphics.FillRectangle(new SolidBrush(Color.FromArgb(255, 238, 238, 238)), e.Bounds.X, 0, e.Bounds.Width - 1, e.Bounds.Height - 1);
+                using (SolidBrush headerBrush = new SolidBrush(Color.FromArgb(255, 238, 238, 238)))
+                    e.Graphics.FillRectangle(headerBrush, e.Bounds.X, 0, e.Bounds.Width - 1, e.Bounds.Height - 1);
 
                 #region Drawing Border
                 Graphics g = e.Graphics;
@@ -326,7 +330,7 @@ namespace UserControls
                     Rectangle bounds = new Rectangle(e.Bounds.X + 20, e.Bounds.Y, e.Bounds.Width, e.Bounds.Height);
                     if ((e.State & ListViewItemStates.Selected) != 0)
                     {                                                
-                        e.Graphics.FillRectangle(new SolidBrush(SystemColors.Highlight), bounds);                        
+                        e.Graphics.FillRectangle(SystemBrushes.Highlight, bounds);                        
                         e.DrawFocusRectangle();
                         textColor = SystemColors.HighlightText;                        
                     }
@@ -345,11 +349,14 @@ namespace UserControls
                         e.Graphics.DrawImage(e.Item.ImageList.Images[e.Item.ImageIndex], new Point(22, e.Bounds.Top + 1));
                         toAdd = 38;                          
                     }
-                    e.Graphics.DrawString(e.Item.Text, e.Item.Font, new SolidBrush(textColor), new PointF(toAdd, e.Bounds.Top + 2));                                                       
-                    // The second cell is drawn 5 pixels into column 1, using column 0's current
-                    // width.
-                    e.Graphics.DrawString(e.Item.SubItems[1].Text, e.Item.Font, new SolidBrush(textColor),
-                        new PointF(m_ListViewControl.Columns[0].Width + 5, e.Bounds.Top + 2));
+                    using (SolidBrush textBrush = new SolidBrush(textColor))
+                    {
+                        e.Graphics.DrawString(e.Item.Text, e.Item.Font, textBrush, new PointF(toAdd, e.Bounds.Top + 2));                                                       
+                        // The second cell is drawn 5 pixels into column 1, using column 0's current
+                        // width.
+                        e.Graphics.DrawString(e.Item.SubItems[1].Text, e.Item.Font, textBrush,
+                            new PointF(m_ListViewControl.Columns[0].Width + 5, e.Bounds.Top + 2));
+                    }
                     //If view is set to detailed view, e.DrawText seems to draw text all over again. This draws text in a weird fashion.
                     if (m_ListViewControl.View != View.Details)
                     {
@@ -445,9 +452,9 @@ namespace UserControls
             int count = 0;
             try 
             { 
-                // The first check with no earlier item anchors the range at item 0. On an empty
-                // list this throws, and the outer catch swallows it.
-                if (lastModified == null)
+                // The first check with no earlier item, or none still in the list, anchors the
+                // range at item 0. On an empty list this throws, and the outer catch swallows it.
+                if (lastModified == null || m_ListViewControl.Items.IndexOf(lastModified) == -1)
                     lastModified = m_ListViewControl.Items[0];
                     if (!e.Item.Checked)
                     {
@@ -505,13 +512,11 @@ namespace UserControls
                         }
                         else
                         {
-                            // Counts cache entries up to the first false one. Select-all is ticked
-                            // only when that count equals the item count. So one unchecked entry,
-                            // or fewer entries than items, leaves it clear. Items with the same
-                            // text share one entry.
-                            foreach (string s in Search_Cache.Keys)
+                            // Counts the list's items up to the first unchecked one. Select-all is
+                            // ticked only when that count equals the item count.
+                            foreach (ListViewItem item in m_ListViewControl.Items)
                             {
-                                if (Search_Cache[s] == false)
+                                if (item.Checked == false)
                                 {
                                     break;
                                 }
@@ -708,9 +713,8 @@ namespace UserControls
         {
             try
             {
-                // This tests the column's width before the drag, not the new width. Once a column
-                // is under 50 pixels, every further drag on it is cancelled.
-                if (m_ListViewControl.Columns[e.ColumnIndex].Width < 50)
+                // A drag that would leave the column under 50 pixels is cancelled.
+                if (e.NewWidth < 50)
                     e.Cancel = true;
             }
             catch

@@ -42,14 +42,16 @@ namespace UserControls
 
 			try
 			{
-				string cHeader = "string" ; 
-				// Without a Tag the result stays 0 and no rows move; this constructor leaves
-				// columnHeader null, so that path throws and also yields 0.
-				if(columnHeader.Tag != null)                                
+				string cHeader = bDateColumn ? "DateTime" : "string" ; 
+				int index = columnHeader != null ? columnHeader.Index : col;
+				// Without a Tag the result stays 0 and no rows move; the column-index constructor
+				// has no header and sorts its column as dates or as text by its date flag.
+				if(columnHeader == null || columnHeader.Tag != null)                                
 				{
-					cHeader = columnHeader.Tag.ToString();  
-					string xString = ((ListViewItem)x).SubItems[columnHeader.Index].Text;
-					string yString =((ListViewItem)y).SubItems[columnHeader.Index].Text;
+					if(columnHeader != null)
+						cHeader = columnHeader.Tag.ToString();  
+					string xString = ((ListViewItem)x).SubItems[index].Text;
+					string yString =((ListViewItem)y).SubItems[index].Text;
 
 					switch (cHeader)
 					{

@@ -124,6 +124,9 @@ namespace UserControls
             MessageBoxForm msgBox = new MessageBoxForm();
             msgBox.lblMessageText.Text = text;
             msgBox.lblBriveDorWin.Text = caption;
+            // Load puts the product name in the heading; a caption given here replaces it after.
+            if (!string.IsNullOrEmpty(caption))
+                msgBox.Load += (sender, e) => msgBox.lblBriveDorWin.Text = caption;
 
             // The text is measured first at the designer width of 334. If it would be taller than
             // 250 px, the label is widened to 450 and measured again, so long messages grow
@@ -256,7 +259,9 @@ namespace UserControls
             msgBox.pnl_Buttons.Top = msgBox.lblMessageText.Bottom + 15;
             msgBox.Height = msgBox.pnl_Buttons.Bottom + 10;
 
-            return msgBox.ShowDialog();
+            DialogResult result = msgBox.ShowDialog();
+            msgBox.Dispose();
+            return result;
         }
 
         public static DialogResult Show(string text, string link, bool bLinkContinuous, MessageBoxLinkClickedHandler handler)
@@ -278,7 +283,9 @@ namespace UserControls
             // This sets the same text again and adds a single OK button, since "ok" is the only
             // keyword found in "Ok".
             msgBox.SetMessage(msgBox.lblMessageText.Text, "Ok");
-            return msgBox.ShowDialog();
+            DialogResult result = msgBox.ShowDialog();
+            msgBox.Dispose();
+            return result;
         }
 
         private void DrawRoundedRectangle(Graphics gfx, Rectangle Bounds, int CornerRadius, Pen DrawPen, Color FillColor)
@@ -291,18 +298,20 @@ namespace UserControls
                 Bounds = Rectangle.Inflate(Bounds, -StrokeOffset, -StrokeOffset);
                 DrawPen.StartCap = DrawPen.EndCap = System.Drawing.Drawing2D.LineCap.Round;
 
-                GraphicsPath gfxPath = new GraphicsPath();
+                using (GraphicsPath gfxPath = new GraphicsPath())
+                using (SolidBrush fillBrush = new SolidBrush(FillColor))
+                {
+                    // CornerRadius is passed as the arc's width and height, so it acts as the corner
+                    // diameter. The arcs run clockwise starting from the top-left corner.
+                    gfxPath.AddArc(Bounds.X, Bounds.Y, CornerRadius, CornerRadius, 180, 90);
+                    gfxPath.AddArc(Bounds.X + Bounds.Width - CornerRadius, Bounds.Y, CornerRadius, CornerRadius, 270, 90);
+                    gfxPath.AddArc(Bounds.X + Bounds.Width - CornerRadius, Bounds.Y + Bounds.Height - CornerRadius, CornerRadius, CornerRadius, 0, 90);
+                    gfxPath.AddArc(Bounds.X, Bounds.Y + Bounds.Height - CornerRadius, CornerRadius, CornerRadius, 90, 90);
+                    gfxPath.CloseAllFigures();
 
-                // CornerRadius is passed as the arc's width and height, so it acts as the corner
-                // diameter. The arcs run clockwise starting from the top-left corner.
-                gfxPath.AddArc(Bounds.X, Bounds.Y, CornerRadius, CornerRadius, 180, 90);
-                gfxPath.AddArc(Bounds.X + Bounds.Width - CornerRadius, Bounds.Y, CornerRadius, CornerRadius, 270, 90);
-                gfxPath.AddArc(Bounds.X + Bounds.Width - CornerRadius, Bounds.Y + Bounds.Height - CornerRadius, CornerRadius, CornerRadius, 0, 90);
-                gfxPath.AddArc(Bounds.X, Bounds.Y + Bounds.Height - CornerRadius, CornerRadius, CornerRadius, 90, 90);
-                gfxPath.CloseAllFigures();
-
-                gfx.FillPath(new SolidBrush(FillColor), gfxPath);
-                gfx.DrawPath(DrawPen, gfxPath);
+                    gfx.FillPath(fillBrush, gfxPath);
+                    gfx.DrawPath(DrawPen, gfxPath);
+                }
             }
             catch
             { }
@@ -313,17 +322,19 @@ namespace UserControls
             Graphics graph = e.Graphics;
             try
             {
-                Pen pen = new Pen(AppColors.POPUP_BORDER);
-                pen.Width = 1;
-                // Using Width - 1 and Height - 1 keeps the right and bottom border lines inside
-                // the visible area.
-                graph.DrawRectangle(pen, new Rectangle(0, 0, Width - 1, Height - 1));
+                using (Pen pen = new Pen(AppColors.POPUP_BORDER))
+                {
+                    pen.Width = 1;
+                    // Using Width - 1 and Height - 1 keeps the right and bottom border lines inside
+                    // the visible area.
+                    graph.DrawRectangle(pen, new Rectangle(0, 0, Width - 1, Height - 1));
+                }
 
                 // The header band starts 2 px in and is 10 px taller than the logo, which makes it
                 // 48 px tall with the designer's 38 px logo.
                 Rectangle fillRectangle = new Rectangle(2, 0, this.Width - 3, pictBoxLogo.Height + 10);
-                Pen borderPen = new Pen(Color.FromArgb(234, 241, 247));
-                DrawRoundedRectangle(graph, fillRectangle, 1, borderPen, Color.FromArgb(234, 241, 247));
+                using (Pen borderPen = new Pen(Color.FromArgb(234, 241, 247)))
+                    DrawRoundedRectangle(graph, fillRectangle, 1, borderPen, Color.FromArgb(234, 241, 247));
             }
             catch
             {
@@ -749,8 +760,8 @@ namespace UserControls
         {
             try
             {
-                // Load runs when ShowDialog first shows the form. By then Show has already set the
-                // caption label, so this heading always ends up showing the product name.
+                // Load runs when ShowDialog first shows the form; a caption passed to Show is put
+                // back over this product name by a handler that Show adds.
                 this.lblBriveDorWin.Text = Util.ProductName;
                 this.Text = Util.ProductName;
                 pictBoxLogo.Image = Properties.Resources.popup_logo;

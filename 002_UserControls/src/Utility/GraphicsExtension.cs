@@ -46,7 +46,7 @@ namespace UserControls.Utility
             }
             else
             {
-                path.AddLine(rectangle.Location, new PointF(rectangle.Right, rectangle.Top));
+                path.AddLine(new PointF(rectangle.Right, rectangle.Top), new PointF(rectangle.Right, rectangle.Top));
             }
 
             if (radius.BottomRight > 0)
@@ -70,9 +70,9 @@ namespace UserControls.Utility
             }
             else
             {
-                // Closing back to the top-left point makes the last side explicit before
-                // CloseFigure.
-                path.AddLine(new PointF(rectangle.Left, rectangle.Bottom), rectangle.Location);
+                // The square corner is kept as a point; CloseFigure draws the left side back to
+                // the start of the path.
+                path.AddLine(new PointF(rectangle.Left, rectangle.Bottom), new PointF(rectangle.Left, rectangle.Bottom));
             }
 
             path.CloseFigure();
@@ -132,13 +132,15 @@ namespace UserControls.Utility
         public static void DrawRoundedRectangle(this Graphics graphics, Pen pen, float x, float y, float width, float height, CornerRadius radius)
         {
             RectangleF rectangle = new RectangleF(x, y, width, height);
-            GraphicsPath path = GenerateRoundedRectangle(graphics, rectangle, radius);
-            // The caller's smoothing mode is restored after drawing so this call does not change
-            // later painting.
-            SmoothingMode oldMode = graphics.SmoothingMode;
-            graphics.SmoothingMode = SmoothingMode.AntiAlias;
-            graphics.DrawPath(pen, path);
-            graphics.SmoothingMode = oldMode;
+            using (GraphicsPath path = GenerateRoundedRectangle(graphics, rectangle, radius))
+            {
+                // The caller's smoothing mode is restored after drawing so this call does not change
+                // later painting.
+                SmoothingMode oldMode = graphics.SmoothingMode;
+                graphics.SmoothingMode = SmoothingMode.AntiAlias;
+                graphics.DrawPath(pen, path);
+                graphics.SmoothingMode = oldMode;
+            }
         }
 
         public static void DrawRoundedRectangle(this Graphics graphics, Pen pen, int x, int y, int width, int height, CornerRadius radius)
@@ -154,11 +156,13 @@ namespace UserControls.Utility
         {
             RectangleF rectangle = new RectangleF(x, y, width, height);
             rectangle.Location = location;
-            GraphicsPath path = GenerateRoundedRectangle(graphics, rectangle, radius);
-            SmoothingMode oldMode = graphics.SmoothingMode;
-            graphics.SmoothingMode = SmoothingMode.AntiAlias;
-            graphics.FillPath(brush, path);
-            graphics.SmoothingMode = oldMode;
+            using (GraphicsPath path = GenerateRoundedRectangle(graphics, rectangle, radius))
+            {
+                SmoothingMode oldMode = graphics.SmoothingMode;
+                graphics.SmoothingMode = SmoothingMode.AntiAlias;
+                graphics.FillPath(brush, path);
+                graphics.SmoothingMode = oldMode;
+            }
         }
 
         public static void FillRoundedRectangle(this Graphics graphics, Brush brush, int x, int y, int width, int height, Point location, CornerRadius radius)
