@@ -82,6 +82,8 @@ namespace IsoIntegrator
 
                 // Leftovers of an earlier or interrupted run are cleared before anything is
                 // mounted. Stopping wimserv first lets a mounted image be released.
+                Unmount(WINRETEMPPATH + "\\TempWIM\\BOOT.WIM");
+                // Dismount-DiskImage does not release a mounted Windows image; this does.
                 string member = string.Empty;
                 shellCommand = new Dictionary<string, string>();
                 shellCommand.Add("Path", WINRETEMPMountPATH);
