@@ -20,7 +20,7 @@ namespace IDComponent.Utility
     public partial class Util
     {
         #region private Structures or classes
-        [StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, CharSet = System.Runtime.InteropServices.CharSet.Ansi)]
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
         private struct structNetResource
         {
             public int iScope;
@@ -382,7 +382,7 @@ namespace IDComponent.Utility
             try
             {
                 string sFirstChar = sPath[0].ToString();
-                if (Char.IsLetter(sFirstChar, 0) && (new DriveInfo(sFirstChar).DriveType == System.IO.DriveType.Network))
+                if (Char.IsLetter(sFirstChar, 0) && (new DriveInfo(sFirstChar).DriveType == DriveType.Network))
                 {
                     string sUNCPath = LetterToUNCPath(sFirstChar);
                     if (string.IsNullOrEmpty(sUNCPath.Trim()))
@@ -481,7 +481,7 @@ namespace IDComponent.Utility
 
                             foreach (IPAddress ip in hEntry.AddressList)
                             {
-                                if (ip.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)
+                                if (ip.AddressFamily == AddressFamily.InterNetwork)
                                 {
                                     tmpIPAddress = ip;
                                     isSuccess = true;
@@ -1015,7 +1015,7 @@ namespace IDComponent.Utility
             return driveInfo;
         }
 
-        public bool connect_share(System.String sharename, string username, string password)
+        public bool connect_share(string sharename, string username, string password)
         {
             Logger.Log("Entered in connect_share in first try extended username" + username + " :: sharename " + sharename, Logger.Severity.Info);
             bool connect = false;
@@ -1250,9 +1250,9 @@ namespace IDComponent.Utility
             return isConnectionSuccessful;
         }
 
-        private System.Collections.Generic.List<String> getdnsname(String servername)
+        private List<String> getdnsname(String servername)
         {
-            System.Collections.Generic.List<String> list_ipadd = new System.Collections.Generic.List<String>();
+            List<String> list_ipadd = new List<String>();
             try
             {
 
@@ -1310,9 +1310,9 @@ namespace IDComponent.Utility
                 Logger.Log("GET_FINAL_ARP1 hostname ::" + hostname, Logger.Severity.Info);
                 String output = "";
                 String ip_pc = "";
-                System.Collections.Generic.List<MacIpPair> pairs = new System.Collections.Generic.List<MacIpPair>();
+                List<MacIpPair> pairs = new List<MacIpPair>();
                 get_macaddressfromnbtstat(hostname, ref computername, ref workgroup, ref output);
-                System.Collections.Hashtable ha = new System.Collections.Hashtable();
+                Hashtable ha = new Hashtable();
                 GetAllMacAddressesAndIppairs(ref ha);
                 Logger.Log("GET_FINAL_ARP1 hostname count::" + ha.Count.ToString(), Logger.Severity.Info);
                 if (output.Length > 0)
@@ -1397,12 +1397,12 @@ namespace IDComponent.Utility
             }
         }
 
-        public System.Collections.Generic.List<MacIpPair> GetAllMacAddressesAndIppairs(ref System.Collections.Hashtable iplookuppair)
+        public List<MacIpPair> GetAllMacAddressesAndIppairs(ref Hashtable iplookuppair)
         {
-            System.Collections.Generic.List<MacIpPair> macIpPairs = new System.Collections.Generic.List<MacIpPair>();
+            List<MacIpPair> macIpPairs = new List<MacIpPair>();
             try
             {
-                System.Diagnostics.Process pProcess = new System.Diagnostics.Process()
+                Process pProcess = new Process()
                 {
                     StartInfo = { FileName = "arp", Arguments = "-a ", UseShellExecute = false, RedirectStandardOutput = true, CreateNoWindow = true }
                 };
@@ -1410,7 +1410,7 @@ namespace IDComponent.Utility
                 string cmdOutput = pProcess.StandardOutput.ReadToEnd();
                 string pattern = "(?<ip>([0-9]{1,3}\\.?){4})\\s*(?<mac>([a-f0-9]{2}-?){6})";
 
-                foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(cmdOutput, pattern, System.Text.RegularExpressions.RegexOptions.IgnoreCase))
+                foreach (Match m in Regex.Matches(cmdOutput, pattern, RegexOptions.IgnoreCase))
                 {
                     string KeyString = "";
                     string ValueString = "";
@@ -2138,7 +2138,7 @@ namespace IDComponent.Utility
         {
             try
             {
-                return File_ReadLineAll(sFolderPath, sFileName, false, System.Text.Encoding.Unicode, 0, ref buffer);
+                return File_ReadLineAll(sFolderPath, sFileName, false, Encoding.Unicode, 0, ref buffer);
             }
             catch
             {
@@ -2156,10 +2156,10 @@ namespace IDComponent.Utility
         /// <param name="nNoofLines">No of Lines</param>
         /// <param name="sFileData">File data</param>
         /// <returns>True if success, otherwise false</returns>
-        public bool File_ReadLineAll(string sFolderPath, string sFilePath, bool bReadLine, System.Text.Encoding EncMode, int nNoofLines, ref string sFileData)
+        public bool File_ReadLineAll(string sFolderPath, string sFilePath, bool bReadLine, Encoding EncMode, int nNoofLines, ref string sFileData)
         {
-            System.IO.StreamReader srcFile = null;
-            System.IO.FileStream fs = null;
+            StreamReader srcFile = null;
+            FileStream fs = null;
             try
             {
                 if (string.Concat(sFolderPath, sFilePath) != "" && File.Exists(string.Concat(sFolderPath, sFilePath)))
@@ -2167,7 +2167,7 @@ namespace IDComponent.Utility
                     fs = File.Open(string.Concat(sFolderPath, sFilePath).Trim(), FileMode.Open, FileAccess.Read, FileShare.Read);
                     if (fs != null)
                     {
-                        srcFile = new System.IO.StreamReader(fs, EncMode);
+                        srcFile = new StreamReader(fs, EncMode);
 
                         if (!srcFile.EndOfStream)
                         {
@@ -2177,7 +2177,7 @@ namespace IDComponent.Utility
                                 {
                                     for (int i = 1; i <= nNoofLines; i++)
                                     {
-                                        sFileData = sFileData + srcFile.ReadLine() + System.Environment.NewLine;
+                                        sFileData = sFileData + srcFile.ReadLine() + Environment.NewLine;
                                     }
                                 }
                                 else
@@ -2244,20 +2244,20 @@ namespace IDComponent.Utility
         /// <param name="strdata">File data</param>
         /// <param name="EncMode">File encode</param>
         /// <returns>True if success, otherwise false</returns>
-        public bool WriteFile(string sFolderPath, string sFilePath, string strdata, System.Text.Encoding EncMode)
+        public bool WriteFile(string sFolderPath, string sFilePath, string strdata, Encoding EncMode)
         {
-            System.IO.TextWriter srcFile = null;
-            System.IO.FileStream fs = null;
+            TextWriter srcFile = null;
+            FileStream fs = null;
             try
             {
                 if (sFolderPath != "" && !sFolderPath.EndsWith(@"\"))
                     sFolderPath += @"\";
 
-                fs = File.Open(sFolderPath + sFilePath, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.Write);
+                fs = File.Open(sFolderPath + sFilePath, FileMode.Create, FileAccess.Write, FileShare.Write);
 
                 if (fs != null)
                 {
-                    srcFile = new System.IO.StreamWriter(fs, EncMode);
+                    srcFile = new StreamWriter(fs, EncMode);
 
                     if (srcFile != null)
                     {
@@ -2308,19 +2308,19 @@ namespace IDComponent.Utility
             }
         }
 
-        public bool WriteFile_Append(string sFolderPath, string sFilePath, string strdata, System.Text.Encoding EncMode)
+        public bool WriteFile_Append(string sFolderPath, string sFilePath, string strdata, Encoding EncMode)
         {
-            System.IO.StreamWriter srcFile = null;
+            StreamWriter srcFile = null;
             try
             {
                 if (sFolderPath != "" && !sFolderPath.EndsWith(@"\"))
                     sFolderPath += @"\";
                 Directory.CreateDirectory(sFolderPath);
-                srcFile = new System.IO.StreamWriter(sFolderPath + sFilePath, true, EncMode);
+                srcFile = new StreamWriter(sFolderPath + sFilePath, true, EncMode);
                 // write to file
                 if (srcFile != null)
                 {
-                    srcFile.BaseStream.Seek(0, System.IO.SeekOrigin.End);
+                    srcFile.BaseStream.Seek(0, SeekOrigin.End);
                     srcFile.Write(strdata);
                     srcFile.Close();
                     srcFile.Dispose();
@@ -2478,7 +2478,7 @@ namespace IDComponent.Utility
         #endregion
         #region Net Use Command Constants
 
-        static Hashtable iplookup = new System.Collections.Hashtable();
+        static Hashtable iplookup = new Hashtable();
 
         private const int RESOURCETYPE_DISK = 1;
         private const int CONNECT_INTERACTIVE = 0x00000008;
