@@ -189,9 +189,9 @@ namespace IDComponent.Utility
                     if (File.Exists(path1))
                     {
                         Logger.Log("Util.GetUNCPath: File Exists " + path1, Logger.Severity.Info);
-                        string[] Tnames = File.ReadAllText(path1).Split(new[] { "\r\n", "\r", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+                        string[] lines = File.ReadAllText(path1).Split(new[] { "\r\n", "\r", "\n" }, StringSplitOptions.RemoveEmptyEntries);
 
-                        foreach (string connstring in Tnames)
+                        foreach (string connstring in lines)
                         {
                             try
                             {
@@ -1312,12 +1312,12 @@ namespace IDComponent.Utility
                 String ip_pc = "";
                 List<MacIpPair> pairs = new List<MacIpPair>();
                 get_macaddressfromnbtstat(hostname, ref computername, ref workgroup, ref output);
-                Hashtable ha = new Hashtable();
-                GetAllMacAddressesAndIppairs(ref ha);
-                Logger.Log("GET_FINAL_ARP1 hostname count::" + ha.Count.ToString(), Logger.Severity.Info);
+                Hashtable ipsByMac = new Hashtable();
+                GetAllMacAddressesAndIppairs(ref ipsByMac);
+                Logger.Log("GET_FINAL_ARP1 hostname count::" + ipsByMac.Count.ToString(), Logger.Severity.Info);
                 if (output.Length > 0)
                 {
-                    ip_pc = (String)ha[output.ToLower()];
+                    ip_pc = (String)ipsByMac[output.ToLower()];
                     if (ip_pc.Length > 0)
                     {
                         Logger.Log("GET_FINAL_ARP1 ip_pc ::" + ip_pc, Logger.Severity.Info);
@@ -1359,10 +1359,10 @@ namespace IDComponent.Utility
                         if (linesplitesfromoutput[z].Contains("<00>  UNIQUE      Registered"))
                         {
                             Logger.Log("get_macaddressfromnbtstat UNIQUE", Logger.Severity.Info);
-                            String[] spaceee = linesplitesfromoutput[z].Split(new string[] { "<00>" }, StringSplitOptions.RemoveEmptyEntries);
-                            if (spaceee.Length > 0)
+                            String[] parts = linesplitesfromoutput[z].Split(new string[] { "<00>" }, StringSplitOptions.RemoveEmptyEntries);
+                            if (parts.Length > 0)
                             {
-                                stmpcomp = spaceee[0].Trim();
+                                stmpcomp = parts[0].Trim();
                                 Logger.Log("get_macaddressfromnbtstat outputcomp Address", Logger.Severity.Info);
                                 outputcomp = stmpcomp;
                             }
@@ -1370,21 +1370,21 @@ namespace IDComponent.Utility
                         if (linesplitesfromoutput[z].Contains("<00>  GROUP       Registered"))
                         {
                             Logger.Log("get_macaddressfromnbtstat GROUP", Logger.Severity.Info);
-                            String[] spaceee = linesplitesfromoutput[z].Split(new string[] { "<00>" }, StringSplitOptions.RemoveEmptyEntries);
-                            if (spaceee.Length > 0)
+                            String[] parts = linesplitesfromoutput[z].Split(new string[] { "<00>" }, StringSplitOptions.RemoveEmptyEntries);
+                            if (parts.Length > 0)
                             {
-                                stmpworkgroup = spaceee[0].Trim();
+                                stmpworkgroup = parts[0].Trim();
                                 Logger.Log("get_macaddressfromnbtstat domain Address", Logger.Severity.Info);
-                                workgroup = spaceee[0].Trim();
+                                workgroup = parts[0].Trim();
                             }
                         }
                         if (linesplitesfromoutput[z].Contains("MAC Address ="))
                         {
                             Logger.Log("get_macaddressfromnbtstat MAC Address", Logger.Severity.Info);
-                            String[] spaceee = linesplitesfromoutput[z].Split(new string[] { "=" }, StringSplitOptions.RemoveEmptyEntries);
-                            if (spaceee.Length > 0)
+                            String[] parts = linesplitesfromoutput[z].Split(new string[] { "=" }, StringSplitOptions.RemoveEmptyEntries);
+                            if (parts.Length > 0)
                             {
-                                maddress = spaceee[1].Trim();
+                                maddress = parts[1].Trim();
                                 Logger.Log("get_macaddressfromnbtstat MAC Address" + GetMaskedString(maddress, 0), Logger.Severity.Info);
                             }
                         }
@@ -1430,12 +1430,12 @@ namespace IDComponent.Utility
                     }
                     catch (Exception ex)
                     {
-                        string macListCommas = (String)iplookuppair[KeyString.ToLower()];
-                        if (macListCommas.Length > 0)
+                        string knownIps = (String)iplookuppair[KeyString.ToLower()];
+                        if (knownIps.Length > 0)
                         {
-                            string ae = macListCommas + '\u0008' + ValueString;
+                            string allIps = knownIps + '\u0008' + ValueString;
                             iplookuppair.Remove(KeyString.ToLower());
-                            iplookuppair.Add(KeyString.ToLower(), ae);
+                            iplookuppair.Add(KeyString.ToLower(), allIps);
                         }
                     }
                 }
@@ -1626,10 +1626,10 @@ namespace IDComponent.Utility
                     {
                         // For a host name, look up its IP addresses through NetBIOS and the ARP cache.
                         string hostname = IpPartFromUnc;
-                        string identification = "";
                         string workgroup = "";
+                        string computerName = "";
                         string ipaddress = "";
-                        GET_FINAL_ARP1(hostname, ref identification, ref workgroup, ref ipaddress);
+                        GET_FINAL_ARP1(hostname, ref workgroup, ref computerName, ref ipaddress);
                         if (ipaddress.Length > 0)
                         {
                             char[] charremove = { '\u0008' };
@@ -1864,10 +1864,10 @@ namespace IDComponent.Utility
                     {
                         // For a host name, look up its IP addresses through NetBIOS and the ARP cache.
                         string hostname = IpPartFromUnc;
-                        string identification = "";
                         string workgroup = "";
+                        string computerName = "";
                         string ipaddress = "";
-                        GET_FINAL_ARP1(hostname, ref identification, ref workgroup, ref ipaddress);
+                        GET_FINAL_ARP1(hostname, ref workgroup, ref computerName, ref ipaddress);
                         if (ipaddress.Length > 0)
                         {
                             char[] charremove = { '\u0008' };
