@@ -140,7 +140,6 @@ namespace IDComponent.Utility
             path = path.TrimEnd('\\');
             string output = string.Empty;
 
-            string appdata = APPDATA_PATH;
             string path1 = APPDATA_PATH + IBCOMMON + "\\MapIMDet.txt";
             bool isDetailsFound = false;
             try
@@ -1101,7 +1100,6 @@ namespace IDComponent.Utility
             }
 
             bool isConnectionSuccessful = true;
-            string result = string.Empty;
             string error = string.Empty;
             string sharePath = uncPath;
             string hostNameOrIP = string.Empty;
@@ -1221,8 +1219,7 @@ namespace IDComponent.Utility
                 {
                     string actualHostName = isResolvedToIPAddress ? resolvedHostNameOrIP : hostNameOrIP;
                     string userNamesIncludeDomain = actualHostName + Path.DirectorySeparatorChar + username;
-                    string resolvedIPAddress = resolvedHostNameOrIP;
-                    sharePath = Regex.Replace(uncPath, hostNameOrIP, resolvedIPAddress.ToString(), RegexOptions.IgnoreCase);
+                    sharePath = Regex.Replace(uncPath, hostNameOrIP, resolvedHostNameOrIP, RegexOptions.IgnoreCase);
                     Logger.Log("Fifth Try with UNC Path: " + GetMaskedIPAddressString(sharePath) + " and New Username: " + userNamesIncludeDomain, Logger.Severity.Info);
                     newUncPath = sharePath;
                     getConnectionSuccess = CheckNetUseStartExecution(sharePath, userNamesIncludeDomain, password, ref error, drive);
@@ -1282,7 +1279,7 @@ namespace IDComponent.Utility
                                 String ipadd = (String)result.Properties["IPAddress"]?.Value;
                                 if (ipadd != null && ipadd.Contains("."))
                                 {
-                                    list_ipadd.Add(ipadd.ToString());
+                                    list_ipadd.Add(ipadd);
                                     Logger.Log("output dns list" + GetMaskedIPAddressString(ipadd), Logger.Severity.Info);
                                 }
                             }
@@ -1297,7 +1294,6 @@ namespace IDComponent.Utility
             }
             catch (Exception ex)
             {
-                String exp = ex.ToString();
                 Logger.Log("Error getdnsname" + ex.ToString(), Logger.Severity.Info);
             }
             return list_ipadd;
@@ -1310,7 +1306,6 @@ namespace IDComponent.Utility
                 Logger.Log("GET_FINAL_ARP1 hostname ::" + hostname, Logger.Severity.Info);
                 String output = "";
                 String ip_pc = "";
-                List<MacIpPair> pairs = new List<MacIpPair>();
                 get_macaddressfromnbtstat(hostname, ref computername, ref workgroup, ref output);
                 Hashtable ipsByMac = new Hashtable();
                 GetAllMacAddressesAndIppairs(ref ipsByMac);
@@ -1480,7 +1475,6 @@ namespace IDComponent.Utility
             }
 
             bool isConnectionSuccessful = true;
-            string result = string.Empty;
             string error = string.Empty;
             string sharePath = uncPath;
             string hostNameOrIP = string.Empty;
@@ -1586,8 +1580,7 @@ namespace IDComponent.Utility
                 {
                     string actualHostName = isResolvedToIPAddress ? resolvedHostNameOrIP : hostNameOrIP;
                     string userNamesIncludeDomain = actualHostName + Path.DirectorySeparatorChar + username;
-                    string resolvedIPAddress = resolvedHostNameOrIP;
-                    sharePath = Regex.Replace(uncPath, hostNameOrIP, resolvedIPAddress.ToString(), RegexOptions.IgnoreCase);
+                    sharePath = Regex.Replace(uncPath, hostNameOrIP, resolvedHostNameOrIP, RegexOptions.IgnoreCase);
                     Logger.Log("Fifth Try with UNC Path: " + GetMaskedIPAddressString(sharePath) + " and New Username: " + userNamesIncludeDomain, Logger.Severity.Info);
                     newUncPath = sharePath;
                     getConnectionSuccess = CheckNetUseStartExecution(sharePath, userNamesIncludeDomain, password, ref error, drive);
@@ -1653,8 +1646,7 @@ namespace IDComponent.Utility
                     }
                     if (!isConnectionSuccessful)
                     {
-                        List<String> list_ipadd = new List<String>();
-                        list_ipadd = getdnsname(IpPartFromUnc);
+                        List<String> list_ipadd = getdnsname(IpPartFromUnc);
                         for (int y = 0; y < list_ipadd.Count; y++)
                         {
                             String singleip = list_ipadd[y];
@@ -1707,7 +1699,6 @@ namespace IDComponent.Utility
             }
 
             bool isConnectionSuccessful = true;
-            string result = string.Empty;
             string error = string.Empty;
             string sharePath = uncPath;
             string hostNameOrIP = string.Empty;
@@ -1824,8 +1815,7 @@ namespace IDComponent.Utility
                 {
                     string actualHostName = isResolvedToIPAddress ? resolvedHostNameOrIP : hostNameOrIP;
                     string userNamesIncludeDomain = actualHostName + Path.DirectorySeparatorChar + username;
-                    string resolvedIPAddress = resolvedHostNameOrIP;
-                    sharePath = Regex.Replace(uncPath, hostNameOrIP, resolvedIPAddress.ToString(), RegexOptions.IgnoreCase);
+                    sharePath = Regex.Replace(uncPath, hostNameOrIP, resolvedHostNameOrIP, RegexOptions.IgnoreCase);
                     Logger.Log("Util.CheckNetUseCommand_upload:Fifth Try with UNC Path: " + GetMaskedIPAddressString(sharePath) + " and New Username: " + userNamesIncludeDomain, Logger.Severity.Info);
                     newUncPath = sharePath;
                     getConnectionSuccess = CheckNetUseStartExecution(sharePath, userNamesIncludeDomain, password, ref error, drive);
@@ -1891,8 +1881,7 @@ namespace IDComponent.Utility
                     }
                     if (!isConnectionSuccessful)
                     {
-                        List<String> list_ipadd = new List<String>();
-                        list_ipadd = getdnsname(IpPartFromUnc);
+                        List<String> list_ipadd = getdnsname(IpPartFromUnc);
                         for (int y = 0; y < list_ipadd.Count; y++)
                         {
                             String singleip = list_ipadd[y];
