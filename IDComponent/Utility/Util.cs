@@ -1,23 +1,18 @@
-using IDComponent;
 using Microsoft.Win32;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
-using System.Management;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
 using System.Net;
 using System.Net.Sockets;
 using System.Runtime.InteropServices;
-using System.Security.Principal;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
-using System.Xml.Linq;
 using IDComponent.Utility.UNC;
 
 namespace IDComponent.Utility
@@ -25,7 +20,7 @@ namespace IDComponent.Utility
     public partial class Util
     {
         #region private Structures or classes
-        [StructLayout(System.Runtime.InteropServices.LayoutKind.Sequential, CharSet = System.Runtime.InteropServices.CharSet.Ansi)]
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Ansi)]
         private struct structNetResource
         {
             public int iScope;
@@ -145,7 +140,6 @@ namespace IDComponent.Utility
             path = path.TrimEnd('\\');
             string output = string.Empty;
 
-            string appdata = APPDATA_PATH;
             string path1 = APPDATA_PATH + IBCOMMON + "\\MapIMDet.txt";
             bool isDetailsFound = false;
             try
@@ -194,9 +188,9 @@ namespace IDComponent.Utility
                     if (File.Exists(path1))
                     {
                         Logger.Log("Util.GetUNCPath: File Exists " + path1, Logger.Severity.Info);
-                        string[] Tnames = File.ReadAllText(path1).Split(new[] { "\r\n", "\r", "\n" }, StringSplitOptions.RemoveEmptyEntries);
+                        string[] lines = File.ReadAllText(path1).Split(new[] { "\r\n", "\r", "\n" }, StringSplitOptions.RemoveEmptyEntries);
 
-                        foreach (string connstring in Tnames)
+                        foreach (string connstring in lines)
                         {
                             try
                             {
@@ -387,7 +381,7 @@ namespace IDComponent.Utility
             try
             {
                 string sFirstChar = sPath[0].ToString();
-                if (Char.IsLetter(sFirstChar, 0) && (new DriveInfo(sFirstChar).DriveType == System.IO.DriveType.Network))
+                if (Char.IsLetter(sFirstChar, 0) && (new DriveInfo(sFirstChar).DriveType == DriveType.Network))
                 {
                     string sUNCPath = LetterToUNCPath(sFirstChar);
                     if (string.IsNullOrEmpty(sUNCPath.Trim()))
@@ -486,7 +480,7 @@ namespace IDComponent.Utility
 
                             foreach (IPAddress ip in hEntry.AddressList)
                             {
-                                if (ip.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)
+                                if (ip.AddressFamily == AddressFamily.InterNetwork)
                                 {
                                     tmpIPAddress = ip;
                                     isSuccess = true;
@@ -1020,7 +1014,7 @@ namespace IDComponent.Utility
             return driveInfo;
         }
 
-        public bool connect_share(System.String sharename, string username, string password)
+        public bool connect_share(string sharename, string username, string password)
         {
             Logger.Log("Entered in connect_share in first try extended username" + username + " :: sharename " + sharename, Logger.Severity.Info);
             bool connect = false;
@@ -1106,7 +1100,6 @@ namespace IDComponent.Utility
             }
 
             bool isConnectionSuccessful = true;
-            string result = string.Empty;
             string error = string.Empty;
             string sharePath = uncPath;
             string hostNameOrIP = string.Empty;
@@ -1226,8 +1219,7 @@ namespace IDComponent.Utility
                 {
                     string actualHostName = isResolvedToIPAddress ? resolvedHostNameOrIP : hostNameOrIP;
                     string userNamesIncludeDomain = actualHostName + Path.DirectorySeparatorChar + username;
-                    string resolvedIPAddress = resolvedHostNameOrIP;
-                    sharePath = Regex.Replace(uncPath, hostNameOrIP, resolvedIPAddress.ToString(), RegexOptions.IgnoreCase);
+                    sharePath = Regex.Replace(uncPath, hostNameOrIP, resolvedHostNameOrIP, RegexOptions.IgnoreCase);
                     Logger.Log("Fifth Try with UNC Path: " + GetMaskedIPAddressString(sharePath) + " and New Username: " + userNamesIncludeDomain, Logger.Severity.Info);
                     newUncPath = sharePath;
                     getConnectionSuccess = CheckNetUseStartExecution(sharePath, userNamesIncludeDomain, password, ref error, drive);
@@ -1255,9 +1247,9 @@ namespace IDComponent.Utility
             return isConnectionSuccessful;
         }
 
-        private System.Collections.Generic.List<String> getdnsname(String servername)
+        private List<String> getdnsname(String servername)
         {
-            System.Collections.Generic.List<String> list_ipadd = new System.Collections.Generic.List<String>();
+            List<String> list_ipadd = new List<String>();
             try
             {
 
@@ -1287,7 +1279,7 @@ namespace IDComponent.Utility
                                 String ipadd = (String)result.Properties["IPAddress"]?.Value;
                                 if (ipadd != null && ipadd.Contains("."))
                                 {
-                                    list_ipadd.Add(ipadd.ToString());
+                                    list_ipadd.Add(ipadd);
                                     Logger.Log("output dns list" + GetMaskedIPAddressString(ipadd), Logger.Severity.Info);
                                 }
                             }
@@ -1302,7 +1294,6 @@ namespace IDComponent.Utility
             }
             catch (Exception ex)
             {
-                String exp = ex.ToString();
                 Logger.Log("Error getdnsname" + ex.ToString(), Logger.Severity.Info);
             }
             return list_ipadd;
@@ -1315,14 +1306,13 @@ namespace IDComponent.Utility
                 Logger.Log("GET_FINAL_ARP1 hostname ::" + hostname, Logger.Severity.Info);
                 String output = "";
                 String ip_pc = "";
-                System.Collections.Generic.List<MacIpPair> pairs = new System.Collections.Generic.List<MacIpPair>();
                 get_macaddressfromnbtstat(hostname, ref computername, ref workgroup, ref output);
-                System.Collections.Hashtable ha = new System.Collections.Hashtable();
-                GetAllMacAddressesAndIppairs(ref ha);
-                Logger.Log("GET_FINAL_ARP1 hostname count::" + ha.Count.ToString(), Logger.Severity.Info);
+                Hashtable ipsByMac = new Hashtable();
+                GetAllMacAddressesAndIppairs(ref ipsByMac);
+                Logger.Log("GET_FINAL_ARP1 hostname count::" + ipsByMac.Count.ToString(), Logger.Severity.Info);
                 if (output.Length > 0)
                 {
-                    ip_pc = (String)ha[output.ToLower()];
+                    ip_pc = (String)ipsByMac[output.ToLower()];
                     if (ip_pc.Length > 0)
                     {
                         Logger.Log("GET_FINAL_ARP1 ip_pc ::" + ip_pc, Logger.Severity.Info);
@@ -1364,10 +1354,10 @@ namespace IDComponent.Utility
                         if (linesplitesfromoutput[z].Contains("<00>  UNIQUE      Registered"))
                         {
                             Logger.Log("get_macaddressfromnbtstat UNIQUE", Logger.Severity.Info);
-                            String[] spaceee = linesplitesfromoutput[z].Split(new string[] { "<00>" }, StringSplitOptions.RemoveEmptyEntries);
-                            if (spaceee.Length > 0)
+                            String[] parts = linesplitesfromoutput[z].Split(new string[] { "<00>" }, StringSplitOptions.RemoveEmptyEntries);
+                            if (parts.Length > 0)
                             {
-                                stmpcomp = spaceee[0].Trim();
+                                stmpcomp = parts[0].Trim();
                                 Logger.Log("get_macaddressfromnbtstat outputcomp Address", Logger.Severity.Info);
                                 outputcomp = stmpcomp;
                             }
@@ -1375,21 +1365,21 @@ namespace IDComponent.Utility
                         if (linesplitesfromoutput[z].Contains("<00>  GROUP       Registered"))
                         {
                             Logger.Log("get_macaddressfromnbtstat GROUP", Logger.Severity.Info);
-                            String[] spaceee = linesplitesfromoutput[z].Split(new string[] { "<00>" }, StringSplitOptions.RemoveEmptyEntries);
-                            if (spaceee.Length > 0)
+                            String[] parts = linesplitesfromoutput[z].Split(new string[] { "<00>" }, StringSplitOptions.RemoveEmptyEntries);
+                            if (parts.Length > 0)
                             {
-                                stmpworkgroup = spaceee[0].Trim();
+                                stmpworkgroup = parts[0].Trim();
                                 Logger.Log("get_macaddressfromnbtstat domain Address", Logger.Severity.Info);
-                                workgroup = spaceee[0].Trim();
+                                workgroup = parts[0].Trim();
                             }
                         }
                         if (linesplitesfromoutput[z].Contains("MAC Address ="))
                         {
                             Logger.Log("get_macaddressfromnbtstat MAC Address", Logger.Severity.Info);
-                            String[] spaceee = linesplitesfromoutput[z].Split(new string[] { "=" }, StringSplitOptions.RemoveEmptyEntries);
-                            if (spaceee.Length > 0)
+                            String[] parts = linesplitesfromoutput[z].Split(new string[] { "=" }, StringSplitOptions.RemoveEmptyEntries);
+                            if (parts.Length > 0)
                             {
-                                maddress = spaceee[1].Trim();
+                                maddress = parts[1].Trim();
                                 Logger.Log("get_macaddressfromnbtstat MAC Address" + GetMaskedString(maddress, 0), Logger.Severity.Info);
                             }
                         }
@@ -1402,12 +1392,12 @@ namespace IDComponent.Utility
             }
         }
 
-        public System.Collections.Generic.List<MacIpPair> GetAllMacAddressesAndIppairs(ref System.Collections.Hashtable iplookuppair)
+        public List<MacIpPair> GetAllMacAddressesAndIppairs(ref Hashtable iplookuppair)
         {
-            System.Collections.Generic.List<MacIpPair> macIpPairs = new System.Collections.Generic.List<MacIpPair>();
+            List<MacIpPair> macIpPairs = new List<MacIpPair>();
             try
             {
-                System.Diagnostics.Process pProcess = new System.Diagnostics.Process()
+                Process pProcess = new Process()
                 {
                     StartInfo = { FileName = "arp", Arguments = "-a ", UseShellExecute = false, RedirectStandardOutput = true, CreateNoWindow = true }
                 };
@@ -1415,7 +1405,7 @@ namespace IDComponent.Utility
                 string cmdOutput = pProcess.StandardOutput.ReadToEnd();
                 string pattern = "(?<ip>([0-9]{1,3}\\.?){4})\\s*(?<mac>([a-f0-9]{2}-?){6})";
 
-                foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(cmdOutput, pattern, System.Text.RegularExpressions.RegexOptions.IgnoreCase))
+                foreach (Match m in Regex.Matches(cmdOutput, pattern, RegexOptions.IgnoreCase))
                 {
                     string KeyString = "";
                     string ValueString = "";
@@ -1435,12 +1425,12 @@ namespace IDComponent.Utility
                     }
                     catch (Exception ex)
                     {
-                        string macListCommas = (String)iplookuppair[KeyString.ToLower()];
-                        if (macListCommas.Length > 0)
+                        string knownIps = (String)iplookuppair[KeyString.ToLower()];
+                        if (knownIps.Length > 0)
                         {
-                            string ae = macListCommas + '\u0008' + ValueString;
+                            string allIps = knownIps + '\u0008' + ValueString;
                             iplookuppair.Remove(KeyString.ToLower());
-                            iplookuppair.Add(KeyString.ToLower(), ae);
+                            iplookuppair.Add(KeyString.ToLower(), allIps);
                         }
                     }
                 }
@@ -1485,7 +1475,6 @@ namespace IDComponent.Utility
             }
 
             bool isConnectionSuccessful = true;
-            string result = string.Empty;
             string error = string.Empty;
             string sharePath = uncPath;
             string hostNameOrIP = string.Empty;
@@ -1591,8 +1580,7 @@ namespace IDComponent.Utility
                 {
                     string actualHostName = isResolvedToIPAddress ? resolvedHostNameOrIP : hostNameOrIP;
                     string userNamesIncludeDomain = actualHostName + Path.DirectorySeparatorChar + username;
-                    string resolvedIPAddress = resolvedHostNameOrIP;
-                    sharePath = Regex.Replace(uncPath, hostNameOrIP, resolvedIPAddress.ToString(), RegexOptions.IgnoreCase);
+                    sharePath = Regex.Replace(uncPath, hostNameOrIP, resolvedHostNameOrIP, RegexOptions.IgnoreCase);
                     Logger.Log("Fifth Try with UNC Path: " + GetMaskedIPAddressString(sharePath) + " and New Username: " + userNamesIncludeDomain, Logger.Severity.Info);
                     newUncPath = sharePath;
                     getConnectionSuccess = CheckNetUseStartExecution(sharePath, userNamesIncludeDomain, password, ref error, drive);
@@ -1631,10 +1619,10 @@ namespace IDComponent.Utility
                     {
                         // For a host name, look up its IP addresses through NetBIOS and the ARP cache.
                         string hostname = IpPartFromUnc;
-                        string identification = "";
                         string workgroup = "";
+                        string computerName = "";
                         string ipaddress = "";
-                        GET_FINAL_ARP1(hostname, ref identification, ref workgroup, ref ipaddress);
+                        GET_FINAL_ARP1(hostname, ref workgroup, ref computerName, ref ipaddress);
                         if (ipaddress.Length > 0)
                         {
                             char[] charremove = { '\u0008' };
@@ -1658,8 +1646,7 @@ namespace IDComponent.Utility
                     }
                     if (!isConnectionSuccessful)
                     {
-                        List<String> list_ipadd = new List<String>();
-                        list_ipadd = getdnsname(IpPartFromUnc);
+                        List<String> list_ipadd = getdnsname(IpPartFromUnc);
                         for (int y = 0; y < list_ipadd.Count; y++)
                         {
                             String singleip = list_ipadd[y];
@@ -1712,7 +1699,6 @@ namespace IDComponent.Utility
             }
 
             bool isConnectionSuccessful = true;
-            string result = string.Empty;
             string error = string.Empty;
             string sharePath = uncPath;
             string hostNameOrIP = string.Empty;
@@ -1829,8 +1815,7 @@ namespace IDComponent.Utility
                 {
                     string actualHostName = isResolvedToIPAddress ? resolvedHostNameOrIP : hostNameOrIP;
                     string userNamesIncludeDomain = actualHostName + Path.DirectorySeparatorChar + username;
-                    string resolvedIPAddress = resolvedHostNameOrIP;
-                    sharePath = Regex.Replace(uncPath, hostNameOrIP, resolvedIPAddress.ToString(), RegexOptions.IgnoreCase);
+                    sharePath = Regex.Replace(uncPath, hostNameOrIP, resolvedHostNameOrIP, RegexOptions.IgnoreCase);
                     Logger.Log("Util.CheckNetUseCommand_upload:Fifth Try with UNC Path: " + GetMaskedIPAddressString(sharePath) + " and New Username: " + userNamesIncludeDomain, Logger.Severity.Info);
                     newUncPath = sharePath;
                     getConnectionSuccess = CheckNetUseStartExecution(sharePath, userNamesIncludeDomain, password, ref error, drive);
@@ -1869,10 +1854,10 @@ namespace IDComponent.Utility
                     {
                         // For a host name, look up its IP addresses through NetBIOS and the ARP cache.
                         string hostname = IpPartFromUnc;
-                        string identification = "";
                         string workgroup = "";
+                        string computerName = "";
                         string ipaddress = "";
-                        GET_FINAL_ARP1(hostname, ref identification, ref workgroup, ref ipaddress);
+                        GET_FINAL_ARP1(hostname, ref workgroup, ref computerName, ref ipaddress);
                         if (ipaddress.Length > 0)
                         {
                             char[] charremove = { '\u0008' };
@@ -1896,8 +1881,7 @@ namespace IDComponent.Utility
                     }
                     if (!isConnectionSuccessful)
                     {
-                        List<String> list_ipadd = new List<String>();
-                        list_ipadd = getdnsname(IpPartFromUnc);
+                        List<String> list_ipadd = getdnsname(IpPartFromUnc);
                         for (int y = 0; y < list_ipadd.Count; y++)
                         {
                             String singleip = list_ipadd[y];
@@ -2143,7 +2127,7 @@ namespace IDComponent.Utility
         {
             try
             {
-                return File_ReadLineAll(sFolderPath, sFileName, false, System.Text.Encoding.Unicode, 0, ref buffer);
+                return File_ReadLineAll(sFolderPath, sFileName, false, Encoding.Unicode, 0, ref buffer);
             }
             catch
             {
@@ -2161,10 +2145,10 @@ namespace IDComponent.Utility
         /// <param name="nNoofLines">No of Lines</param>
         /// <param name="sFileData">File data</param>
         /// <returns>True if success, otherwise false</returns>
-        public bool File_ReadLineAll(string sFolderPath, string sFilePath, bool bReadLine, System.Text.Encoding EncMode, int nNoofLines, ref string sFileData)
+        public bool File_ReadLineAll(string sFolderPath, string sFilePath, bool bReadLine, Encoding EncMode, int nNoofLines, ref string sFileData)
         {
-            System.IO.StreamReader srcFile = null;
-            System.IO.FileStream fs = null;
+            StreamReader srcFile = null;
+            FileStream fs = null;
             try
             {
                 if (string.Concat(sFolderPath, sFilePath) != "" && File.Exists(string.Concat(sFolderPath, sFilePath)))
@@ -2172,7 +2156,7 @@ namespace IDComponent.Utility
                     fs = File.Open(string.Concat(sFolderPath, sFilePath).Trim(), FileMode.Open, FileAccess.Read, FileShare.Read);
                     if (fs != null)
                     {
-                        srcFile = new System.IO.StreamReader(fs, EncMode);
+                        srcFile = new StreamReader(fs, EncMode);
 
                         if (!srcFile.EndOfStream)
                         {
@@ -2182,7 +2166,7 @@ namespace IDComponent.Utility
                                 {
                                     for (int i = 1; i <= nNoofLines; i++)
                                     {
-                                        sFileData = sFileData + srcFile.ReadLine() + System.Environment.NewLine;
+                                        sFileData = sFileData + srcFile.ReadLine() + Environment.NewLine;
                                     }
                                 }
                                 else
@@ -2249,20 +2233,20 @@ namespace IDComponent.Utility
         /// <param name="strdata">File data</param>
         /// <param name="EncMode">File encode</param>
         /// <returns>True if success, otherwise false</returns>
-        public bool WriteFile(string sFolderPath, string sFilePath, string strdata, System.Text.Encoding EncMode)
+        public bool WriteFile(string sFolderPath, string sFilePath, string strdata, Encoding EncMode)
         {
-            System.IO.TextWriter srcFile = null;
-            System.IO.FileStream fs = null;
+            TextWriter srcFile = null;
+            FileStream fs = null;
             try
             {
                 if (sFolderPath != "" && !sFolderPath.EndsWith(@"\"))
                     sFolderPath += @"\";
 
-                fs = File.Open(sFolderPath + sFilePath, System.IO.FileMode.Create, System.IO.FileAccess.Write, System.IO.FileShare.Write);
+                fs = File.Open(sFolderPath + sFilePath, FileMode.Create, FileAccess.Write, FileShare.Write);
 
                 if (fs != null)
                 {
-                    srcFile = new System.IO.StreamWriter(fs, EncMode);
+                    srcFile = new StreamWriter(fs, EncMode);
 
                     if (srcFile != null)
                     {
@@ -2313,19 +2297,19 @@ namespace IDComponent.Utility
             }
         }
 
-        public bool WriteFile_Append(string sFolderPath, string sFilePath, string strdata, System.Text.Encoding EncMode)
+        public bool WriteFile_Append(string sFolderPath, string sFilePath, string strdata, Encoding EncMode)
         {
-            System.IO.StreamWriter srcFile = null;
+            StreamWriter srcFile = null;
             try
             {
                 if (sFolderPath != "" && !sFolderPath.EndsWith(@"\"))
                     sFolderPath += @"\";
                 Directory.CreateDirectory(sFolderPath);
-                srcFile = new System.IO.StreamWriter(sFolderPath + sFilePath, true, EncMode);
+                srcFile = new StreamWriter(sFolderPath + sFilePath, true, EncMode);
                 // write to file
                 if (srcFile != null)
                 {
-                    srcFile.BaseStream.Seek(0, System.IO.SeekOrigin.End);
+                    srcFile.BaseStream.Seek(0, SeekOrigin.End);
                     srcFile.Write(strdata);
                     srcFile.Close();
                     srcFile.Dispose();
@@ -2483,7 +2467,7 @@ namespace IDComponent.Utility
         #endregion
         #region Net Use Command Constants
 
-        static Hashtable iplookup = new System.Collections.Hashtable();
+        static Hashtable iplookup = new Hashtable();
 
         private const int RESOURCETYPE_DISK = 1;
         private const int CONNECT_INTERACTIVE = 0x00000008;
