@@ -897,13 +897,13 @@ namespace UserControls
             try
             {
                 //Path in long path form
-                string longPathSuffix = @"\\?\";
+                string longPathPrefix = @"\\?\";
                 string searchPredicate = fd.Path + "*.*" + "\0";
                 // The predicate carries "*.*" and a trailing NUL, so a 237-character folder path
                 // gives 241 characters and is sent in the "\\?\" long-path form, which lets the
                 // find call go past the usual path length limit.
                 if (searchPredicate.Length > 240)
-                    ptr = UtilDeclare.FindFirstFile(longPathSuffix + searchPredicate, ref findFileData);
+                    ptr = UtilDeclare.FindFirstFile(longPathPrefix + searchPredicate, ref findFileData);
                 else
                     ptr = UtilDeclare.FindFirstFile(searchPredicate, ref findFileData);
 
@@ -985,7 +985,7 @@ namespace UserControls
             BackgroundWorker worker = sender as BackgroundWorker;
             object[] arrparam = e.Argument as object[];
             List<FileDetails> collection = arrparam[0] as List<FileDetails>;
-            int totalsize = 0;
+            int lastReported = 0;
             int counter = 0;
             // Progress is reported at each quarter of a large list: 400 items give statsperc 100
             // and reports at items 100, 200, 300 and 400. Lists under 100 items report after every
@@ -1014,9 +1014,9 @@ namespace UserControls
                         }
                         if (collection.Count < 100)
                             worker.ReportProgress(0);
-                        else if (counter == (statsperc + totalsize) && collection.Count > 100)
+                        else if (counter == (statsperc + lastReported) && collection.Count > 100)
                         {
-                            totalsize = counter;
+                            lastReported = counter;
                             worker.ReportProgress(0);
                         }
                     }
@@ -1114,18 +1114,18 @@ namespace UserControls
                 // Rows are rebuilt as all drives, then all folders, then all files, each group
                 // sorted on its own, so drives stay above folders and folders above files whatever
                 // the sort column or direction.
-                List<FileDetails> FolderCol = pathcollection.Cast<FileDetails>().Where(filedetail => filedetail.Type == FileType.Drive).ToList();
-                List<FileDetails> FileCol = pathcollection.Cast<FileDetails>().Where(filedetail => filedetail.Type == FileType.Folder).ToList();
-                List<FileDetails> DrivesCol = pathcollection.Cast<FileDetails>().Where(filedetail => filedetail.Type == FileType.File).ToList();
+                List<FileDetails> DrivesCol = pathcollection.Cast<FileDetails>().Where(filedetail => filedetail.Type == FileType.Drive).ToList();
+                List<FileDetails> FolderCol = pathcollection.Cast<FileDetails>().Where(filedetail => filedetail.Type == FileType.Folder).ToList();
+                List<FileDetails> FileCol = pathcollection.Cast<FileDetails>().Where(filedetail => filedetail.Type == FileType.File).ToList();
                 // The list is cleared and refilled in place, so the grid and any holder of
                 // pathcollection keep the same instance.
                 pathcollection.Clear();
+                DrivesCol.Sort(new FileDetailsComparer(sortcolumnstr, sortorder));
+                pathcollection.AddRange(DrivesCol);
                 FolderCol.Sort(new FileDetailsComparer(sortcolumnstr, sortorder));
                 pathcollection.AddRange(FolderCol);
                 FileCol.Sort(new FileDetailsComparer(sortcolumnstr, sortorder));
                 pathcollection.AddRange(FileCol);
-                DrivesCol.Sort(new FileDetailsComparer(sortcolumnstr, sortorder));
-                pathcollection.AddRange(DrivesCol);
                 
                 // The size label shows the calculating text until a size worker finishes.
                 lblBkpsetSizeValue.Text =LocalizationUtility.GetLocalizationString("MSG_CALCULATING");
@@ -1134,9 +1134,9 @@ namespace UserControls
                 // while a new list is being loaded.
                 if (this.onload)
                 {
+                    CalculateSize(FileCol);
                     CalculateSize(DrivesCol);
                     CalculateSize(FolderCol);
-                    CalculateSize(FileCol);
                 }
             }
             catch {
@@ -1158,12 +1158,12 @@ namespace UserControls
                                on fd.Path equals strpath
                                select fd.Path);
 
-                ExtendedList<string> olditems = new ExtendedList<string>(_items.Except(pathwithnew).ToList<string>());
+                ExtendedList<string> newitems = new ExtendedList<string>(_items.Except(pathwithnew).ToList<string>());
 
-                if (olditems.Count() > 0)
+                if (newitems.Count() > 0)
             {
                 onload = true;
-                foreach(string str in olditems)
+                foreach(string str in newitems)
                 {
                 FileDetails fd = new FileDetails();
                 fd.Path = str;
@@ -1802,7 +1802,7 @@ namespace UserControls
 
             DataGridViewSelectedRowCollection rowCollection = dataGridView1.SelectedRows;
             string multiselect = "selected";
-            List<FileDetails > selectedCollection = new List<FileDetails>();
+            List<FileDetails > remainingCollection = new List<FileDetails>();
             try
             {
                 List<FileDetails> tobedeleteditems = rowCollection.Cast<DataGridViewRow>().Select(row => row.DataBoundItem as FileDetails).ToList<FileDetails>();
@@ -1829,12 +1829,12 @@ namespace UserControls
                        
                         // Multi-row removal rebuilds the rows first and then assigns Items; every
                         // path then already has a row, so LoadItems adds none.
-                        selectedCollection = pathcollection.Except(tobedeleteditems).ToList<FileDetails>();
+                        remainingCollection = pathcollection.Except(tobedeleteditems).ToList<FileDetails>();
                         pathcollection.Clear();
                         pathcollection = null;
-                        pathcollection = new List<FileDetails> (selectedCollection);
-                        selectedCollection.Clear();
-                        selectedCollection = null;
+                        pathcollection = new List<FileDetails> (remainingCollection);
+                        remainingCollection.Clear();
+                        remainingCollection = null;
                         List<string> newitems = pathcollection.Cast<FileDetails>().Select(fd => fd.Path).ToList<string>();
                         Items = new ExtendedList<string>(newitems);
                         tobedeleteditems.Clear();
