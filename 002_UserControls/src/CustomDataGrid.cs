@@ -1062,7 +1062,7 @@ namespace UserControls
         void _addworker_ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
             if(ItemsChanging != null)
-                ItemsChanging(sender, (EventArgs)e);
+                ItemsChanging(sender, e);
         }
 
         private void _worker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -1091,8 +1091,7 @@ namespace UserControls
                     // CalculateBackupsetSize recomputes the total and reports it through
                     // BackupSetSizeChanged; the label then shows it.
                     CalculateBackupsetSize();
-                    string s = Util.FormatSize(EstBackupSetSize);
-                    lblBkpsetSizeValue.Text = s;
+                    lblBkpsetSizeValue.Text = Util.FormatSize(EstBackupSetSize);
                     // A new list is bound rather than pathcollection itself, so the grid sees a
                     // different reference and rebinds, picking up sizes the worker wrote into the
                     // rows.

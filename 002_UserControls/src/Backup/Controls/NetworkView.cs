@@ -1836,7 +1836,7 @@ namespace Backup.Controls
             }
             catch (Exception ex)
             {
-                MessageBoxForm.Show(ex.Message.ToString());
+                MessageBoxForm.Show(ex.Message);
             }
         }
 
