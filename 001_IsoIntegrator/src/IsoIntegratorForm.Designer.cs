@@ -42,7 +42,7 @@ namespace IsoIntegrator
 
         private void InitializeComponent()
         {
-        this.components = new System.ComponentModel.Container();
+            this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(IsoIntegratorForm));
             this.isotxtbox = new System.Windows.Forms.TextBox();
             this.driverstxtbox = new System.Windows.Forms.TextBox();
