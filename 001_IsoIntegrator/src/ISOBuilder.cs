@@ -159,8 +159,7 @@ namespace IsoIntegrator
                 }
                 else
                 {
-                    var result = "No devices available";
-                    disksComboBox.Items.Add(result.ToString());
+                    disksComboBox.Items.Add("No devices available");
                 }
 
             }
@@ -735,8 +734,7 @@ namespace IsoIntegrator
             try
             {
                 writetrace("Entered into GetDiskNumber");
-                var index = int.TryParse(new string(selectedDisk.Where(char.IsDigit).ToArray()), out int num);
-                if (index)
+                if (int.TryParse(new string(selectedDisk.Where(char.IsDigit).ToArray()), out int num))
                 {
                     return num;
                 }
@@ -1025,8 +1023,7 @@ namespace IsoIntegrator
                     }
                     else
                     {
-                        var progressPercentage = (int)(0);
-                        backgroundWorker.ReportProgress(progressPercentage);
+                        backgroundWorker.ReportProgress(0);
                         this.Invoke(new MethodInvoker(() => lblProgressTitle.Text = "Copying Stopped."));
                         writetrace("Copying cancelled by user.");
                         MessageBoxForm.Show("Copying ISO file cancelled.");
