@@ -277,14 +277,14 @@ namespace IsoIntegrator
             try
             {
                 exFATCheck = false;
-                List<string> commands1 = BeforePrepareBootableUSBCreationCommand(strDriveLetter);
-                if (commands1 == null)
+                List<string> beforeCommands = BeforePrepareBootableUSBCreationCommand(strDriveLetter);
+                if (beforeCommands == null)
                 {
                     StopDummyProgress();
                     EnableDisableControls(true);
                     return;
                 }
-                FormatBefore(commands1, commandsExecuted);
+                FormatBefore(beforeCommands, commandsExecuted);
 
                 foreach (DriveInfo drive in DriveInfo.GetDrives())
                 {
@@ -1112,16 +1112,16 @@ namespace IsoIntegrator
         {
             try
             {
-                LocalFileBrowseDialog folderSelectionBrDlg = new LocalFileBrowseDialog();
-                folderSelectionBrDlg.IsMultiSelect = false;
-                folderSelectionBrDlg.IncludeNetworkDrive = false;
-                folderSelectionBrDlg.ShowNetworkComputers = false;
+                LocalFileBrowseDialog fileBrowse = new LocalFileBrowseDialog();
+                fileBrowse.IsMultiSelect = false;
+                fileBrowse.IncludeNetworkDrive = false;
+                fileBrowse.ShowNetworkComputers = false;
                 string _isoFilePath = string.Empty;
-                folderSelectionBrDlg.Caption = "Select the BriveDor360WinRE_Updated.iso file";
+                fileBrowse.Caption = "Select the BriveDor360WinRE_Updated.iso file";
                 hasValidIso = false;
-                if (folderSelectionBrDlg.ShowDialog() == DialogResult.OK)
+                if (fileBrowse.ShowDialog() == DialogResult.OK)
                 {
-                    _isoFilePath = folderSelectionBrDlg.FileName;
+                    _isoFilePath = fileBrowse.FileName;
                     Logger.Log("Inside ISoBrowser and file name is :" + _isoFilePath, Logger.Severity.Info, true, 0);
                     if (Path.GetFileName(_isoFilePath).ToLower() != "BriveDor360WinRE_Updated.iso".ToLower())
                     {
@@ -1134,8 +1134,8 @@ namespace IsoIntegrator
                         txtUpdatedISO.Text = _isoFilePath.Replace(@"\\", @"\");
                     }
                 }
-                folderSelectionBrDlg.Close();
-                folderSelectionBrDlg.Dispose();
+                fileBrowse.Close();
+                fileBrowse.Dispose();
             }
             catch (Exception)
             { }
