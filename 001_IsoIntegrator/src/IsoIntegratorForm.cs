@@ -413,13 +413,13 @@ namespace IsoIntegrator
                     CreateNoWindow = true,
                 };
 
-                var process = Process.Start(processInfo).StandardOutput;
+                var output = Process.Start(processInfo).StandardOutput;
                 Logger.Log("Trying to delete files..", Logger.Severity.Info);
                 // Reading to the end of the output blocks until rmdir closes it, so the delete has
                 // finished before the caller continues.
-                while (!process.EndOfStream)
+                while (!output.EndOfStream)
                 {
-                    Logger.Log(process.ReadLine(), Logger.Severity.Info);
+                    Logger.Log(output.ReadLine(), Logger.Severity.Info);
                 }
             }
             catch (Exception ex)
@@ -540,10 +540,10 @@ namespace IsoIntegrator
         /// <summary>
         /// Copies the iso content from one directory to another usng robocopy
         /// </summary>
-        /// <param name="SolutionDirectory"></param>
+        /// <param name="SourceDirectory"></param>
         /// <param name="TargetDirectory"></param>
         /// <returns></returns>
-        private bool CopyIsoContentToTempPath(string SolutionDirectory, string TargetDirectory)
+        private bool CopyIsoContentToTempPath(string SourceDirectory, string TargetDirectory)
         {
             if (!Directory.Exists(TargetDirectory))
             {
@@ -559,7 +559,7 @@ namespace IsoIntegrator
             // /e copies every subfolder, including empty ones, and /MT:16 uses 16 copy threads.
             // Robocopy's exit code is not checked, so true only means its output was read to the
             // end.
-            processInfo.Arguments = string.Format("/C ROBOCOPY {0} {1} {2}", "\"" + SolutionDirectory + "\"", "\"" + TargetDirectory + "\"", @" /e /MT:16");
+            processInfo.Arguments = string.Format("/C ROBOCOPY {0} {1} {2}", "\"" + SourceDirectory + "\"", "\"" + TargetDirectory + "\"", @" /e /MT:16");
             Logger.Log("Copying ISO to temp", Logger.Severity.Info);
             // This is started outside the try, so a failure to launch cmd propagates to the
             // caller.
@@ -635,31 +635,31 @@ namespace IsoIntegrator
 
                     PowerShellInstance.Commands.Clear();
 
-                    Pipeline pipeline1 = PowerShellInstance.Runspace.CreatePipeline();
+                    Pipeline pipeline = PowerShellInstance.Runspace.CreatePipeline();
                     //create a new runspace command 
                     Command Cmd = new Command("Get-DiskImage");
                     Cmd.Parameters.Add("ImagePath", isoPath);
 
 
                     //add the runspace command to the pipeline
-                    pipeline1.Commands.Add(Cmd);
+                    pipeline.Commands.Add(Cmd);
 
                     // calling get-volume to get drive letter for mounted iso
-                    pipeline1.Commands.Add("Get-Volume");
+                    pipeline.Commands.Add("Get-Volume");
                     string outString = null;
                     //evoke the command again -- this time we get it back
-                    foreach (PSObject result1 in pipeline1.Invoke())
+                    foreach (PSObject volume in pipeline.Invoke())
                     {
                         // DriveLetter comes back as a single letter such as E, without a colon.
                         // With several volumes the last one wins, and with none, output keeps the
                         // value it came in with.
-                        outString = result1.Members["DriveLetter"].Value.ToString();
+                        outString = volume.Members["DriveLetter"].Value.ToString();
                         output = outString;
 
                     }
 
                     //clear the commands for the next run
-                    pipeline1.Commands.Clear();
+                    pipeline.Commands.Clear();
                     result = true;
                 }
             }
