@@ -139,7 +139,7 @@ namespace IsoIntegrator
                 if (status)
                 {
                     //Inject drivers
-                    status = InjectDriversIntoImage($"{WINRETEMPPATH}", this.driversFolderPath);
+                    status = InjectDriversIntoImage(WINRETEMPPATH, this.driversFolderPath);
                     hasErrors |= !status;
                     // if this function is over means completed , return back now
                     return;
@@ -274,7 +274,7 @@ namespace IsoIntegrator
         private bool InjectDriversIntoImage(string winreTempPath, string driversFolderPath)
         {
             var WimIndexMember = "ImageIndex";
-            var bootImage_Wim = $"{winreTempPath}" + @"\TempWIM\BOOT.WIM";
+            var bootImage_Wim = winreTempPath + @"\TempWIM\BOOT.WIM";
             var mountDir = WINRETEMPMountPATH;
 
             // To create the parameters of shell like Add-WindowsDriver -Path $mountDir -Driver $driversFolderPath -Recurse
@@ -365,7 +365,7 @@ namespace IsoIntegrator
                 UpdateProgressLevel("Copying ISO...");
 
                 //TempWIM has got Boot.wim which is injected and ready , copy it to source iso content folder for reinsertion
-                CopyIsoContentToTempPath($"{this.WINRETEMPWIMPATH}", $"{this.WINRETEMPOSPATH}" + @"\SOURCES");
+                CopyIsoContentToTempPath(this.WINRETEMPWIMPATH, this.WINRETEMPOSPATH + @"\SOURCES");
 
                 UpdateProgressLevel("Creating Drivers Injected ISO...");
 
