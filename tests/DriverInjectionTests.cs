@@ -54,7 +54,7 @@ namespace Tests
                 string message = Ui.NextMessage(() =>
                 {
                     Ui.Field<Button>(form, "btnAddDriverToIso").PerformClick();
-                    Ui.PumpUntil(() => !Ui.Field<Thread>(form, "mainThread").IsAlive, 120);
+                    Ui.PumpUntil(() => !Ui.Field<Thread>(form, "workerThread").IsAlive, 120);
                 });
 
                 string folder = Path.GetDirectoryName(iso);
@@ -99,7 +99,7 @@ namespace Tests
                     string message = Ui.NextMessage(() =>
                     {
                         Ui.Invoke(form, "btnAddDriverToIso_Click", null, EventArgs.Empty);
-                        Ui.PumpUntil(() => !Ui.Field<Thread>(form, "mainThread").IsAlive, 120);
+                        Ui.PumpUntil(() => !Ui.Field<Thread>(form, "workerThread").IsAlive, 120);
                         Application.DoEvents();
                         Ui.Invoke(form, "ShowMessage", "next");
                     });
@@ -120,7 +120,7 @@ namespace Tests
                 Ui.Field<TextBox>(form, "driverstxtbox").Text = drivers;
                 string message = Ui.NextMessage(() => Ui.Invoke(form, "btnAddDriverToIso_Click", null, EventArgs.Empty));
                 Assert.Equal("Failed to find .inf file", message);
-                Assert.Null(Ui.Field<Thread>(form, "mainThread"));
+                Assert.Null(Ui.Field<Thread>(form, "workerThread"));
             }
         }
     }

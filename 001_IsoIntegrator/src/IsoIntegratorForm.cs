@@ -38,7 +38,7 @@ namespace IsoIntegrator
         bool hasInfFile = false;
         bool hasValidIso = false;
         bool hasErrors = false;
-        Thread mainThread;
+        Thread workerThread;
         int nProgressVal = 0;
 
         public const int WM_NCLBUTTONDOWN = 0xA1;
@@ -1059,7 +1059,7 @@ namespace IsoIntegrator
                 token = tokenSource.Token;
 
                 // The worker is created as a foreground thread, and the Stop button aborts it.
-                mainThread = new Thread(() =>
+                workerThread = new Thread(() =>
                 {
                     // If the thread is aborted, the exception leaves StartInjecting after its
                     // finally block, so the completion action below never runs. btnStop_Click does
@@ -1086,7 +1086,7 @@ namespace IsoIntegrator
                     };
                     this.BeginInvoke(act);
                 });
-                mainThread.Start();
+                workerThread.Start();
             }
             catch (Exception ex)
             {
@@ -1111,7 +1111,7 @@ namespace IsoIntegrator
         {
             try
             {
-                mainThread.Abort();
+                workerThread.Abort();
             }
             catch (ThreadAbortException ex)
             {
@@ -1184,7 +1184,7 @@ namespace IsoIntegrator
         }
 
         /// <summary>
-        /// btnStop sits in pnlProgress, which only StartProgress shows, so mainThread is normally
+        /// btnStop sits in pnlProgress, which only StartProgress shows, so workerThread is normally
         /// set by the time it is clicked. The catch covers the null case.
         /// </summary>
         private void btnStop_Click(object sender, EventArgs e)
@@ -1195,8 +1195,8 @@ namespace IsoIntegrator
                 StopProgress();
                 // Abort raises ThreadAbortException in the worker. The handler in whichever step
                 // is running also cleans up and sets hasErrors.
-                mainThread.Abort();
-                mainThread.Join();
+                workerThread.Abort();
+                workerThread.Join();
 
                 ShowMessage("ISO Creation Aborted!");
                 Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
