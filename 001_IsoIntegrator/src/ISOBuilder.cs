@@ -7,7 +7,6 @@ using System.IO;
 using System.Linq;
 using System.Management;
 using System.Net;
-using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -160,8 +159,7 @@ namespace IsoIntegrator
                 }
                 else
                 {
-                    var result = "No devices available";
-                    disksComboBox.Items.Add(result.ToString());
+                    disksComboBox.Items.Add("No devices available");
                 }
 
             }
@@ -279,14 +277,14 @@ namespace IsoIntegrator
             try
             {
                 exFATCheck = false;
-                List<string> commands1 = BeforePrepareBootableUSBCreationCommand(strDriveLetter);
-                if (commands1 == null)
+                List<string> beforeCommands = BeforePrepareBootableUSBCreationCommand(strDriveLetter);
+                if (beforeCommands == null)
                 {
                     StopDummyProgress();
                     EnableDisableControls(true);
                     return;
                 }
-                FormatBefore(commands1, commandsExecuted);
+                FormatBefore(beforeCommands, commandsExecuted);
 
                 foreach (DriveInfo drive in DriveInfo.GetDrives())
                 {
@@ -736,8 +734,7 @@ namespace IsoIntegrator
             try
             {
                 writetrace("Entered into GetDiskNumber");
-                var index = int.TryParse(new string(selectedDisk.Where(char.IsDigit).ToArray()), out int num);
-                if (index)
+                if (int.TryParse(new string(selectedDisk.Where(char.IsDigit).ToArray()), out int num))
                 {
                     return num;
                 }
@@ -1026,8 +1023,7 @@ namespace IsoIntegrator
                     }
                     else
                     {
-                        var progressPercentage = (int)(0);
-                        backgroundWorker.ReportProgress(progressPercentage);
+                        backgroundWorker.ReportProgress(0);
                         this.Invoke(new MethodInvoker(() => lblProgressTitle.Text = "Copying Stopped."));
                         writetrace("Copying cancelled by user.");
                         MessageBoxForm.Show("Copying ISO file cancelled.");
@@ -1116,16 +1112,16 @@ namespace IsoIntegrator
         {
             try
             {
-                LocalFileBrowseDialog folderSelectionBrDlg = new LocalFileBrowseDialog();
-                folderSelectionBrDlg.IsMultiSelect = false;
-                folderSelectionBrDlg.IncludeNetworkDrive = false;
-                folderSelectionBrDlg.ShowNetworkComputers = false;
+                LocalFileBrowseDialog fileBrowse = new LocalFileBrowseDialog();
+                fileBrowse.IsMultiSelect = false;
+                fileBrowse.IncludeNetworkDrive = false;
+                fileBrowse.ShowNetworkComputers = false;
                 string _isoFilePath = string.Empty;
-                folderSelectionBrDlg.Caption = "Select the BriveDor360WinRE_Updated.iso file";
+                fileBrowse.Caption = "Select the BriveDor360WinRE_Updated.iso file";
                 hasValidIso = false;
-                if (folderSelectionBrDlg.ShowDialog() == DialogResult.OK)
+                if (fileBrowse.ShowDialog() == DialogResult.OK)
                 {
-                    _isoFilePath = folderSelectionBrDlg.FileName;
+                    _isoFilePath = fileBrowse.FileName;
                     Logger.Log("Inside ISoBrowser and file name is :" + _isoFilePath, Logger.Severity.Info, true, 0);
                     if (Path.GetFileName(_isoFilePath).ToLower() != "BriveDor360WinRE_Updated.iso".ToLower())
                     {
@@ -1138,8 +1134,8 @@ namespace IsoIntegrator
                         txtUpdatedISO.Text = _isoFilePath.Replace(@"\\", @"\");
                     }
                 }
-                folderSelectionBrDlg.Close();
-                folderSelectionBrDlg.Dispose();
+                fileBrowse.Close();
+                fileBrowse.Dispose();
             }
             catch (Exception)
             { }

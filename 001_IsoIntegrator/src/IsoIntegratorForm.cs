@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -39,7 +38,7 @@ namespace IsoIntegrator
         bool hasInfFile = false;
         bool hasValidIso = false;
         bool hasErrors = false;
-        Thread mainThread;
+        Thread workerThread;
         int nProgressVal = 0;
 
         public const int WM_NCLBUTTONDOWN = 0xA1;
@@ -140,7 +139,7 @@ namespace IsoIntegrator
                 if (status)
                 {
                     //Inject drivers
-                    status = InjectDriversIntoImage($"{WINRETEMPPATH}", this.driversFolderPath);
+                    status = InjectDriversIntoImage(WINRETEMPPATH, this.driversFolderPath);
                     hasErrors |= !status;
                     // if this function is over means completed , return back now
                     return;
@@ -275,7 +274,7 @@ namespace IsoIntegrator
         private bool InjectDriversIntoImage(string winreTempPath, string driversFolderPath)
         {
             var WimIndexMember = "ImageIndex";
-            var bootImage_Wim = $"{winreTempPath}" + @"\TempWIM\BOOT.WIM";
+            var bootImage_Wim = winreTempPath + @"\TempWIM\BOOT.WIM";
             var mountDir = WINRETEMPMountPATH;
 
             // To create the parameters of shell like Add-WindowsDriver -Path $mountDir -Driver $driversFolderPath -Recurse
@@ -366,7 +365,7 @@ namespace IsoIntegrator
                 UpdateProgressLevel("Copying ISO...");
 
                 //TempWIM has got Boot.wim which is injected and ready , copy it to source iso content folder for reinsertion
-                CopyIsoContentToTempPath($"{this.WINRETEMPWIMPATH}", $"{this.WINRETEMPOSPATH}" + @"\SOURCES");
+                CopyIsoContentToTempPath(this.WINRETEMPWIMPATH, this.WINRETEMPOSPATH + @"\SOURCES");
 
                 UpdateProgressLevel("Creating Drivers Injected ISO...");
 
@@ -414,13 +413,13 @@ namespace IsoIntegrator
                     CreateNoWindow = true,
                 };
 
-                var process = Process.Start(processInfo).StandardOutput;
+                var output = Process.Start(processInfo).StandardOutput;
                 Logger.Log("Trying to delete files..", Logger.Severity.Info);
                 // Reading to the end of the output blocks until rmdir closes it, so the delete has
                 // finished before the caller continues.
-                while (!process.EndOfStream)
+                while (!output.EndOfStream)
                 {
-                    Logger.Log(process.ReadLine(), Logger.Severity.Info);
+                    Logger.Log(output.ReadLine(), Logger.Severity.Info);
                 }
             }
             catch (Exception ex)
@@ -541,10 +540,10 @@ namespace IsoIntegrator
         /// <summary>
         /// Copies the iso content from one directory to another usng robocopy
         /// </summary>
-        /// <param name="SolutionDirectory"></param>
+        /// <param name="SourceDirectory"></param>
         /// <param name="TargetDirectory"></param>
         /// <returns></returns>
-        private bool CopyIsoContentToTempPath(string SolutionDirectory, string TargetDirectory)
+        private bool CopyIsoContentToTempPath(string SourceDirectory, string TargetDirectory)
         {
             if (!Directory.Exists(TargetDirectory))
             {
@@ -560,7 +559,7 @@ namespace IsoIntegrator
             // /e copies every subfolder, including empty ones, and /MT:16 uses 16 copy threads.
             // Robocopy's exit code is not checked, so true only means its output was read to the
             // end.
-            processInfo.Arguments = string.Format("/C ROBOCOPY {0} {1} {2}", "\"" + SolutionDirectory + "\"", "\"" + TargetDirectory + "\"", @" /e /MT:16");
+            processInfo.Arguments = string.Format("/C ROBOCOPY {0} {1} {2}", "\"" + SourceDirectory + "\"", "\"" + TargetDirectory + "\"", @" /e /MT:16");
             Logger.Log("Copying ISO to temp", Logger.Severity.Info);
             // This is started outside the try, so a failure to launch cmd propagates to the
             // caller.
@@ -636,31 +635,31 @@ namespace IsoIntegrator
 
                     PowerShellInstance.Commands.Clear();
 
-                    Pipeline pipeline1 = PowerShellInstance.Runspace.CreatePipeline();
+                    Pipeline pipeline = PowerShellInstance.Runspace.CreatePipeline();
                     //create a new runspace command 
                     Command Cmd = new Command("Get-DiskImage");
                     Cmd.Parameters.Add("ImagePath", isoPath);
 
 
                     //add the runspace command to the pipeline
-                    pipeline1.Commands.Add(Cmd);
+                    pipeline.Commands.Add(Cmd);
 
                     // calling get-volume to get drive letter for mounted iso
-                    pipeline1.Commands.Add("Get-Volume");
+                    pipeline.Commands.Add("Get-Volume");
                     string outString = null;
                     //evoke the command again -- this time we get it back
-                    foreach (PSObject result1 in pipeline1.Invoke())
+                    foreach (PSObject volume in pipeline.Invoke())
                     {
                         // DriveLetter comes back as a single letter such as E, without a colon.
                         // With several volumes the last one wins, and with none, output keeps the
                         // value it came in with.
-                        outString = result1.Members["DriveLetter"].Value.ToString();
+                        outString = volume.Members["DriveLetter"].Value.ToString();
                         output = outString;
 
                     }
 
                     //clear the commands for the next run
-                    pipeline1.Commands.Clear();
+                    pipeline.Commands.Clear();
                     result = true;
                 }
             }
@@ -1060,7 +1059,7 @@ namespace IsoIntegrator
                 token = tokenSource.Token;
 
                 // The worker is created as a foreground thread, and the Stop button aborts it.
-                mainThread = new Thread(() =>
+                workerThread = new Thread(() =>
                 {
                     // If the thread is aborted, the exception leaves StartInjecting after its
                     // finally block, so the completion action below never runs. btnStop_Click does
@@ -1087,7 +1086,7 @@ namespace IsoIntegrator
                     };
                     this.BeginInvoke(act);
                 });
-                mainThread.Start();
+                workerThread.Start();
             }
             catch (Exception ex)
             {
@@ -1112,7 +1111,7 @@ namespace IsoIntegrator
         {
             try
             {
-                mainThread.Abort();
+                workerThread.Abort();
             }
             catch (ThreadAbortException ex)
             {
@@ -1185,7 +1184,7 @@ namespace IsoIntegrator
         }
 
         /// <summary>
-        /// btnStop sits in pnlProgress, which only StartProgress shows, so mainThread is normally
+        /// btnStop sits in pnlProgress, which only StartProgress shows, so workerThread is normally
         /// set by the time it is clicked. The catch covers the null case.
         /// </summary>
         private void btnStop_Click(object sender, EventArgs e)
@@ -1196,8 +1195,8 @@ namespace IsoIntegrator
                 StopProgress();
                 // Abort raises ThreadAbortException in the worker. The handler in whichever step
                 // is running also cleans up and sets hasErrors.
-                mainThread.Abort();
-                mainThread.Join();
+                workerThread.Abort();
+                workerThread.Join();
 
                 ShowMessage("ISO Creation Aborted!");
                 Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
