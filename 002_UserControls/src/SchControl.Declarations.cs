@@ -1,8 +1,4 @@
-#region Imports
 using System.Windows.Forms;
-using System.Timers;
-using IDComponent.Utility;
-#endregion
 
 namespace UserControls
 {

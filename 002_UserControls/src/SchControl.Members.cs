@@ -12,7 +12,7 @@ using UserControls.Utility;
 namespace UserControls
 {
     /// <summary>
-    /// The scheduler control's constructor, fields and the members its version files call but do not hold.
+    /// The scheduler control's constructor and fields, the schedule file, the preferences and the editor's handlers.
     /// </summary>
     public partial class SchControl
     {

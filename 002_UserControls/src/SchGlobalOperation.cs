@@ -1,9 +1,3 @@
-#region Imports
-using System.Windows.Forms;
-using System.Timers;
-using IDComponent.Utility;
-#endregion
-
 namespace UserControls
 {
     public class SchGlobalOperation
