@@ -265,7 +265,7 @@ namespace UserControls
             // 
             // pnl_SchOperations_schctrl
             // 
-            this.pnl_SchOperations_schctrl.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(234)))), schHeight, ((int)(((byte)(244)))));
+            this.pnl_SchOperations_schctrl.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(234)))), panelColorGreen, ((int)(((byte)(244)))));
             this.pnl_SchOperations_schctrl.Controls.Add(this.lbl_SchRefresh_schctrl);
             this.pnl_SchOperations_schctrl.Controls.Add(this.lbl_SchDelete_schctrl);
             this.pnl_SchOperations_schctrl.Controls.Add(this.lbl_SchStop_schctrl);
@@ -348,7 +348,7 @@ namespace UserControls
             // 
             // panelSch1
             // 
-            this.panelSch1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(234)))), schHeight, ((int)(((byte)(244)))));
+            this.panelSch1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(234)))), panelColorGreen, ((int)(((byte)(244)))));
             this.panelSch1.Controls.Add(this.label11_schctrl);
             this.panelSch1.Controls.Add(this.panel1);
             this.panelSch1.Controls.Add(this.pnl_BackupsetName);
@@ -583,7 +583,7 @@ namespace UserControls
             // flowPnlDays
             // 
             this.flowPnlDays.AutoSize = true;
-            this.flowPnlDays.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(234)))), schHeight, ((int)(((byte)(244)))));
+            this.flowPnlDays.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(234)))), panelColorGreen, ((int)(((byte)(244)))));
             this.flowPnlDays.Controls.Add(this.panel4);
             this.flowPnlDays.Controls.Add(this.panel3);
             this.flowPnlDays.Location = new System.Drawing.Point(15, 59);

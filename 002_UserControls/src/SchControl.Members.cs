@@ -33,7 +33,7 @@ namespace UserControls
         private Action<bool> mouseAction;
         private int interval, SelListIndex, m_SelectedIndex = -1;
         // The green part of the panels' light blue (234, 241, 244).
-        private int schHeight = 241;
+        private int panelColorGreen = 241;
         private bool _showlistview, mouseClick, isSave, m_NoSchFlag, m_LoadFlag, _blockkupdate, m_bIsShowMode, m_NoUserNameFlag;
         private bool isEmailValid, bSettingsChanged, bNeedUpdate, ShowMultiBkpset, ShowBackupsetCmbBox;
         private bool isClick = true;
