@@ -239,7 +239,7 @@ namespace UserControls
         private string LoadScheduledDateParam(string dateforschedule, string nexttrfdatetime)
         {
             string alldays, weekday, sun, mon, tues, wed, thurs, fri, sat;
-            string DataFile1 = "0";
+            string frequency = "0";
             string form_schdate = dateforschedule;
             sun = "1";
             mon = "2";
@@ -252,14 +252,14 @@ namespace UserControls
             weekday = mon + tues + wed + thurs + fri;
 
             if (form_schdate.ToLowerInvariant() == alldays.ToLowerInvariant())
-                DataFile1 = "Daily";
+                frequency = "Daily";
             else if (form_schdate.ToLowerInvariant() == sun.ToLowerInvariant() + sat.ToLowerInvariant())
-                DataFile1 = "WeekEnd (Sun & Sat)";
+                frequency = "WeekEnd (Sun & Sat)";
             else if (form_schdate.ToLowerInvariant() == weekday.ToLowerInvariant())
-                DataFile1 = "Weekdays (Mon - Fri)";
+                frequency = "Weekdays (Mon - Fri)";
             else if (form_schdate.ToLowerInvariant() == sun.ToLowerInvariant() || form_schdate.ToLowerInvariant() == mon.ToLowerInvariant() || form_schdate.ToLowerInvariant() == tues.ToLowerInvariant() || form_schdate.ToLowerInvariant() == wed.ToLowerInvariant() || form_schdate.ToLowerInvariant() == thurs.ToLowerInvariant() || form_schdate.ToLowerInvariant() == fri.ToLowerInvariant() || form_schdate.ToLowerInvariant() == sat.ToLowerInvariant())
-                DataFile1 = "Weekly";
-            return DataFile1;
+                frequency = "Weekly";
+            return frequency;
         }
         private void AddToBriveDorSchInitSettings(string key, string value)
         {
@@ -271,7 +271,7 @@ namespace UserControls
         public void Sch_ShowSelectedRecord(GlobalType.Scheduledval schdata)
         {
             int i = 0;
-            string Data1;
+            string scheduledDays;
             Util objUtil = new Util(m_GlobalOp.sAppPath, m_GlobalOp.sEXEPath);
             m_bIsShowMode = true;
             try
@@ -294,7 +294,7 @@ namespace UserControls
 
                 if (!schdata.ScheduledForDay.Equals(""))
                 {
-                    Data1 = schdata.ScheduledForDay.Trim();
+                    scheduledDays = schdata.ScheduledForDay.Trim();
                     foreach (Control myControl in Panel_DaysCheckBox.Controls)
                     {
                         if (myControl is System.Windows.Forms.CheckBox)
@@ -308,13 +308,13 @@ namespace UserControls
                     strResourceValue = (!String.IsNullOrEmpty(strResourceValue)) ? strResourceValue : "Daily Schedule";
                     this.chkDaily_schctrl.Text = strResourceValue;
                     pictSelDayHelp.Show();
-                    if (Data1.CompareTo("1234567") != 0 && Data1.CompareTo("Immediate") != 0 && Data1.ToLowerInvariant().CompareTo("monthly") != 0 && Data1.ToLowerInvariant().CompareTo("hourly") != 0)
+                    if (scheduledDays.CompareTo("1234567") != 0 && scheduledDays.CompareTo("Immediate") != 0 && scheduledDays.ToLowerInvariant().CompareTo("monthly") != 0 && scheduledDays.ToLowerInvariant().CompareTo("hourly") != 0)
                     {
-                        for (int n = 0; n < Data1.Length; n++)
+                        for (int n = 0; n < scheduledDays.Length; n++)
                         {
                             strResourceValue = LocalizationUtility.GetLocalizationString("MSG_WEEKDAYS");
                             strResourceValue = (!String.IsNullOrEmpty(strResourceValue)) ? strResourceValue : " Week-Day(s)";
-                            switch (Data1.Substring(n, 1))
+                            switch (scheduledDays.Substring(n, 1))
                             {
                                 case "1":
                                     ChkBox_Sunday_schctrl.CheckState = CheckState.Checked;
@@ -351,11 +351,11 @@ namespace UserControls
                         optHourly_schctrl.CheckState = CheckState.Unchecked;
                         DTPicker.Enabled = true;
                         panel4.Enabled = true;
-                        var tok = Data1.ToArray();
-                        var sorted = tok.Cast<char>().OrderBy(day => short.Parse(day.ToString())).Select(day => day.ToString()).ToArray();
+                        var tok = scheduledDays.ToArray();
+                        var sorted = tok.OrderBy(day => short.Parse(day.ToString())).Select(day => day.ToString()).ToArray();
                         AddToBriveDorSchInitSettings("SCHEDULEDFORDAY", string.Join("", sorted));
                     }
-                    else if (Data1.CompareTo("Immediate") == 0)
+                    else if (scheduledDays.CompareTo("Immediate") == 0)
                     {
                         chkImmediate_schctrl.CheckState = CheckState.Checked;
                         m_NxtSchTime = "Immediate";
@@ -365,14 +365,14 @@ namespace UserControls
                         pictSelDayHelp.Show();
                         AddToBriveDorSchInitSettings("SCHEDULEDFORDAY", "Immediate");
                     }
-                    else if (Data1.CompareTo("Monthly") == 0)
+                    else if (scheduledDays.CompareTo("Monthly") == 0)
                     {
                         optMonthly.CheckState = CheckState.Checked;
                         DTPMonthly.Enabled = true;
                         DTPMonthly.Value = new DateTime(DateTime.Now.Year, DateTime.Now.Month, Math.Min(DateTime.ParseExact(schdata.Nexttransfer, "MM-dd-yyyy H:mm:ss", System.Globalization.CultureInfo.InvariantCulture).Day, DateTime.DaysInMonth(DateTime.Now.Year, DateTime.Now.Month)));
                         AddToBriveDorSchInitSettings("SCHEDULEDFORDAY", "Monthly");
                     }
-                    else if (Data1.ToLowerInvariant().CompareTo("Hourly".ToLowerInvariant()) == 0)
+                    else if (scheduledDays.ToLowerInvariant().CompareTo("Hourly".ToLowerInvariant()) == 0)
                     {
                         optHourly_schctrl.CheckState = CheckState.Checked;
                         strResourceValue = LocalizationUtility.GetLocalizationString("MSG_DLYSCH");
@@ -381,7 +381,7 @@ namespace UserControls
                         pictSelDayHelp.Show();
                         AddToBriveDorSchInitSettings("SCHEDULEDFORDAY", "Hourly");
                     }
-                    else if (Data1.CompareTo("1234567") == 0)
+                    else if (scheduledDays.CompareTo("1234567") == 0)
                     {
                         chkDaily_schctrl.CheckState = CheckState.Checked;
                         foreach (Control myControl in Panel_DaysCheckBox.Controls)
@@ -541,16 +541,16 @@ namespace UserControls
         }
         private string ReadFirstbit(string path)
         {
-            string Data1 = "";
+            string line = "";
             Util objUtil = new Util(m_GlobalOp.sAppPath, m_GlobalOp.sEXEPath);
             try
             {
 
-                objUtil.Read_File_Line(m_GlobalOp.sAppPath + "\\" + IBCOMMON + "\\", SCHDATAFILE, ref Data1);
-                if (Data1 != "")
+                objUtil.Read_File_Line(m_GlobalOp.sAppPath + "\\" + IBCOMMON + "\\", SCHDATAFILE, ref line);
+                if (line != "")
                 {
-                    if (Data1.Length == 1)
-                        Data1 = Data1.TrimEnd(new char[] { '\r', '\n' });
+                    if (line.Length == 1)
+                        line = line.TrimEnd(new char[] { '\r', '\n' });
                     else
                         return "0";
                 }
@@ -560,7 +560,7 @@ namespace UserControls
                 string sMsg = ex.Message;
                 Write_Trace("ReadFirstbit(string)  " + sMsg);
             }
-            return Data1;
+            return line;
 
         }
         private void SetDefaults()
