@@ -63,12 +63,12 @@ namespace UserControls
                 listViewLogs.m_ListViewControl.HideSelection = false;
                 listViewLogs.PropagateItemDrawEvent = true;
 
-                Image imgOpen = Properties.Resources.Remove_new;
+                Image imgDelete = Properties.Resources.Remove_new;
                 ListViewExtender extender = new ListViewExtender(listViewLogs);
 
                 // The delete image column is index 5, after the five data columns added below. The
                 // hover tooltip's case 5 relies on this.
-                ListViewImageColumn deleteColumn = new ListViewImageColumn(5, imgOpen);
+                ListViewImageColumn deleteColumn = new ListViewImageColumn(5, imgDelete);
                 deleteColumn.Click += new EventHandler<ListViewColumnMouseEventArgs>(deleteColumn_Click);
                 deleteColumn.FixedWidth = true;
                 deleteColumn.DrawIfEmpty = true;
@@ -161,8 +161,7 @@ namespace UserControls
                             break;
                     }
 
-                    string toolTip = str;
-                    mTooltip.Show(toolTip, info.Item.ListView, e.X, e.Y - 20, 5000);
+                    mTooltip.Show(str, info.Item.ListView, e.X, e.Y - 20, 5000);
                 }
                 else
                 {
