@@ -461,7 +461,7 @@ namespace UserControls
                         chk_Selectall.CheckState =CheckState.Unchecked;
                         Search_Cache[e.Item.Text] = false;
                         // Setting Checked on the other items in the range raises ItemChecked
-                        // again, so the handler detaches itself first and reattaches at 440.
+                        // again, so the handler detaches itself first and reattaches after the range.
                         // Without this each item in the range would restart the range logic.
                         m_ListViewControl.ItemChecked -= m_ListViewControl_ItemChecked;
                         if (Control.ModifierKeys == Keys.Shift)

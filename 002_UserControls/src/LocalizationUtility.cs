@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
-using System.Reflection;
 using System.Resources;
 using IDComponent.AppResource;
 using IDComponent.Localization;
@@ -321,7 +320,6 @@ namespace UserControls.Utility
                     var fields = type.GetFields();
 
                     localizationString = fields
-                                        .Cast<FieldInfo>()
                                         .Where(fi => fi.Name == resourceKey)
                                         .Select(fi => fi.GetValue(null).ToString()).FirstOrDefault();
                 }

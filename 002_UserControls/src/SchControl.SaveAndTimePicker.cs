@@ -306,10 +306,10 @@ namespace UserControls
                     hour += 12;
                 else if (hour == 12)
                     hour = 0;
-                return new DateTime(dtNow.Year, dtNow.Month, dtNow.Day, (int)(hour != 24 ? hour : 12), (int)min, 0);
+                return new DateTime(dtNow.Year, dtNow.Month, dtNow.Day, hour != 24 ? hour : 12, min, 0);
             }
             else
-                return new DateTime(dtNow.Year, dtNow.Month, dtNow.Day, (int)hour, (int)min, 0);
+                return new DateTime(dtNow.Year, dtNow.Month, dtNow.Day, hour, min, 0);
         }
 
         private void ChangeMin(bool increment)
