@@ -1,956 +1,1621 @@
-using System;
-using System.Linq;
-using System.Windows.Forms;
-using System.Drawing;
-using System.Timers;
-
+using UserControls.Custom;
 namespace UserControls
 {
     partial class SchControl
     {
-        /// <summary> 
-        /// Method to save data whenever Ok is clicked
+        /// <summary>
+        /// Required designer variable.
         /// </summary>
-        private void SaveScheduledData()
-        {
-            if (_showlistview)
-            {
-                foreach (IDComponent.Utility.GlobalType.Scheduledval value in m_schlist)
-                {
-                    WriteSchData(value);
-                }
-            }
-            else
-            {
-                Sch_Filldata(ref m_schstruct);
-                WriteSchData(m_schstruct);
-                string strOutput = string.Empty, strRemOutput = string.Empty;
-                //To send schedule data to server
-                IDComponent.Utility.Util.BuildRemoteManageXMLOutput(m_schstruct, ref strRemOutput);
-
-                if (null != ScheduleDataChanged)
-                {
-                    if (!(m_NoSchFlag))
-                        ScheduleDataChanged(strOutput, strRemOutput, string.Empty);
-                    else
-                        ScheduleDataChanged(strOutput, strRemOutput, m_schstruct.BackupsetName);
-                }
-            }
-            SaveSettings();
-        }
+        private System.ComponentModel.IContainer components = null;
 
         /// <summary>
-        /// Method to save the basic settings.
+        /// Clean up any resources being used.
         /// </summary>
-        private void SaveSettings()
+        /// <param name="disposing">true if managed resources should be disposed; otherwise, false.</param>
+        protected override void Dispose(bool disposing)
         {
-            IDComponent.Utility.Util m_util = new IDComponent.Utility.Util(m_GlobalOp.sAppPath, m_GlobalOp.sEXEPath);
-
-            BriveDorInitSchData["SCHDATE"] = GetTime().ToString();
-            BriveDorInitSchData["SCHEDULEDFORDAY"] = GetSchedule();
-            BriveDorInitSchData["CUTOFFTIMEVAL"] = DTPCutoffTime.Value.ToString();
-            BriveDorInitSchData["CUTOFFTIME"] = chkCutoffTime_schctrl.Checked ? "1" : "0";
-            BriveDorInitSchData["EMAILADDRESS"] = txtEmailNotification.Text;
-            BriveDorInitSchData["EMAIL"] = ChkEmailNotification_schctrl.Checked ? "1" : "0";
-            BriveDorInitSchData["NOTIFYFAILURE"] = rbnNotifyFailure_schctrl.Checked ? "1" : "0";
-            BriveDorInitSchData["NOTIFYALWAYS"] = rbnNotifyAlways_schctrl.Checked ? "1" : "0";
-            BriveDorInitSchData["MISSEDBACKUP"] = chkMissedBackup_schctrl.Checked ? "1" : "0";//VSPP-5484
-            BriveDorInitSchData["NOTIFYDESKTOP"] = chkdesktop_schctrl.Checked ? "1" : "0";
-
-            m_util.WriteUserProfile(m_GlobalOp.sAppPath + @"\" + IBCOMMON + @"\", IBWINIDRIVEINI, ELMERAIDRIVE, "CUTOFFTIME", chkCutoffTime_schctrl.Checked ? CutoffTime.ToLongTimeString() : "0");
-            m_util.WriteUserProfile(m_GlobalOp.sAppPath + @"\" + IBCOMMON + @"\", IBWINIDRIVEINI, ELMERAIDRIVE, "MISSEDBACKUP", chkMissedBackup_schctrl.Checked ? "1" : "0");
-            m_util.WriteUserProfile(m_GlobalOp.sAppPath + @"\" + IBCOMMON + @"\", IBWINIDRIVEINI, ELMERAIDRIVE, "desktopnotify", chkdesktop_schctrl.Checked ? "1" : "0");
-            bSettingsChanged = false;
-        }
-
-        private void flowPnlDays_EnabledChanged(object sender, EventArgs e)
-        {
-            flowPnlDays.EnabledChanged -= new EventHandler(flowPnlDays_EnabledChanged); //VSPP-6085
-            if (schLockSettings_Instance.IsDaysLocked)    //Scheduling:Backup Plan:Backup time unchecked : To bug : VSPP-4979
+            if (disposing && (components != null))
             {
-                ChangeEnableStatus(flowPnlDays, false);
-                pictSchFreqDis.Visible = true;
+                components.Dispose();
             }
-            flowPnlDays.EnabledChanged += new EventHandler(flowPnlDays_EnabledChanged);//VSPP-6085
+            base.Dispose(disposing);
         }
 
-        private void chkImmediate_schctrl_EnabledChanged(object sender, EventArgs e)
-        {
-            chkImmediate_schctrl.EnabledChanged -= new EventHandler(chkImmediate_schctrl_EnabledChanged);//VSPP-6085
-            if (schLockSettings_Instance.IsDaysLocked)
-                chkImmediate_schctrl.Enabled = false;
-            chkImmediate_schctrl.EnabledChanged += new EventHandler(chkImmediate_schctrl_EnabledChanged);//VSPP-6085
-        }
-
-        private void optHourly_schctrl_EnabledChanged(object sender, EventArgs e)
-        {
-            optHourly_schctrl.EnabledChanged -= new EventHandler(optHourly_schctrl_EnabledChanged);//VSPP-6085
-            if (schLockSettings_Instance.IsDaysLocked)
-                optHourly_schctrl.Enabled = false;
-            optHourly_schctrl.EnabledChanged += new EventHandler(optHourly_schctrl_EnabledChanged);//VSPP-6085
-        }
-
-        private void pnlEmailNotification_EnabledChanged(object sender, EventArgs e)
-        {
-            pnlEmailNotification.EnabledChanged -= new EventHandler(pnlEmailNotification_EnabledChanged);//VSPP-6085
-            if (schLockSettings_Instance.IsEMailNotificationLocked)    //Scheduling:Backup Plan:Email notification unchecked : To bug : VSPP-4979
-            {
-                ChangeEnableStatus(pnlEmailNotification, false);
-                pictEmailDis.Visible = !pnlEmailNotification.Enabled;
-            }
-            pnlEmailNotification.EnabledChanged += new EventHandler(pnlEmailNotification_EnabledChanged);//VSPP-6085
-        }
-
-        private void chkdesktop_schctrl_EnabledChanged(object sender, EventArgs e)
-        {
-            chkdesktop_schctrl.EnabledChanged -= new EventHandler(chkdesktop_schctrl_EnabledChanged);//VSPP-6085
-            if (schLockSettings_Instance.IsNotifyMeOnDesktopLocked)
-            {
-                chkdesktop_schctrl.Enabled = false;
-                pictDeskNotiDis.Visible = !chkdesktop_schctrl.Enabled;
-            }
-            chkdesktop_schctrl.EnabledChanged += new EventHandler(chkdesktop_schctrl_EnabledChanged);//VSPP-6085
-        }
-
-        private void chkMissedBackup_schctrl_EnabledChanged(object sender, EventArgs e)
-        {
-            chkMissedBackup_schctrl.EnabledChanged -= new EventHandler(chkMissedBackup_schctrl_EnabledChanged);//VSPP-6085
-            if (schLockSettings_Instance.IsStartMissedSchBkpLocked)
-                chkMissedBackup_schctrl.Enabled = false;
-            chkMissedBackup_schctrl.EnabledChanged +=  new EventHandler(chkMissedBackup_schctrl_EnabledChanged);//VSPP-6085
-        }
-
-        private void LockIconsClickOrHover(object sender, EventArgs e)
-        {
-            try
-            {
-                if (sender is PictureBox)
-                {
-                    string strTooltip = string.Empty;
-                    PictureBox pictBox = (sender as PictureBox);
-                    strTooltip = IDComponent.AppResource.ToolTips.GetLocalizationString("MSG_LOCKICON_HELP");
-
-                    if (!string.IsNullOrEmpty(strTooltip))
-                    {
-                        schToolTip.IsBalloon = true;
-                        schToolTip.SetToolTip(pictBox, strTooltip);
-                    }
-                }
-            }
-            catch
-            {
-
-            }
-        }
-
-        private void OnPaint(object sender, PaintEventArgs e)
-        {
-            try
-            {
-                Graphics gx = this.CreateGraphics();
-                Pen penGray = new Pen(Color.FromArgb(143, 172, 187), 2);
-
-                gx.DrawRectangle(penGray, flowLayoutPanel1.Location.X, flowLayoutPanel1.Location.Y, flowLayoutPanel1.Width, flowLayoutPanel1.Height);
-                penGray.Dispose();
-                gx.Dispose();
-            }
-            catch
-            {
-
-            }
-        }
-
-        public void DisableCommonPanel()
-        {
-            pnl_BackupsetName.Visible = false;            
-        }
-
-        public void AddBlueStrip(BufferedPanel pnl_BlueStrip)
-        {
-            pnl_BlueStrip.Parent = MainHeader;
-            pnl_BlueStrip.Size = MainHeader.Size;
-            pnl_BlueStrip.Dock = DockStyle.Fill;
-            pnl_BlueStrip.Location = MainHeader.Location;
-            pnl_BlueStrip.AutoSize = true;
-
-            Font lblbackupset = lbl_Backupsetname_schctrl.Font;
-            Font lblset = lbl_BkpsetType_schctrl.Font;
-            Font lblbkpsetname = pnl_BackupsetName.Font;
-            Color colorbackupset = lbl_Backupsetname_schctrl.ForeColor;
-            Color colorset = lbl_BkpsetType_schctrl.ForeColor;
-
-            pnl_BackupsetName.Parent = pnl_BlueStrip;
-            pnl_BackupsetName.Font = lblbkpsetname;
-            lbl_Backupsetname_schctrl.Font = lblbackupset;
-            lbl_Backupsetname_schctrl.ForeColor = colorbackupset;
-            lbl_BkpsetType_schctrl.Font = lblset;
-            lbl_BkpsetType_schctrl.ForeColor = colorset;
-            pnl_BackupsetName.Visible = true;
-            pnl_BackupsetName.Location = new Point(pnl_BlueStrip.Width - pnl_BackupsetName.Width - 30, 10);
-        }
-
-        private void HourLabel_Click(object sender, EventArgs e)
-        {
-            selectedTime = timeSelector.hour;
-            SetBackgroundToDefault();
-            hourLabel.Select();
-            hourLabel.BackColor = Color.FromArgb(0, 113, 188);
-        }
-
-        private void SetBackgroundToDefault()
-        {
-            hourLabel.BackColor = Color.FromArgb(102, 147, 177);
-            minLabel.BackColor = Color.FromArgb(102, 147, 177);
-            meridienLabel.BackColor = Color.FromArgb(102, 147, 177);
-        }
-
-        private void MinLabel_Click(object sender, EventArgs e)
-        {
-            selectedTime = timeSelector.minute;
-            SetBackgroundToDefault();
-            minLabel.Select();
-            minLabel.BackColor = Color.FromArgb(0, 113, 188);
-        }
-
-        private void MeridienLabel_Click(object sender, EventArgs e)
-        {
-            selectedTime = timeSelector.meridien;
-            SetBackgroundToDefault();
-            meridienLabel.Select();
-            meridienLabel.BackColor = Color.FromArgb(0, 113, 188);
-        }
-
-        private void UpButton_Click(object sender, EventArgs e)
-        {
-            CheckTimeFormat();
-            switch (selectedTime)
-            {
-                case timeSelector.hour:
-                    ChangeHour(true);
-                    break;
-                case timeSelector.minute:
-                    ChangeMin(true);
-                    break;
-                case timeSelector.meridien:
-                    ChangeMeridien();
-                    break;
-                default:
-                    MinLabel_Click(sender, e);
-                    ChangeMin(true);
-                    break;
-            }
-        }
-
-        private void ChangeHour(bool increment, int changeBy = 1)
-        {
-            int hour = int.Parse(hourLabel.Text.Trim());
-            if (increment)
-            {
-                hour += changeBy;
-                if (sysTimeFormat == timeFormat.h12)
-                {
-                    if (hour > 12)
-                        hour -= 12;
-                }
-                else
-                {
-                    if (hour == 24)
-                        hour = 0;
-                }
-            }
-            else
-            {
-                hour -= changeBy;
-                if (sysTimeFormat == timeFormat.h12)
-                {
-                    if (hour <= 0)
-                        hour = 12;
-                }
-                else
-                {
-                    if (hour <= -1)
-                        hour = 23;
-                }
-            }
-            if (hour < 10)
-                hourLabel.Text = "0" + hour.ToString();
-            else
-                hourLabel.Text = hour.ToString();
-        }
-
-        public void SetTime(DateTime dateTime)
-        {
-            int hour = dateTime.Hour;
-            if (sysTimeFormat == timeFormat.h12)
-            {
-                if (hour == 0)
-                    hour = 12;
-                else if (hour > 12)
-                    hour -= 12;
-                meridienLabel.Show();
-            }
-            else
-                meridienLabel.Hide();
-            hourLabel.Text = hour < 10 ? "0" + hour.ToString() : hour.ToString();
-            minLabel.Text = dateTime.Minute < 10 ? "0" + dateTime.Minute.ToString() : dateTime.Minute.ToString();
-            meridienLabel.Text = dateTime.Hour >= 12 ? "PM" : "AM";
-        }
-        public DateTime GetTime()
-        {
-            DateTime dtNow = DateTime.Now;
-            short hour = short.Parse(hourLabel.Text);
-            short min = short.Parse(minLabel.Text);
-            if (curTimeFormat == timeFormat.h12)
-            {
-                if (meridienLabel.Text == "PM")
-                    hour += 12;
-                else if (hour == 12)
-                    hour = 0;
-                return new DateTime(dtNow.Year, dtNow.Month, dtNow.Day, (int)(hour != 24 ? hour : 12), (int)min, 0);
-            }
-            else
-                return new DateTime(dtNow.Year, dtNow.Month, dtNow.Day, (int)hour, (int)min, 0);
-        }
-
-        private void ChangeMin(bool increment)
-        {
-            int min = short.Parse(minLabel.Text);
-            if (increment)
-            {
-                min = (min + 1) % 60;
-            }
-            else
-            {
-                min = (min + 59) % 60;
-            }
-            if (min < 10)
-                minLabel.Text = "0" + min.ToString();
-            else
-                minLabel.Text = min.ToString();
-        }
-
-        private void ChangeMeridien()
-        {
-            meridienLabel.Text = meridienList[(meridienList.IndexOf(meridienLabel.Text) + 1) % meridienList.Count];
-        }
-
-        private void KeyDownPressed(bool mouseEvent = false)
-        {
-            if (mouseEvent || (selectedTime != timeSelector.none))
-                DownButton_Click(null, null);
-        }
-
-        private void KeyUpPressed(bool mouseEvent = false)
-        {
-            if (mouseEvent || (selectedTime != timeSelector.none))
-                UpButton_Click(null, null);
-        }
-
-        private void ArrowKeyPressed(object sender, KeyEventArgs e)
-        {
-            CheckTimeFormat();
-            if (e.KeyValue == 38)
-                KeyUpPressed();
-            else if (e.KeyValue == 40)
-                KeyDownPressed();
-            else
-                return;
-            DatePickerUpdation(sender);
-        }
-
-        private void DatePickerUpdation(object sender)
-        {
-            try
-            {
-                DTPicker_Update(sender);
-            }
-            catch
-            {
-            }
-        }
-
-        #region InitialComponents
-
-        private void upButton_MouseHover(object sender, EventArgs e)
-        {
-            upButton.Image = UserControls.Properties.Resources.set_time_up_arrow_hover;
-        }
-
-        private void downButton_MouseHover(object sender, EventArgs e)
-        {
-            downButton.Image = UserControls.Properties.Resources.set_time_down_arrow_hover;
-        }
-
-        private void downButton_MouseLeave(object sender, EventArgs e)
-        {
-            downButton.Image = UserControls.Properties.Resources.set_time_down_arrow_normal;
-        }
-
-        private void upButton_MouseLeave(object sender, EventArgs e)
-        {
-            upButton.Image = UserControls.Properties.Resources.set_time_up_arrow_normal;
-        }
-
-        private void DownButton_Click(object sender, EventArgs e)
-        {
-            CheckTimeFormat();
-            switch (selectedTime)
-            {
-                case timeSelector.hour:
-                    ChangeHour(false);
-                    break;
-                case timeSelector.minute:
-                    ChangeMin(false);
-                    break;
-                case timeSelector.meridien:
-                    ChangeMeridien();
-                    break;
-                default:
-                    MinLabel_Click(sender, e);
-                    ChangeMin(false);
-                    break;
-            }
-        }
-
-        private void MainHeader_VisibleChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void lbl_Backupsetname_schctrl_VisibleChanged(object sender, EventArgs e)
-        {
-        }
-
-        private void UpButton_MouseDown(object sender, MouseEventArgs e)
-        {
-            mouseAction = KeyUpPressed;
-            mouseClick = true;
-            StartSchTimer();
-        }
-
-        private void UpButton_MouseUp(object sender, MouseEventArgs e)
-        {
-            try
-            {
-                PerformMouseUp(sender);
-                FocusTime();
-            }
-            catch
-            {
-            }
-        }
-
-        private void DownButton_MouseDown(object sender, MouseEventArgs e)
-        {
-            mouseAction = KeyDownPressed;
-            mouseClick = true;
-            StartSchTimer();
-        }
-
-        private void DownButton_MouseUp(object sender, MouseEventArgs e)
-        {
-            try
-            {
-                PerformMouseUp(sender);
-                FocusTime();
-            }
-            catch
-            {
-            }
-        }
-
-        private void StartSchTimer()
-        {
-            interval = 200;
-                if (schTimer == null)
-                {
-                    schTimer = new System.Timers.Timer(interval);
-                    schTimer.SynchronizingObject = upButton;
-                    schTimer.Elapsed +=  new System.Timers.ElapsedEventHandler(SchTimerElapsed);
-                }
-                else
-                {
-                    schTimer.Interval = interval;
-                }
-                if (mouseClick || (selectedTime != timeSelector.none))
-                    schTimer.Start();
-        }
-
-        private void SchTimerElapsed(object sender, ElapsedEventArgs e)
-        {
-            if (!schTimer.Enabled)
-                return;
-            isClick = false;
-            upButton.Invoke(new MethodInvoker(() => mouseAction(mouseClick)));
-            interval = (int)(interval * 0.9);
-            if (interval >= 70)
-                schTimer.Interval = interval;
-            else
-                schTimer.Interval = 70;
-        }
-
-        private void PerformMouseUp(object sender)
-        {
-            DisposeSchTimer();
-            if (isClick)
-                mouseAction(mouseClick);
-            isClick = true;
-            mouseClick = false;
-        }
-
-        private void DisposeSchTimer()
-        {
-            if (schTimer != null)
-            {
-                schTimer.Stop();
-            }
-        }
-
-        private void panel4_EnabledChanged(object sender, EventArgs e)
-        {
-            //VSPP-5387
-            try
-            {
-                if (!panel4.Enabled)
-                {
-                    SetBackgroundToDefault();
-                    if (Environment.OSVersion.Version.Major <= 5)
-                        pictureBox1_ToHide.BackColor = SystemColors.Control;
-                }
-                else
-                {
-                    if (Environment.OSVersion.Version.Major <= 5)
-                        pictureBox1_ToHide.BackColor = Color.White;
-                }
-
-
-                panel4.EnabledChanged -= new EventHandler(panel4_EnabledChanged);//VSPP-6085
-                if (schLockSettings_Instance.IsTimeLocked)    //Scheduling:Backup Plan:Backup time unchecked : To bug : VSPP-4979
-                {
-                    panel4.Enabled = false;
-                    pictJobTimeDis.Visible = true;
-                }
-                panel4.EnabledChanged += new EventHandler(panel4_EnabledChanged);//VSPP-6085
-            }
-            catch
-            {
-            }
-        }
-
-        private void panel4_MouseEnter(object sender, EventArgs e)
-        {
-            
-        }
-
-        private void flowLayoutPanel1_MouseClick(object sender, MouseEventArgs e)
-        {
-            UnselectTime();
-        }
-
-        private void flowPnlDays_MouseClick(object sender, MouseEventArgs e)
-        {
-            UnselectTime();
-        }
-
-        private void panelSch3_schctrl_MouseClick(object sender, MouseEventArgs e)
-        {
-            UnselectTime();
-        }
-
-        private void pnlEmailNotification_MouseClick(object sender, MouseEventArgs e)
-        {
-            UnselectTime();
-        }
-
-        private void flowPnlNotifyMeOnDesktop_MouseClick(object sender, MouseEventArgs e)
-        {
-            UnselectTime();
-        }
-
-        private void flowPnlStartMissedBkp_MouseClick(object sender, MouseEventArgs e)
-        {
-            UnselectTime();
-        }
-
-        private void flowLayoutPanel4_MouseClick(object sender, MouseEventArgs e)
-        {
-            UnselectTime();
-        }
-
-        private void panelSch5_schctrl_MouseClick(object sender, MouseEventArgs e)
-        {
-            UnselectTime();
-        }
-
-        private void bufferedFlowLayoutPanel2_MouseClick(object sender, MouseEventArgs e)
-        {
-            UnselectTime();
-        }
-
-        private void flowPanelDailySchedule_MouseClick(object sender, MouseEventArgs e)
-        {
-            UnselectTime();
-        }
-
-        private void panel3_MouseClick(object sender, MouseEventArgs e)
-        {
-            UnselectTime();
-        }
-
-        private void panel5_MouseClick(object sender, MouseEventArgs e)
-        {
-            UnselectTime();
-        }
-
-        private void panel4_MouseClick(object sender, MouseEventArgs e)
-        {
-            UnselectTime();
-        }
-
-        private void panel6_MouseClick(object sender, MouseEventArgs e)
-        {
-            UnselectTime();
-        }
-
-        private void UnselectTime()
-        {
-            SetBackgroundToDefault();
-            selectedTime = timeSelector.none;
-            DisposeSchTimer();
-            TimeLabel_LostFocus(hourLabel, null);
-            TimeLabel_LostFocus(minLabel, null);
-            DTPicker_Update(null);
-        }
-
-        public void CheckTimeFormat()
-        {
-            string strShortTime = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern;
-            if (strShortTime.StartsWith("h"))
-                sysTimeFormat = timeFormat.h12;
-            else
-                sysTimeFormat = timeFormat.h24;
-
-            if (meridienLabel.Visible)
-                curTimeFormat = timeFormat.h12;
-            else
-                curTimeFormat = timeFormat.h24;
-
-            if (curTimeFormat != sysTimeFormat)
-            {
-                ChangeTimeFormat();
-            }
-        }
-
-        private void ChangeTimeFormat()
-        {
-            try
-            {
-                if (sysTimeFormat == timeFormat.h12)
-                {
-                    meridienLabel.Show();
-                }
-                else
-                {
-                    meridienLabel.Hide();
-                }
-                SetTime(GetTime());
-                curTimeFormat = sysTimeFormat;
-                ChangeHour(true, 0);
-            }
-            catch
-            {
-            }
-        }
-
-        private void upButton_Enter(object sender, EventArgs e)
-        {
-            keypressBtn.Select();
-        }
-
-        private void downButton_Enter(object sender, EventArgs e)
-        {
-            keypressBtn.Select();
-        }
-
-        private void TimeLabel_LostFocus(object sender, EventArgs e)
-        {
-            UserControls.Custom.CustomLabel lbl = sender as UserControls.Custom.CustomLabel;
-            if (lbl != null)
-            {
-                ValidateLabel(lbl);
-                if (lbl.Text.Trim().Length == 1)
-                {
-                    lbl.Text = "0" + lbl.Text.Trim();
-                }
-                if (lbl.Equals(hourLabel) && (selectedTime == timeSelector.hour) && (!upButton.Focused && !downButton.Focused))
-                    UnselectTime();
-                else if (lbl.Equals(minLabel) && (selectedTime == timeSelector.minute) && (!upButton.Focused && !downButton.Focused))
-                    UnselectTime();
-                else if (lbl.Equals(meridienLabel) && (selectedTime == timeSelector.meridien) && (!upButton.Focused && !downButton.Focused))
-                    UnselectTime();
-            }
-        }
-
-        private void ValidateLabel(UserControls.Custom.CustomLabel lbl)
-        {
-            if (lbl != null)
-            {
-                if (lbl.Name.Equals("hourTextBox"))
-                {
-                    if (curTimeFormat == timeFormat.h12)
-                        ValidateTime(lbl, 1, 12);
-                    else
-                        ValidateTime(lbl, 0, 23);
-                }
-                else if (lbl.Name.Equals("minTextBox"))
-                {
-                    ValidateTime(lbl, 0, 59);
-                }
-            }
-        }
+        #region Component Designer generated code
 
         /// <summary>
-        /// Forms the text for Time fields based on the key pressed
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
         /// </summary>
-        /// <param name="lbl">Text field whose text is to be updated</param>
-        /// <param name="key">Char from the key pressed</param>
-        private void UpdateLabel(UserControls.Custom.CustomLabel lbl, Char key)
+        private void InitializeComponent()
         {
-            if (lbl != null && Char.IsDigit(key))
-            {
-                if (lbl.Name.Equals("hourTextBox") && (selectedTime == timeSelector.hour))
-                {
-                    if (curTimeFormat == timeFormat.h12)
-                        ValidateInput(lbl, key, 1, 12);
-                    else
-                        ValidateInput(lbl, key, 0, 23);
-                }
-                else if (lbl.Name.Equals("minTextBox") && (selectedTime == timeSelector.minute))
-                {
-                    ValidateInput(lbl, key, 0, 59);
-                }
-            }
-        }
-
-        private void ValidateInput(UserControls.Custom.CustomLabel lbl, Char key, int lowerBound, int upperBound)
-        {
-            string input = string.Empty;
-            if (lbl.Text.Trim().Length >= 2)
-                input = key.ToString();
-            else
-                input = lbl.Text.Trim() + key.ToString();
-            int val = Convert.ToInt32(input);
-            if ((val >= lowerBound) && (val <= upperBound))
-            {
-                if (input.Length == 2)
-                    lbl.Text = input;
-                else
-                    lbl.Text = " " + input;
-            }
-            else
-                lbl.Text = " " + key.ToString();
-        }
-
-        private void ValidateTime(UserControls.Custom.CustomLabel lbl, int lowerBound, int upperBound)
-        {
-            int val = Convert.ToInt32(lbl.Text.Trim());
-            if (val < lowerBound || val > upperBound)
-                lbl.Text = upperBound.ToString();
-        }
-
-        private void TimeLabel_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
-        {
-            mouseClick = false;
-            isSave = false;
-            if ((selectedTime != timeSelector.none) &&
-                (e.Alt) && (e.KeyCode == Keys.S))
-            {
-                isSave = true;
-            }
-            else
-            { 
-                if (e.KeyValue == 38)
-                    mouseAction = KeyUpPressed;
-                else if (e.KeyValue == 40)
-                    mouseAction = KeyDownPressed;
-                else if ((((e.KeyData >= Keys.D0 && e.KeyData <= Keys.D9)) ||
-                        (e.KeyData >= Keys.NumPad0 && e.KeyData <= Keys.NumPad9)))
-                {
-                    if (e.KeyValue >= 96)
-                        UpdateLabel((sender as UserControls.Custom.CustomLabel), (Char)(e.KeyValue - 48));
-                    else
-                        UpdateLabel((sender as UserControls.Custom.CustomLabel), (Char)e.KeyValue);
-                    return;
-                }
-                else
-                    return;
-
-                //VSPP-4166
-                if ((schTimer == null) || !schTimer.Enabled)
-                    StartSchTimer();
-
-
-            }
+            this.components = new System.ComponentModel.Container();
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SchControl));
+            this.Menu_ManageSchList = new System.Windows.Forms.ContextMenuStrip(this.components);
+            this.mnu_Stop = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnu_Delete = new System.Windows.Forms.ToolStripMenuItem();
+            this.mnu_Refresh = new System.Windows.Forms.ToolStripMenuItem();
+            this.schToolTip = new System.Windows.Forms.ToolTip(this.components);
+            this.optMonthly = new System.Windows.Forms.CheckBox();
+            this.DTPMonthly = new System.Windows.Forms.DateTimePicker();
+            this.MainHeader = new System.Windows.Forms.Panel();
+            this.panelSch6 = new UserControls.BufferedFlowLayoutPanel();
+            this.listview_SchControl = new UserControls.ListViewControl();
+            this.pnl_SchOperations_schctrl = new UserControls.BufferedFlowLayoutPanel();
+            this.lbl_SchRefresh_schctrl = new System.Windows.Forms.Label();
+            this.lbl_SchDelete_schctrl = new System.Windows.Forms.Label();
+            this.lbl_SchStop_schctrl = new System.Windows.Forms.Label();
+            this.flowLayoutPanel1 = new UserControls.BufferedFlowLayoutPanel();
+            this.panelSch1 = new UserControls.BufferedFlowLayoutPanel();
+            this.label11_schctrl = new System.Windows.Forms.Label();
+            this.panel1 = new System.Windows.Forms.Panel();
+            this.pictureBox1_ToHide = new System.Windows.Forms.PictureBox();
+            this.DTPicker = new System.Windows.Forms.DateTimePicker();
+            this.pnl_BackupsetName = new UserControls.BufferedFlowLayoutPanel();
+            this.lbl_Backupsetname_schctrl = new System.Windows.Forms.Label();
+            this.cmbbox_Backupsetname = new System.Windows.Forms.ComboBox();
+            this.lbl_BkpsetType_schctrl = new System.Windows.Forms.Label();
+            this.bufferedFlowLayoutPanel2 = new System.Windows.Forms.Panel();
+            this.panel5 = new System.Windows.Forms.FlowLayoutPanel();
+            this.label1 = new System.Windows.Forms.Label();
+            this.pictBkpStartTimeHelp = new System.Windows.Forms.PictureBox();
+            this.pictJobTimeDis = new System.Windows.Forms.PictureBox();
+            this.panel6 = new System.Windows.Forms.FlowLayoutPanel();
+            this.label2 = new System.Windows.Forms.Label();
+            this.pictDailySchHelp = new System.Windows.Forms.PictureBox();
+            this.pictSchFreqDis = new System.Windows.Forms.PictureBox();
+            this.flowPnlDays = new UserControls.BufferedFlowLayoutPanel();
+            this.panel4 = new System.Windows.Forms.Panel();
+            this.panel7 = new System.Windows.Forms.Panel();
+            this.downButton = new System.Windows.Forms.Button();
+            this.upButton = new System.Windows.Forms.Button();
+            this.meridienLabel = new UserControls.Custom.CustomLabel();
+            this.minLabel = new UserControls.Custom.CustomLabel();
+            this.colonTextBox = new UserControls.Custom.CustomLabel();
+            this.hourLabel = new UserControls.Custom.CustomLabel();
+            this.keypressBtn = new System.Windows.Forms.Button();
+            this.dummyKeypressBtn = new System.Windows.Forms.Button();
+            this.panel3 = new System.Windows.Forms.Panel();
+            this.flowPanelDailySchedule = new UserControls.BufferedFlowLayoutPanel();
+            this.chkDaily_schctrl = new System.Windows.Forms.CheckBox();
+            this.Panel_DaysCheckBox = new UserControls.BufferedFlowLayoutPanel();
+            this.ChkBox_Monday_schctrl = new System.Windows.Forms.CheckBox();
+            this.ChkBox_Tuesday_schctrl = new System.Windows.Forms.CheckBox();
+            this.ChkBox_Wednesday_schctrl = new System.Windows.Forms.CheckBox();
+            this.ChkBox_Thursday_schctrl = new System.Windows.Forms.CheckBox();
+            this.ChkBox_Friday_schctrl = new System.Windows.Forms.CheckBox();
+            this.ChkBox_Saturday_schctrl = new System.Windows.Forms.CheckBox();
+            this.ChkBox_Sunday_schctrl = new System.Windows.Forms.CheckBox();
+            this.pictSelDayHelp = new System.Windows.Forms.PictureBox();
+            this.panelSch3_schctrl = new UserControls.BufferedFlowLayoutPanel();
+            this.chkImmediate_schctrl = new System.Windows.Forms.CheckBox();
+            this.optHourly_schctrl = new System.Windows.Forms.CheckBox();
+            this.chkCutoffTime_schctrl = new System.Windows.Forms.CheckBox();
+            this.panel2 = new System.Windows.Forms.Panel();
+            this.pictureBox2_ToHide = new System.Windows.Forms.PictureBox();
+            this.DTPCutoffTime = new System.Windows.Forms.DateTimePicker();
+            this.pictCutOffTimeHelp = new System.Windows.Forms.PictureBox();
+            this.pictCutOffDis = new System.Windows.Forms.PictureBox();
+            this.pnlEmailNotification = new UserControls.BufferedFlowLayoutPanel();
+            this.flowPnlEmailNotification = new UserControls.BufferedFlowLayoutPanel();
+            this.ChkEmailNotification_schctrl = new System.Windows.Forms.CheckBox();
+            this.rbnNotifyAlways_schctrl = new System.Windows.Forms.RadioButton();
+            this.rbnNotifyFailure_schctrl = new System.Windows.Forms.RadioButton();
+            this.pictEmailNotifyHelp = new System.Windows.Forms.PictureBox();
+            this.pictEmailDis = new System.Windows.Forms.PictureBox();
+            this.flowLayoutPanel3 = new UserControls.BufferedFlowLayoutPanel();
+            this.txtEmailNotification = new System.Windows.Forms.TextBox();
+            this.panelSch5_schctrl = new UserControls.BufferedFlowLayoutPanel();
+            this.flowPnlNotifyMeOnDesktop = new UserControls.BufferedFlowLayoutPanel();
+            this.chkdesktop_schctrl = new System.Windows.Forms.CheckBox();
+            this.pictNotifyOnDeskHelp_schctrl = new System.Windows.Forms.PictureBox();
+            this.pictDeskNotiDis = new System.Windows.Forms.PictureBox();
+            this.flowPnlStartMissedBkp = new UserControls.BufferedFlowLayoutPanel();
+            this.chkMissedBackup_schctrl = new System.Windows.Forms.CheckBox();
+            this.pictMissedSchDis = new System.Windows.Forms.PictureBox();
+            this.flowLayoutPanel4 = new UserControls.BufferedFlowLayoutPanel();
+            this.lbl_ManageAllSch_schctrl = new System.Windows.Forms.Label();
+            this.cstbtnSaveChanges = new UserControls.CustomButton();
+            this.bufferedFlowLayoutPanel1 = new UserControls.BufferedFlowLayoutPanel();
+            this.Menu_ManageSchList.SuspendLayout();
+            this.panelSch6.SuspendLayout();
+            this.pnl_SchOperations_schctrl.SuspendLayout();
+            this.flowLayoutPanel1.SuspendLayout();
+            this.panelSch1.SuspendLayout();
+            this.panel1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox1_ToHide)).BeginInit();
+            this.pnl_BackupsetName.SuspendLayout();
+            this.bufferedFlowLayoutPanel2.SuspendLayout();
+            this.panel5.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pictBkpStartTimeHelp)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictJobTimeDis)).BeginInit();
+            this.panel6.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pictDailySchHelp)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictSchFreqDis)).BeginInit();
+            this.flowPnlDays.SuspendLayout();
+            this.panel4.SuspendLayout();
+            this.panel7.SuspendLayout();
+            this.panel3.SuspendLayout();
+            this.flowPanelDailySchedule.SuspendLayout();
+            this.Panel_DaysCheckBox.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pictSelDayHelp)).BeginInit();
+            this.panelSch3_schctrl.SuspendLayout();
+            this.panel2.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox2_ToHide)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictCutOffTimeHelp)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictCutOffDis)).BeginInit();
+            this.pnlEmailNotification.SuspendLayout();
+            this.flowPnlEmailNotification.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pictEmailNotifyHelp)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictEmailDis)).BeginInit();
+            this.flowLayoutPanel3.SuspendLayout();
+            this.panelSch5_schctrl.SuspendLayout();
+            this.flowPnlNotifyMeOnDesktop.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pictNotifyOnDeskHelp_schctrl)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictDeskNotiDis)).BeginInit();
+            this.flowPnlStartMissedBkp.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pictMissedSchDis)).BeginInit();
+            this.flowLayoutPanel4.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // Menu_ManageSchList
+            // 
+            this.Menu_ManageSchList.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.mnu_Stop,
+            this.mnu_Delete,
+            this.mnu_Refresh});
+            this.Menu_ManageSchList.Name = "Menu_ManageSchList";
+            this.Menu_ManageSchList.Size = new System.Drawing.Size(114, 70);
+            this.Menu_ManageSchList.Opening += new System.ComponentModel.CancelEventHandler(this.Menu_ManageSchList_Opening);
+            // 
+            // mnu_Stop
+            // 
+            this.mnu_Stop.Image = ((System.Drawing.Image)(resources.GetObject("mnu_Stop.Image")));
+            this.mnu_Stop.Name = "mnu_Stop";
+            this.mnu_Stop.Size = new System.Drawing.Size(113, 22);
+            this.mnu_Stop.Text = "Stop";
+            this.mnu_Stop.Click += new System.EventHandler(this.mnu_Stop_Click);
+            // 
+            // mnu_Delete
+            // 
+            this.mnu_Delete.Image = ((System.Drawing.Image)(resources.GetObject("mnu_Delete.Image")));
+            this.mnu_Delete.Name = "mnu_Delete";
+            this.mnu_Delete.Size = new System.Drawing.Size(113, 22);
+            this.mnu_Delete.Text = "Delete";
+            this.mnu_Delete.Click += new System.EventHandler(this.mnu_Delete_Click);
+            // 
+            // mnu_Refresh
+            // 
+            this.mnu_Refresh.Image = ((System.Drawing.Image)(resources.GetObject("mnu_Refresh.Image")));
+            this.mnu_Refresh.Name = "mnu_Refresh";
+            this.mnu_Refresh.Size = new System.Drawing.Size(113, 22);
+            this.mnu_Refresh.Text = "Refresh";
+            this.mnu_Refresh.Click += new System.EventHandler(this.mnu_Refresh_Click);
+            // 
+            // schToolTip
+            // 
+            this.schToolTip.AutomaticDelay = 3000;
+            this.schToolTip.AutoPopDelay = 30000;
+            this.schToolTip.InitialDelay = 200;
+            this.schToolTip.ReshowDelay = 200;
+            this.schToolTip.ShowAlways = true;
+            // 
+            // optMonthly
+            // 
+            this.optMonthly.AutoSize = true;
+            this.optMonthly.Location = new System.Drawing.Point(2, 543);
+            this.optMonthly.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
+            this.optMonthly.Name = "optMonthly";
+            this.optMonthly.Size = new System.Drawing.Size(101, 16);
+            this.optMonthly.TabIndex = 19;
+            this.optMonthly.Text = " Monthly Schedule";
+            this.optMonthly.UseVisualStyleBackColor = true;
+            this.optMonthly.Visible = false;
+            //
+            // DTPMonthly
+            // 
+            this.DTPMonthly.CustomFormat = "dd";
+            this.DTPMonthly.Enabled = false;
+            this.DTPMonthly.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.DTPMonthly.Location = new System.Drawing.Point(115, 540);
+            this.DTPMonthly.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
+            this.DTPMonthly.Name = "DTPMonthly";
+            this.DTPMonthly.ShowUpDown = true;
+            this.DTPMonthly.Size = new System.Drawing.Size(38, 17);
+            this.DTPMonthly.TabIndex = 20;
+            this.DTPMonthly.Value = new System.DateTime(2012, 7, 31, 0, 0, 0, 0);
+            this.DTPMonthly.Visible = false;
+            // 
+            // MainHeader
+            // 
+            this.MainHeader.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.MainHeader.Location = new System.Drawing.Point(10, 123);
+            this.MainHeader.Name = "MainHeader";
+            this.MainHeader.Size = new System.Drawing.Size(696, 45);
+            this.MainHeader.TabIndex = 88;
+            this.MainHeader.Paint += new System.Windows.Forms.PaintEventHandler(this.OnPaint);
+            // 
+            // panelSch6
+            // 
+            this.panelSch6.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.panelSch6.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(234)))), ((int)(((byte)(241)))), ((int)(((byte)(247)))));
+            this.panelSch6.Controls.Add(this.listview_SchControl);
+            this.panelSch6.Controls.Add(this.pnl_SchOperations_schctrl);
+            this.panelSch6.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+            this.panelSch6.Location = new System.Drawing.Point(0, 0);
+            this.panelSch6.Margin = new System.Windows.Forms.Padding(0);
+            this.panelSch6.Name = "panelSch6";
+            this.panelSch6.Size = new System.Drawing.Size(710, 114);
+            this.panelSch6.TabIndex = 87;
+            this.panelSch6.Visible = false;
+            this.panelSch6.WrapContents = false;
+            // 
+            // listview_SchControl
+            // 
+            this.listview_SchControl.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(234)))), ((int)(((byte)(241)))), ((int)(((byte)(247)))));
+            this.listview_SchControl.ChkSelectAll = false;
+            this.listview_SchControl.EnableDynamicColumns = false;
+            this.listview_SchControl.Font = new System.Drawing.Font("Arial", 11F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.listview_SchControl.IsSorting = false;
+            this.listview_SchControl.Location = new System.Drawing.Point(0, 0);
+            this.listview_SchControl.Margin = new System.Windows.Forms.Padding(0);
+            this.listview_SchControl.Name = "listview_SchControl";
+            this.listview_SchControl.Size = new System.Drawing.Size(710, 96);
+            this.listview_SchControl.TabIndex = 34;
+            // 
+            // pnl_SchOperations_schctrl
+            // 
+            this.pnl_SchOperations_schctrl.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(234)))), panelColorGreen, ((int)(((byte)(244)))));
+            this.pnl_SchOperations_schctrl.Controls.Add(this.lbl_SchRefresh_schctrl);
+            this.pnl_SchOperations_schctrl.Controls.Add(this.lbl_SchDelete_schctrl);
+            this.pnl_SchOperations_schctrl.Controls.Add(this.lbl_SchStop_schctrl);
+            this.pnl_SchOperations_schctrl.FlowDirection = System.Windows.Forms.FlowDirection.RightToLeft;
+            this.pnl_SchOperations_schctrl.Location = new System.Drawing.Point(0, 96);
+            this.pnl_SchOperations_schctrl.Margin = new System.Windows.Forms.Padding(0);
+            this.pnl_SchOperations_schctrl.Name = "pnl_SchOperations_schctrl";
+            this.pnl_SchOperations_schctrl.RightToLeft = System.Windows.Forms.RightToLeft.No;
+            this.pnl_SchOperations_schctrl.Size = new System.Drawing.Size(710, 18);
+            this.pnl_SchOperations_schctrl.TabIndex = 17;
+            // 
+            // lbl_SchRefresh_schctrl
+            // 
+            this.lbl_SchRefresh_schctrl.AutoSize = true;
+            this.lbl_SchRefresh_schctrl.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.lbl_SchRefresh_schctrl.Font = new System.Drawing.Font("Arial", 10F, System.Drawing.FontStyle.Underline, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.lbl_SchRefresh_schctrl.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(113)))), ((int)(((byte)(188)))));
+            this.lbl_SchRefresh_schctrl.Location = new System.Drawing.Point(665, 0);
+            this.lbl_SchRefresh_schctrl.Name = "lbl_SchRefresh_schctrl";
+            this.lbl_SchRefresh_schctrl.Size = new System.Drawing.Size(42, 13);
+            this.lbl_SchRefresh_schctrl.TabIndex = 3;
+            this.lbl_SchRefresh_schctrl.Text = "Refresh";
+            this.lbl_SchRefresh_schctrl.MouseDown += new System.Windows.Forms.MouseEventHandler(this.lbl_ManageAllSch_MouseDown);
+            this.lbl_SchRefresh_schctrl.MouseLeave += new System.EventHandler(this.lbl_ManageAllSch_MouseLeave);
+            this.lbl_SchRefresh_schctrl.MouseHover += new System.EventHandler(this.lbl_ManageAllSch_MouseHover);
+            this.lbl_SchRefresh_schctrl.MouseUp += new System.Windows.Forms.MouseEventHandler(this.lbl_SchRefresh_MouseUp);
+            // 
+            // lbl_SchDelete_schctrl
+            // 
+            this.lbl_SchDelete_schctrl.AutoSize = true;
+            this.lbl_SchDelete_schctrl.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.lbl_SchDelete_schctrl.Font = new System.Drawing.Font("Arial", 10F, System.Drawing.FontStyle.Underline, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.lbl_SchDelete_schctrl.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(113)))), ((int)(((byte)(188)))));
+            this.lbl_SchDelete_schctrl.Location = new System.Drawing.Point(621, 0);
+            this.lbl_SchDelete_schctrl.Name = "lbl_SchDelete_schctrl";
+            this.lbl_SchDelete_schctrl.Size = new System.Drawing.Size(38, 13);
+            this.lbl_SchDelete_schctrl.TabIndex = 3;
+            this.lbl_SchDelete_schctrl.Text = "Delete";
+            this.lbl_SchDelete_schctrl.MouseDown += new System.Windows.Forms.MouseEventHandler(this.lbl_ManageAllSch_MouseDown);
+            this.lbl_SchDelete_schctrl.MouseLeave += new System.EventHandler(this.lbl_ManageAllSch_MouseLeave);
+            this.lbl_SchDelete_schctrl.MouseHover += new System.EventHandler(this.lbl_ManageAllSch_MouseHover);
+            this.lbl_SchDelete_schctrl.MouseUp += new System.Windows.Forms.MouseEventHandler(this.lbl_SchDelete_MouseUp);
+            // 
+            // lbl_SchStop_schctrl
+            // 
+            this.lbl_SchStop_schctrl.AutoSize = true;
+            this.lbl_SchStop_schctrl.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.lbl_SchStop_schctrl.Font = new System.Drawing.Font("Arial", 10F, System.Drawing.FontStyle.Underline, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.lbl_SchStop_schctrl.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(113)))), ((int)(((byte)(188)))));
+            this.lbl_SchStop_schctrl.Location = new System.Drawing.Point(586, 0);
+            this.lbl_SchStop_schctrl.Name = "lbl_SchStop_schctrl";
+            this.lbl_SchStop_schctrl.Size = new System.Drawing.Size(29, 13);
+            this.lbl_SchStop_schctrl.TabIndex = 3;
+            this.lbl_SchStop_schctrl.Text = "Stop";
+            this.lbl_SchStop_schctrl.Visible = false;
+            this.lbl_SchStop_schctrl.MouseDown += new System.Windows.Forms.MouseEventHandler(this.lbl_ManageAllSch_MouseDown);
+            this.lbl_SchStop_schctrl.MouseLeave += new System.EventHandler(this.lbl_ManageAllSch_MouseLeave);
+            this.lbl_SchStop_schctrl.MouseHover += new System.EventHandler(this.lbl_ManageAllSch_MouseHover);
+            this.lbl_SchStop_schctrl.MouseUp += new System.Windows.Forms.MouseEventHandler(this.lbl_SchStop_MouseUp);
+            // 
+            // flowLayoutPanel1
+            // 
+            this.flowLayoutPanel1.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.flowLayoutPanel1.BackColor = System.Drawing.Color.White;
+            this.flowLayoutPanel1.Controls.Add(this.panelSch1);
+            this.flowLayoutPanel1.Controls.Add(this.bufferedFlowLayoutPanel2);
+            this.flowLayoutPanel1.Controls.Add(this.flowPnlDays);
+            this.flowLayoutPanel1.Controls.Add(this.panelSch3_schctrl);
+            this.flowLayoutPanel1.Controls.Add(this.pnlEmailNotification);
+            this.flowLayoutPanel1.Controls.Add(this.panelSch5_schctrl);
+            this.flowLayoutPanel1.Controls.Add(this.flowLayoutPanel4);
+            this.flowLayoutPanel1.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+            this.flowLayoutPanel1.Location = new System.Drawing.Point(20, 174);
+            this.flowLayoutPanel1.Name = "flowLayoutPanel1";
+            this.flowLayoutPanel1.Size = new System.Drawing.Size(690, 484);
+            this.flowLayoutPanel1.TabIndex = 18;
+            this.flowLayoutPanel1.WrapContents = false;
+            this.flowLayoutPanel1.Paint += new System.Windows.Forms.PaintEventHandler(this.OnPaint);
+            this.flowLayoutPanel1.MouseClick += new System.Windows.Forms.MouseEventHandler(this.flowLayoutPanel1_MouseClick);
+            // 
+            // panelSch1
+            // 
+            this.panelSch1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(234)))), panelColorGreen, ((int)(((byte)(244)))));
+            this.panelSch1.Controls.Add(this.label11_schctrl);
+            this.panelSch1.Controls.Add(this.panel1);
+            this.panelSch1.Controls.Add(this.pnl_BackupsetName);
+            this.panelSch1.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
+            this.panelSch1.ImeMode = System.Windows.Forms.ImeMode.On;
+            this.panelSch1.Location = new System.Drawing.Point(0, 20);
+            this.panelSch1.Margin = new System.Windows.Forms.Padding(0, 20, 20, 3);
+            this.panelSch1.MinimumSize = new System.Drawing.Size(687, 0);
+            this.panelSch1.Name = "panelSch1";
+            this.panelSch1.Size = new System.Drawing.Size(687, 0);
+            this.panelSch1.TabIndex = 10;
+            this.panelSch1.Visible = false;
+            // 
+            // label11_schctrl
+            // 
+            this.label11_schctrl.AutoSize = true;
+            this.label11_schctrl.BackColor = System.Drawing.Color.Transparent;
+            this.label11_schctrl.Location = new System.Drawing.Point(20, 19);
+            this.label11_schctrl.Margin = new System.Windows.Forms.Padding(20, 19, 2, 0);
+            this.label11_schctrl.Name = "label11_schctrl";
+            this.label11_schctrl.Size = new System.Drawing.Size(84, 15);
+            this.label11_schctrl.TabIndex = 31;
+            this.label11_schctrl.Text = "Job start time:";
+            // 
+            // panel1
+            // 
+            this.panel1.Controls.Add(this.pictureBox1_ToHide);
+            this.panel1.Controls.Add(this.DTPicker);
+            this.panel1.Location = new System.Drawing.Point(109, 10);
+            this.panel1.Margin = new System.Windows.Forms.Padding(3, 10, 3, 3);
+            this.panel1.Name = "panel1";
+            this.panel1.Size = new System.Drawing.Size(108, 29);
+            this.panel1.TabIndex = 84;
+            // 
+            // pictureBox1_ToHide
+            // 
+            this.pictureBox1_ToHide.BackColor = System.Drawing.Color.White;
+            this.pictureBox1_ToHide.Location = new System.Drawing.Point(85, 7);
+            this.pictureBox1_ToHide.Margin = new System.Windows.Forms.Padding(3, 20, 3, 3);
+            this.pictureBox1_ToHide.Name = "pictureBox1_ToHide";
+            this.pictureBox1_ToHide.Size = new System.Drawing.Size(20, 17);
+            this.pictureBox1_ToHide.TabIndex = 33;
+            this.pictureBox1_ToHide.TabStop = false;
+            // 
+            // DTPicker
+            // 
+            this.DTPicker.Format = System.Windows.Forms.DateTimePickerFormat.Time;
+            this.DTPicker.Location = new System.Drawing.Point(1, 5);
+            this.DTPicker.Margin = new System.Windows.Forms.Padding(10, 10, 2, 3);
+            this.DTPicker.Name = "DTPicker";
+            this.DTPicker.ShowUpDown = true;
+            this.DTPicker.Size = new System.Drawing.Size(105, 21);
+            this.DTPicker.TabIndex = 32;
+            this.DTPicker.Value = new System.DateTime(2012, 7, 19, 23, 45, 0, 0);
+            this.DTPicker.EnabledChanged += new System.EventHandler(this.DTPicker_EnabledChanged);
+            this.DTPicker.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.DTPicker_KeyPress);
+            this.DTPicker.KeyUp += new System.Windows.Forms.KeyEventHandler(this.DTPicker_KeyUp);
+            this.DTPicker.MouseDown += new System.Windows.Forms.MouseEventHandler(this.DTPicker_MouseDown);
+            this.DTPicker.MouseUp += new System.Windows.Forms.MouseEventHandler(this.DTPicker_MouseUp);
+            // 
+            // pnl_BackupsetName
+            // 
+            this.pnl_BackupsetName.AutoSize = true;
+            this.pnl_BackupsetName.Controls.Add(this.lbl_Backupsetname_schctrl);
+            this.pnl_BackupsetName.Controls.Add(this.cmbbox_Backupsetname);
+            this.pnl_BackupsetName.Controls.Add(this.lbl_BkpsetType_schctrl);
+            this.pnl_BackupsetName.Location = new System.Drawing.Point(238, 10);
+            this.pnl_BackupsetName.Margin = new System.Windows.Forms.Padding(18, 10, 3, 3);
+            this.pnl_BackupsetName.MinimumSize = new System.Drawing.Size(400, 29);
+            this.pnl_BackupsetName.Name = "pnl_BackupsetName";
+            this.pnl_BackupsetName.Size = new System.Drawing.Size(401, 29);
+            this.pnl_BackupsetName.TabIndex = 35;
+            this.pnl_BackupsetName.Visible = false;
+            // 
+            // lbl_Backupsetname_schctrl
+            // 
+            this.lbl_Backupsetname_schctrl.AutoSize = true;
+            this.lbl_Backupsetname_schctrl.BackColor = System.Drawing.Color.Transparent;
+            this.lbl_Backupsetname_schctrl.Location = new System.Drawing.Point(2, 6);
+            this.lbl_Backupsetname_schctrl.Margin = new System.Windows.Forms.Padding(2, 6, 2, 3);
+            this.lbl_Backupsetname_schctrl.Name = "lbl_Backupsetname_schctrl";
+            this.lbl_Backupsetname_schctrl.Size = new System.Drawing.Size(99, 15);
+            this.lbl_Backupsetname_schctrl.TabIndex = 35;
+            this.lbl_Backupsetname_schctrl.Text = "backupset name";
+            // 
+            // cmbbox_Backupsetname
+            // 
+            this.cmbbox_Backupsetname.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbbox_Backupsetname.DropDownWidth = 250;
+            this.cmbbox_Backupsetname.FormattingEnabled = true;
+            this.cmbbox_Backupsetname.Location = new System.Drawing.Point(109, 3);
+            this.cmbbox_Backupsetname.Margin = new System.Windows.Forms.Padding(6, 3, 2, 3);
+            this.cmbbox_Backupsetname.Name = "cmbbox_Backupsetname";
+            this.cmbbox_Backupsetname.Size = new System.Drawing.Size(189, 23);
+            this.cmbbox_Backupsetname.TabIndex = 34;
+            this.cmbbox_Backupsetname.DropDown += new System.EventHandler(this.cmbbox_Backupsetname_DropDown);
+            this.cmbbox_Backupsetname.SelectedIndexChanged += new System.EventHandler(this.cmbbox_Backupsetname_SelectedIndexChanged);
+            this.cmbbox_Backupsetname.DropDownClosed += new System.EventHandler(this.cmbbox_Backupsetname_DropDownClosed);
+            // 
+            // lbl_BkpsetType_schctrl
+            // 
+            this.lbl_BkpsetType_schctrl.AutoSize = true;
+            this.lbl_BkpsetType_schctrl.Location = new System.Drawing.Point(306, 6);
+            this.lbl_BkpsetType_schctrl.Margin = new System.Windows.Forms.Padding(6, 6, 2, 3);
+            this.lbl_BkpsetType_schctrl.Name = "lbl_BkpsetType_schctrl";
+            this.lbl_BkpsetType_schctrl.Size = new System.Drawing.Size(93, 15);
+            this.lbl_BkpsetType_schctrl.TabIndex = 85;
+            this.lbl_BkpsetType_schctrl.Text = "[Online Backup]";
+            // 
+            // bufferedFlowLayoutPanel2
+            // 
+            this.bufferedFlowLayoutPanel2.Controls.Add(this.panel5);
+            this.bufferedFlowLayoutPanel2.Controls.Add(this.panel6);
+            this.bufferedFlowLayoutPanel2.Location = new System.Drawing.Point(12, 23);
+            this.bufferedFlowLayoutPanel2.Margin = new System.Windows.Forms.Padding(12, 0, 0, 0);
+            this.bufferedFlowLayoutPanel2.Name = "bufferedFlowLayoutPanel2";
+            this.bufferedFlowLayoutPanel2.Size = new System.Drawing.Size(393, 34);
+            this.bufferedFlowLayoutPanel2.TabIndex = 87;
+            this.bufferedFlowLayoutPanel2.MouseClick += new System.Windows.Forms.MouseEventHandler(this.bufferedFlowLayoutPanel2_MouseClick);
+            // 
+            // panel5
+            // 
+            this.panel5.AutoSize = true;
+            this.panel5.Controls.Add(this.label1);
+            this.panel5.Controls.Add(this.pictBkpStartTimeHelp);
+            this.panel5.Controls.Add(this.pictJobTimeDis);
+            this.panel5.Location = new System.Drawing.Point(0, 7);
+            this.panel5.Margin = new System.Windows.Forms.Padding(0);
+            this.panel5.Name = "panel5";
+            this.panel5.Size = new System.Drawing.Size(164, 27);
+            this.panel5.TabIndex = 0;
+            this.panel5.MouseClick += new System.Windows.Forms.MouseEventHandler(this.panel5_MouseClick);
+            // 
+            // label1
+            // 
+            this.label1.Anchor = System.Windows.Forms.AnchorStyles.None;
+            this.label1.AutoSize = true;
+            this.label1.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.label1.Location = new System.Drawing.Point(3, 3);
+            this.label1.Margin = new System.Windows.Forms.Padding(3);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(102, 15);
+            this.label1.TabIndex = 0;
+            this.label1.Text = "Backup start time";
+            // 
+            // pictBkpStartTimeHelp
+            // 
+            this.pictBkpStartTimeHelp.Anchor = System.Windows.Forms.AnchorStyles.None;
+            this.pictBkpStartTimeHelp.BackColor = System.Drawing.Color.Transparent;
+            this.pictBkpStartTimeHelp.Image = UserControls.Properties.Resources.ide_help12_1;
+            this.pictBkpStartTimeHelp.Location = new System.Drawing.Point(111, 5);
+            this.pictBkpStartTimeHelp.Margin = new System.Windows.Forms.Padding(3, 0, 0, 0);
+            this.pictBkpStartTimeHelp.Name = "pictBkpStartTimeHelp";
+            this.pictBkpStartTimeHelp.Size = new System.Drawing.Size(11, 11);
+            this.pictBkpStartTimeHelp.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
+            this.pictBkpStartTimeHelp.TabIndex = 83;
+            this.pictBkpStartTimeHelp.TabStop = false;
+            this.pictBkpStartTimeHelp.Click += new System.EventHandler(this.SchHelpIcons_Click);
+            this.pictBkpStartTimeHelp.MouseLeave += new System.EventHandler(this.SchHelpIcons_MouseLeave);
+            this.pictBkpStartTimeHelp.MouseHover += new System.EventHandler(this.SchHelpIcons_MouseHover);
+            // 
+            // pictJobTimeDis
+            // 
+            this.pictJobTimeDis.Anchor = System.Windows.Forms.AnchorStyles.None;
+            this.pictJobTimeDis.BackColor = System.Drawing.Color.Transparent;
+            this.pictJobTimeDis.Image = UserControls.Properties.Resources.lock_icon_color;
+            this.pictJobTimeDis.Location = new System.Drawing.Point(125, 3);
+            this.pictJobTimeDis.Margin = new System.Windows.Forms.Padding(3, 0, 0, 0);
+            this.pictJobTimeDis.Name = "pictJobTimeDis";
+            this.pictJobTimeDis.Size = new System.Drawing.Size(12, 14);
+            this.pictJobTimeDis.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
+            this.pictJobTimeDis.TabIndex = 85;
+            this.pictJobTimeDis.TabStop = false;
+            this.pictJobTimeDis.Click += new System.EventHandler(this.LockIconsClickOrHover);
+            this.pictJobTimeDis.MouseLeave += new System.EventHandler(this.SchHelpIcons_MouseLeave);
+            this.pictJobTimeDis.MouseHover += new System.EventHandler(this.LockIconsClickOrHover);
+            // 
+            // panel6
+            // 
+            this.panel6.AutoSize = true;
+            this.panel6.Controls.Add(this.label2);
+            this.panel6.Controls.Add(this.pictSchFreqDis);
+            this.panel6.Location = new System.Drawing.Point(183, 7);
+            this.panel6.Margin = new System.Windows.Forms.Padding(0);
+            this.panel6.Name = "panel6";
+            this.panel6.Size = new System.Drawing.Size(154, 26);
+            this.panel6.TabIndex = 1;
+            this.panel6.MouseClick += new System.Windows.Forms.MouseEventHandler(this.panel6_MouseClick);
+            // 
+            // label2
+            // 
+            this.label2.AutoSize = true;
+            this.label2.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.label2.Location = new System.Drawing.Point(3, 3);
+            this.label2.Margin = new System.Windows.Forms.Padding(3);
+            this.label2.Name = "label2";
+            this.label2.Size = new System.Drawing.Size(104, 15);
+            this.label2.TabIndex = 0;
+            this.label2.Text = "Backup start days";
+            // 
+            // pictDailySchHelp
+            // 
+            this.pictDailySchHelp.BackColor = System.Drawing.Color.Transparent;
+            this.pictDailySchHelp.Image = UserControls.Properties.Resources.ide_help12_1;
+            this.pictDailySchHelp.Location = new System.Drawing.Point(113, 5);
+            this.pictDailySchHelp.Margin = new System.Windows.Forms.Padding(3, 5, 0, 0);
+            this.pictDailySchHelp.Name = "pictDailySchHelp";
+            this.pictDailySchHelp.Size = new System.Drawing.Size(11, 11);
+            this.pictDailySchHelp.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
+            this.pictDailySchHelp.TabIndex = 84;
+            this.pictDailySchHelp.TabStop = false;
+            this.pictDailySchHelp.Click += new System.EventHandler(this.SchHelpIcons_Click);
+            this.pictDailySchHelp.MouseLeave += new System.EventHandler(this.SchHelpIcons_MouseLeave);
+            this.pictDailySchHelp.MouseHover += new System.EventHandler(this.SchHelpIcons_MouseHover);
+            // 
+            // pictSchFreqDis
+            // 
+            this.pictSchFreqDis.BackColor = System.Drawing.Color.Transparent;
+            this.pictSchFreqDis.Image = UserControls.Properties.Resources.lock_icon_color;
+            this.pictSchFreqDis.Location = new System.Drawing.Point(127, 3);
+            this.pictSchFreqDis.Margin = new System.Windows.Forms.Padding(3, 3, 0, 0);
+            this.pictSchFreqDis.Name = "pictSchFreqDis";
+            this.pictSchFreqDis.Size = new System.Drawing.Size(12, 14);
+            this.pictSchFreqDis.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
+            this.pictSchFreqDis.TabIndex = 86;
+            this.pictSchFreqDis.TabStop = false;
+            this.pictSchFreqDis.Visible = false;
+            this.pictSchFreqDis.Click += new System.EventHandler(this.LockIconsClickOrHover);
+            this.pictSchFreqDis.MouseLeave += new System.EventHandler(this.SchHelpIcons_MouseLeave);
+            this.pictSchFreqDis.MouseHover += new System.EventHandler(this.LockIconsClickOrHover);
+            // 
+            // flowPnlDays
+            // 
+            this.flowPnlDays.AutoSize = true;
+            this.flowPnlDays.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(234)))), panelColorGreen, ((int)(((byte)(244)))));
+            this.flowPnlDays.Controls.Add(this.panel4);
+            this.flowPnlDays.Controls.Add(this.panel3);
+            this.flowPnlDays.Location = new System.Drawing.Point(15, 59);
+            this.flowPnlDays.Margin = new System.Windows.Forms.Padding(15, 2, 15, 0);
+            this.flowPnlDays.MinimumSize = new System.Drawing.Size(587, 46);
+            this.flowPnlDays.Name = "flowPnlDays";
+            this.flowPnlDays.Size = new System.Drawing.Size(661, 101);
+            this.flowPnlDays.TabIndex = 11;
+            this.flowPnlDays.EnabledChanged += new System.EventHandler(this.flowPnlDays_EnabledChanged);
+            this.flowPnlDays.MouseClick += new System.Windows.Forms.MouseEventHandler(this.flowPnlDays_MouseClick);
+            // 
+            // panel4
+            // 
+            this.panel4.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(102)))), ((int)(((byte)(147)))), ((int)(((byte)(177)))));
+            this.panel4.Controls.Add(this.panel7);
+            this.panel4.Controls.Add(this.meridienLabel);
+            this.panel4.Controls.Add(this.minLabel);
+            this.panel4.Controls.Add(this.colonTextBox);
+            this.panel4.Controls.Add(this.hourLabel);
+            this.panel4.Controls.Add(this.keypressBtn);
+            this.panel4.Controls.Add(this.dummyKeypressBtn);
+            this.panel4.Location = new System.Drawing.Point(0, 0);
+            this.panel4.Margin = new System.Windows.Forms.Padding(0);
+            this.panel4.Name = "panel4";
+            this.panel4.Size = new System.Drawing.Size(175, 100);
+            this.panel4.TabStop = false;
+            this.panel4.TabIndex = 1;
+            this.panel4.EnabledChanged += new System.EventHandler(this.panel4_EnabledChanged);
+            this.panel4.MouseClick += new System.Windows.Forms.MouseEventHandler(this.panel4_MouseClick);
+            this.panel4.MouseEnter += new System.EventHandler(this.panel4_MouseEnter);
+            // 
+            // panel7
+            // 
+            this.panel7.Anchor = System.Windows.Forms.AnchorStyles.Right;
+            this.panel7.Controls.Add(this.downButton);
+            this.panel7.Controls.Add(this.upButton);
+            this.panel7.Location = new System.Drawing.Point(142, 29);
+            this.panel7.Margin = new System.Windows.Forms.Padding(0);
+            this.panel7.Name = "panel7";
+            this.panel7.Size = new System.Drawing.Size(22, 46);
+            this.panel7.TabIndex = 5;
+            // 
+            // downButton
+            // 
+            this.downButton.AutoSize = true;
+            this.downButton.BackColor = System.Drawing.Color.Transparent;
+            this.downButton.FlatAppearance.BorderSize = 0;
+            this.downButton.FlatAppearance.MouseDownBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(102)))), ((int)(((byte)(147)))), ((int)(((byte)(177)))));
+            this.downButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(102)))), ((int)(((byte)(147)))), ((int)(((byte)(177)))));
+            this.downButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.downButton.Font = new System.Drawing.Font("Calibri", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.downButton.ForeColor = System.Drawing.Color.Transparent;
+            this.downButton.Image = global::UserControls.Properties.Resources.set_time_down_arrow_normal;
+            this.downButton.ImageAlign = System.Drawing.ContentAlignment.BottomCenter;
+            this.downButton.Location = new System.Drawing.Point(0, 17);
+            this.downButton.Margin = new System.Windows.Forms.Padding(0);
+            this.downButton.Name = "downButton";
+            this.downButton.Size = new System.Drawing.Size(22, 21);
+            this.downButton.TabIndex = 1;
+            this.downButton.TabStop = false;
+            this.downButton.TextAlign = System.Drawing.ContentAlignment.TopCenter;
+            this.downButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.downButton.UseVisualStyleBackColor = false;
+            this.downButton.Enter += new System.EventHandler(this.downButton_Enter);
+            this.downButton.MouseLeave += new System.EventHandler(this.downButton_MouseLeave);
+            this.downButton.MouseHover += new System.EventHandler(this.downButton_MouseHover);
+            this.downButton.MouseUp += new System.Windows.Forms.MouseEventHandler(this.DownButton_MouseUp);
+            this.downButton.MouseDown += new System.Windows.Forms.MouseEventHandler(this.DownButton_MouseDown);
+            // 
+            // upButton
+            // 
+            this.upButton.AutoSize = true;
+            this.upButton.BackColor = System.Drawing.Color.Transparent;
+            this.upButton.FlatAppearance.BorderColor = System.Drawing.Color.Red;
+            this.upButton.FlatAppearance.BorderSize = 0;
+            this.upButton.FlatAppearance.MouseDownBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(102)))), ((int)(((byte)(147)))), ((int)(((byte)(177)))));
+            this.upButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(102)))), ((int)(((byte)(147)))), ((int)(((byte)(177)))));
+            this.upButton.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.upButton.Font = new System.Drawing.Font("Calibri", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.upButton.ForeColor = System.Drawing.Color.Transparent;
+            this.upButton.Image = global::UserControls.Properties.Resources.set_time_up_arrow_normal;
+            this.upButton.ImageAlign = System.Drawing.ContentAlignment.TopCenter;
+            this.upButton.Location = new System.Drawing.Point(0, -2);
+            this.upButton.Margin = new System.Windows.Forms.Padding(0);
+            this.upButton.Name = "upButton";
+            this.upButton.Size = new System.Drawing.Size(22, 21);
+            this.upButton.TabIndex = 0;
+            this.upButton.TabStop = false;
+            this.upButton.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageAboveText;
+            this.upButton.UseVisualStyleBackColor = false;
+            this.upButton.Enter += new System.EventHandler(this.upButton_Enter);
+            this.upButton.MouseLeave += new System.EventHandler(this.upButton_MouseLeave);
+            this.upButton.MouseHover += new System.EventHandler(this.upButton_MouseHover);
+            this.upButton.MouseUp += new System.Windows.Forms.MouseEventHandler(this.UpButton_MouseUp);
+            this.upButton.MouseDown += new System.Windows.Forms.MouseEventHandler(this.UpButton_MouseDown);
+            // 
+            // meridienLabel
+            // 
+            this.meridienLabel.AutoSize = true;
+            this.meridienLabel.Font = new System.Drawing.Font("Arial", 14F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.meridienLabel.ForeColor = System.Drawing.Color.White;
+            this.meridienLabel.Location = new System.Drawing.Point(108, 43);
+            this.meridienLabel.Name = "meridiemTextBox";
+            this.meridienLabel.Size = new System.Drawing.Size(30, 16);
+            this.meridienLabel.TabIndex = 3;
+            this.meridienLabel.Text = "AM";
+            this.meridienLabel.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.meridienLabel.Click += new System.EventHandler(this.MeridienLabel_Click);
+            this.meridienLabel.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.MeridienTextBox_PreviewKeyDown);
+            this.meridienLabel.LostFocus += new System.EventHandler(this.TimeLabel_LostFocus);
+            // 
+            // minLabel
+            // 
+            this.minLabel.AutoSize = true;
+            this.minLabel.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.minLabel.Font = new System.Drawing.Font("Arial", 28F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.minLabel.ForeColor = System.Drawing.Color.White;
+            this.minLabel.Location = new System.Drawing.Point(60, 32);
+            this.minLabel.Margin = new System.Windows.Forms.Padding(0);
+            this.minLabel.Name = "minTextBox";
+            this.minLabel.Size = new System.Drawing.Size(47, 33);
+            this.minLabel.TabIndex = 2;
+            this.minLabel.Text = "10";
+            this.minLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.minLabel.Click += new System.EventHandler(this.MinLabel_Click);
+            this.minLabel.LostFocus += new System.EventHandler(this.TimeLabel_LostFocus);
+            this.minLabel.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.TimeLabel_PreviewKeyDown);
+            this.minLabel.KeyUp += new System.Windows.Forms.KeyEventHandler(this.TimeLabel_KeyUp);
+            // 
+            // colonTextBox
+            // 
+            this.colonTextBox.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.colonTextBox.Font = new System.Drawing.Font("Arial", 25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.colonTextBox.ForeColor = System.Drawing.Color.White;
+            this.colonTextBox.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.colonTextBox.Location = new System.Drawing.Point(49, 32);
+            this.colonTextBox.Margin = new System.Windows.Forms.Padding(0);
+            this.colonTextBox.Name = "colonTextBox";
+            this.colonTextBox.Size = new System.Drawing.Size(14, 35);
+            this.colonTextBox.TabIndex = 1;
+            this.colonTextBox.Text = ":";            
+            this.colonTextBox.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            // 
+            // hourLabel
+            // 
+            this.hourLabel.AutoSize = true;
+            this.hourLabel.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.hourLabel.Font = new System.Drawing.Font("Arial", 28F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.hourLabel.ForeColor = System.Drawing.Color.White;
+            this.hourLabel.Location = new System.Drawing.Point(6, 32);
+            this.hourLabel.Margin = new System.Windows.Forms.Padding(0);
+            this.hourLabel.Name = "hourTextBox";
+            this.hourLabel.Size = new System.Drawing.Size(47, 33);
+            this.hourLabel.TabIndex = 0;
+            this.hourLabel.Text = "10";
+            this.hourLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            this.hourLabel.Click += new System.EventHandler(this.HourLabel_Click);
+            this.hourLabel.LostFocus += new System.EventHandler(this.TimeLabel_LostFocus);
+            this.hourLabel.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.TimeLabel_PreviewKeyDown);
+            this.hourLabel.KeyUp += new System.Windows.Forms.KeyEventHandler(this.TimeLabel_KeyUp);
+            // 
+            // keypressBtn
+            // 
+            this.keypressBtn.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(102)))), ((int)(((byte)(147)))), ((int)(((byte)(177)))));
+            this.keypressBtn.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
+            this.keypressBtn.CausesValidation = false;
+            this.keypressBtn.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(102)))), ((int)(((byte)(147)))), ((int)(((byte)(177)))));
+            this.keypressBtn.FlatAppearance.BorderSize = 0;
+            this.keypressBtn.FlatAppearance.MouseDownBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(102)))), ((int)(((byte)(147)))), ((int)(((byte)(177)))));
+            this.keypressBtn.FlatAppearance.MouseOverBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(102)))), ((int)(((byte)(147)))), ((int)(((byte)(177)))));
+            this.keypressBtn.FlatStyle = System.Windows.Forms.FlatStyle.Flat;            
+            this.keypressBtn.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(102)))), ((int)(((byte)(147)))), ((int)(((byte)(177)))));
+            this.keypressBtn.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.keypressBtn.Location = new System.Drawing.Point(80, 3);
+            this.keypressBtn.Margin = new System.Windows.Forms.Padding(0);
+            this.keypressBtn.Name = "keypressBtn";
+            this.keypressBtn.Size = new System.Drawing.Size(1, 1);
+            this.keypressBtn.TabIndex = 6;
+            this.keypressBtn.TabStop = false;
+            this.keypressBtn.UseVisualStyleBackColor = false;
+            this.keypressBtn.PreviewKeyDown += new System.Windows.Forms.PreviewKeyDownEventHandler(this.MeridienTextBox_PreviewKeyDown);
+            // 
+            // dummyKeypressBtn
+            // 
+            this.dummyKeypressBtn.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(102)))), ((int)(((byte)(147)))), ((int)(((byte)(177)))));
+            this.dummyKeypressBtn.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
+            this.dummyKeypressBtn.CausesValidation = false;
+            this.dummyKeypressBtn.FlatAppearance.BorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(102)))), ((int)(((byte)(147)))), ((int)(((byte)(177)))));
+            this.dummyKeypressBtn.FlatAppearance.BorderSize = 0;
+            this.dummyKeypressBtn.FlatAppearance.MouseDownBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(102)))), ((int)(((byte)(147)))), ((int)(((byte)(177)))));
+            this.dummyKeypressBtn.FlatAppearance.MouseOverBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(102)))), ((int)(((byte)(147)))), ((int)(((byte)(177)))));
+            this.dummyKeypressBtn.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.dummyKeypressBtn.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(102)))), ((int)(((byte)(147)))), ((int)(((byte)(177)))));
+            this.dummyKeypressBtn.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
+            this.dummyKeypressBtn.Location = new System.Drawing.Point(81, 4);
+            this.dummyKeypressBtn.Margin = new System.Windows.Forms.Padding(0);
+            this.dummyKeypressBtn.Name = "DummyKeypressBtn";
+            this.dummyKeypressBtn.Size = new System.Drawing.Size(1, 1);
+            this.dummyKeypressBtn.TabIndex = 6;
+            this.dummyKeypressBtn.TabStop = false;
+            this.dummyKeypressBtn.UseVisualStyleBackColor = false;
+            this.dummyKeypressBtn.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.DummyKeypressBtn_KeyPress);
+            // 
+            // panel3
+            // 
+            this.panel3.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
+            this.panel3.Controls.Add(this.flowPanelDailySchedule);
+            this.panel3.Controls.Add(this.Panel_DaysCheckBox);
+            this.panel3.Location = new System.Drawing.Point(185, 3);
+            this.panel3.Margin = new System.Windows.Forms.Padding(10, 3, 3, 3);
+            this.panel3.Name = "panel3";
+            this.panel3.Size = new System.Drawing.Size(473, 95);
+            this.panel3.TabIndex = 87;
+            this.panel3.MouseClick += new System.Windows.Forms.MouseEventHandler(this.panel3_MouseClick);
+            // 
+            // flowPanelDailySchedule
+            // 
+            this.flowPanelDailySchedule.BackColor = System.Drawing.Color.Transparent;
+            this.flowPanelDailySchedule.Controls.Add(this.chkDaily_schctrl);
+            this.flowPanelDailySchedule.Controls.Add(this.pictDailySchHelp);
+            this.flowPanelDailySchedule.Location = new System.Drawing.Point(0, 10);
+            this.flowPanelDailySchedule.Margin = new System.Windows.Forms.Padding(20, 10, 3, 1);
+            this.flowPanelDailySchedule.Name = "flowPanelDailySchedule";
+            this.flowPanelDailySchedule.Size = new System.Drawing.Size(273, 26);
+            this.flowPanelDailySchedule.TabIndex = 85;
+            this.flowPanelDailySchedule.MouseClick += new System.Windows.Forms.MouseEventHandler(this.flowPanelDailySchedule_MouseClick);
+            // 
+            // chkDaily_schctrl
+            // 
+            this.chkDaily_schctrl.AutoSize = true;
+            this.chkDaily_schctrl.BackColor = System.Drawing.Color.Transparent;
+            this.chkDaily_schctrl.Checked = true;
+            this.chkDaily_schctrl.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.chkDaily_schctrl.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.chkDaily_schctrl.Location = new System.Drawing.Point(2, 3);
+            this.chkDaily_schctrl.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
+            this.chkDaily_schctrl.Name = "chkDaily_schctrl";
+            this.chkDaily_schctrl.Size = new System.Drawing.Size(108, 19);
+            this.chkDaily_schctrl.TabIndex = 16;
+            this.chkDaily_schctrl.Text = "Daily Schedule";
+            this.chkDaily_schctrl.UseVisualStyleBackColor = false;
+            this.chkDaily_schctrl.CheckedChanged += new System.EventHandler(this.chkDaily_CheckedChanged);
+            this.chkDaily_schctrl.Click += new System.EventHandler(this.chkDaily_Click);
+            // 
+            // Panel_DaysCheckBox
+            // 
+            this.Panel_DaysCheckBox.AutoSize = true;
+            this.Panel_DaysCheckBox.BackColor = System.Drawing.Color.Transparent;
+            this.Panel_DaysCheckBox.Controls.Add(this.ChkBox_Monday_schctrl);
+            this.Panel_DaysCheckBox.Controls.Add(this.ChkBox_Tuesday_schctrl);
+            this.Panel_DaysCheckBox.Controls.Add(this.ChkBox_Wednesday_schctrl);
+            this.Panel_DaysCheckBox.Controls.Add(this.ChkBox_Thursday_schctrl);
+            this.Panel_DaysCheckBox.Controls.Add(this.ChkBox_Friday_schctrl);
+            this.Panel_DaysCheckBox.Controls.Add(this.ChkBox_Saturday_schctrl);
+            this.Panel_DaysCheckBox.Controls.Add(this.ChkBox_Sunday_schctrl);
+            this.Panel_DaysCheckBox.Controls.Add(this.pictSelDayHelp);
+            this.Panel_DaysCheckBox.Location = new System.Drawing.Point(0, 50);
+            this.Panel_DaysCheckBox.Margin = new System.Windows.Forms.Padding(20, 1, 3, 3);
+            this.Panel_DaysCheckBox.Name = "Panel_DaysCheckBox";
+            this.Panel_DaysCheckBox.Size = new System.Drawing.Size(449, 25);
+            this.Panel_DaysCheckBox.TabIndex = 17;
+            this.Panel_DaysCheckBox.WrapContents = false;
+            // 
+            // ChkBox_Monday_schctrl
+            // 
+            this.ChkBox_Monday_schctrl.AutoSize = true;
+            this.ChkBox_Monday_schctrl.BackColor = System.Drawing.Color.Transparent;
+            this.ChkBox_Monday_schctrl.Checked = true;
+            this.ChkBox_Monday_schctrl.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.ChkBox_Monday_schctrl.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.ChkBox_Monday_schctrl.Location = new System.Drawing.Point(2, 3);
+            this.ChkBox_Monday_schctrl.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
+            this.ChkBox_Monday_schctrl.Name = "ChkBox_Monday_schctrl";
+            this.ChkBox_Monday_schctrl.Size = new System.Drawing.Size(49, 19);
+            this.ChkBox_Monday_schctrl.TabIndex = 17;
+            this.ChkBox_Monday_schctrl.Tag = "2";
+            this.ChkBox_Monday_schctrl.Text = "Mon";
+            this.ChkBox_Monday_schctrl.UseVisualStyleBackColor = false;
+            this.ChkBox_Monday_schctrl.CheckedChanged += new System.EventHandler(this.ChkBoxWeeks_CheckedChanged);
+            this.ChkBox_Monday_schctrl.Click += new System.EventHandler(this.ChkBox_Weeks_Click);
+            // 
+            // ChkBox_Tuesday_schctrl
+            // 
+            this.ChkBox_Tuesday_schctrl.AutoSize = true;
+            this.ChkBox_Tuesday_schctrl.BackColor = System.Drawing.Color.Transparent;
+            this.ChkBox_Tuesday_schctrl.Checked = true;
+            this.ChkBox_Tuesday_schctrl.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.ChkBox_Tuesday_schctrl.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.ChkBox_Tuesday_schctrl.Location = new System.Drawing.Point(68, 3);
+            this.ChkBox_Tuesday_schctrl.Margin = new System.Windows.Forms.Padding(15, 3, 2, 3);
+            this.ChkBox_Tuesday_schctrl.Name = "ChkBox_Tuesday_schctrl";
+            this.ChkBox_Tuesday_schctrl.Size = new System.Drawing.Size(47, 19);
+            this.ChkBox_Tuesday_schctrl.TabIndex = 18;
+            this.ChkBox_Tuesday_schctrl.Tag = "3";
+            this.ChkBox_Tuesday_schctrl.Text = "Tue";
+            this.ChkBox_Tuesday_schctrl.UseVisualStyleBackColor = false;
+            this.ChkBox_Tuesday_schctrl.CheckedChanged += new System.EventHandler(this.ChkBoxWeeks_CheckedChanged);
+            this.ChkBox_Tuesday_schctrl.Click += new System.EventHandler(this.ChkBox_Weeks_Click);
+            // 
+            // ChkBox_Wednesday_schctrl
+            // 
+            this.ChkBox_Wednesday_schctrl.AutoSize = true;
+            this.ChkBox_Wednesday_schctrl.BackColor = System.Drawing.Color.Transparent;
+            this.ChkBox_Wednesday_schctrl.Checked = true;
+            this.ChkBox_Wednesday_schctrl.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.ChkBox_Wednesday_schctrl.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.ChkBox_Wednesday_schctrl.Location = new System.Drawing.Point(132, 3);
+            this.ChkBox_Wednesday_schctrl.Margin = new System.Windows.Forms.Padding(15, 3, 2, 3);
+            this.ChkBox_Wednesday_schctrl.Name = "ChkBox_Wednesday_schctrl";
+            this.ChkBox_Wednesday_schctrl.Size = new System.Drawing.Size(51, 19);
+            this.ChkBox_Wednesday_schctrl.TabIndex = 19;
+            this.ChkBox_Wednesday_schctrl.Tag = "4";
+            this.ChkBox_Wednesday_schctrl.Text = "Wed";
+            this.ChkBox_Wednesday_schctrl.UseVisualStyleBackColor = false;
+            this.ChkBox_Wednesday_schctrl.CheckedChanged += new System.EventHandler(this.ChkBoxWeeks_CheckedChanged);
+            this.ChkBox_Wednesday_schctrl.Click += new System.EventHandler(this.ChkBox_Weeks_Click);
+            // 
+            // ChkBox_Thursday_schctrl
+            // 
+            this.ChkBox_Thursday_schctrl.AutoSize = true;
+            this.ChkBox_Thursday_schctrl.BackColor = System.Drawing.Color.Transparent;
+            this.ChkBox_Thursday_schctrl.Checked = true;
+            this.ChkBox_Thursday_schctrl.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.ChkBox_Thursday_schctrl.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.ChkBox_Thursday_schctrl.Location = new System.Drawing.Point(200, 3);
+            this.ChkBox_Thursday_schctrl.Margin = new System.Windows.Forms.Padding(15, 3, 2, 3);
+            this.ChkBox_Thursday_schctrl.Name = "ChkBox_Thursday_schctrl";
+            this.ChkBox_Thursday_schctrl.Size = new System.Drawing.Size(47, 19);
+            this.ChkBox_Thursday_schctrl.TabIndex = 20;
+            this.ChkBox_Thursday_schctrl.Tag = "5";
+            this.ChkBox_Thursday_schctrl.Text = "Thu";
+            this.ChkBox_Thursday_schctrl.UseVisualStyleBackColor = false;
+            this.ChkBox_Thursday_schctrl.CheckedChanged += new System.EventHandler(this.ChkBoxWeeks_CheckedChanged);
+            this.ChkBox_Thursday_schctrl.Click += new System.EventHandler(this.ChkBox_Weeks_Click);
+            // 
+            // ChkBox_Friday_schctrl
+            // 
+            this.ChkBox_Friday_schctrl.AutoSize = true;
+            this.ChkBox_Friday_schctrl.BackColor = System.Drawing.Color.Transparent;
+            this.ChkBox_Friday_schctrl.Checked = true;
+            this.ChkBox_Friday_schctrl.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.ChkBox_Friday_schctrl.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.ChkBox_Friday_schctrl.Location = new System.Drawing.Point(264, 3);
+            this.ChkBox_Friday_schctrl.Margin = new System.Windows.Forms.Padding(15, 3, 2, 3);
+            this.ChkBox_Friday_schctrl.MaximumSize = new System.Drawing.Size(200, 0);
+            this.ChkBox_Friday_schctrl.Name = "ChkBox_Friday_schctrl";
+            this.ChkBox_Friday_schctrl.Size = new System.Drawing.Size(40, 19);
+            this.ChkBox_Friday_schctrl.TabIndex = 21;
+            this.ChkBox_Friday_schctrl.Tag = "6";
+            this.ChkBox_Friday_schctrl.Text = "Fri";
+            this.ChkBox_Friday_schctrl.UseVisualStyleBackColor = false;
+            this.ChkBox_Friday_schctrl.CheckedChanged += new System.EventHandler(this.ChkBoxWeeks_CheckedChanged);
+            this.ChkBox_Friday_schctrl.Click += new System.EventHandler(this.ChkBox_Weeks_Click);
+            // 
+            // ChkBox_Saturday_schctrl
+            // 
+            this.ChkBox_Saturday_schctrl.AutoSize = true;
+            this.ChkBox_Saturday_schctrl.BackColor = System.Drawing.Color.Transparent;
+            this.ChkBox_Saturday_schctrl.Checked = true;
+            this.ChkBox_Saturday_schctrl.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.ChkBox_Saturday_schctrl.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.ChkBox_Saturday_schctrl.Location = new System.Drawing.Point(321, 3);
+            this.ChkBox_Saturday_schctrl.Margin = new System.Windows.Forms.Padding(15, 3, 2, 3);
+            this.ChkBox_Saturday_schctrl.Name = "ChkBox_Saturday_schctrl";
+            this.ChkBox_Saturday_schctrl.Size = new System.Drawing.Size(44, 19);
+            this.ChkBox_Saturday_schctrl.TabIndex = 22;
+            this.ChkBox_Saturday_schctrl.Tag = "7";
+            this.ChkBox_Saturday_schctrl.Text = "Sat";
+            this.ChkBox_Saturday_schctrl.UseVisualStyleBackColor = false;
+            this.ChkBox_Saturday_schctrl.CheckedChanged += new System.EventHandler(this.ChkBoxWeeks_CheckedChanged);
+            this.ChkBox_Saturday_schctrl.Click += new System.EventHandler(this.ChkBox_Weeks_Click);
+            // 
+            // ChkBox_Sunday_schctrl
+            // 
+            this.ChkBox_Sunday_schctrl.AutoSize = true;
+            this.ChkBox_Sunday_schctrl.BackColor = System.Drawing.Color.Transparent;
+            this.ChkBox_Sunday_schctrl.Checked = true;
+            this.ChkBox_Sunday_schctrl.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.ChkBox_Sunday_schctrl.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.ChkBox_Sunday_schctrl.Location = new System.Drawing.Point(382, 3);
+            this.ChkBox_Sunday_schctrl.Margin = new System.Windows.Forms.Padding(15, 3, 2, 3);
+            this.ChkBox_Sunday_schctrl.Name = "ChkBox_Sunday_schctrl";
+            this.ChkBox_Sunday_schctrl.Size = new System.Drawing.Size(48, 19);
+            this.ChkBox_Sunday_schctrl.TabIndex = 23;
+            this.ChkBox_Sunday_schctrl.Tag = "1";
+            this.ChkBox_Sunday_schctrl.Text = "Sun";
+            this.ChkBox_Sunday_schctrl.UseVisualStyleBackColor = false;
+            this.ChkBox_Sunday_schctrl.CheckedChanged += new System.EventHandler(this.ChkBoxWeeks_CheckedChanged);
+            this.ChkBox_Sunday_schctrl.Click += new System.EventHandler(this.ChkBox_Weeks_Click);
+            // 
+            // pictSelDayHelp
+            // 
+            this.pictSelDayHelp.BackColor = System.Drawing.Color.Transparent;
+            this.pictSelDayHelp.Image = UserControls.Properties.Resources.ide_help12_1;
+            this.pictSelDayHelp.Location = new System.Drawing.Point(435, 6);
+            this.pictSelDayHelp.Margin = new System.Windows.Forms.Padding(3, 6, 3, 3);
+            this.pictSelDayHelp.Name = "pictSelDayHelp";
+            this.pictSelDayHelp.Size = new System.Drawing.Size(11, 11);
+            this.pictSelDayHelp.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
+            this.pictSelDayHelp.TabIndex = 84;
+            this.pictSelDayHelp.TabStop = false;
+            this.pictSelDayHelp.Click += new System.EventHandler(this.SchHelpIcons_Click);
+            this.pictSelDayHelp.MouseLeave += new System.EventHandler(this.SchHelpIcons_MouseLeave);
+            this.pictSelDayHelp.MouseHover += new System.EventHandler(this.SchHelpIcons_MouseHover);
+            // 
+            // panelSch3_schctrl
+            // 
+            this.panelSch3_schctrl.AutoSize = true;
+            this.panelSch3_schctrl.BackColor = System.Drawing.Color.White;
+            this.panelSch3_schctrl.Controls.Add(this.chkImmediate_schctrl);
+            this.panelSch3_schctrl.Controls.Add(this.optHourly_schctrl);
+            this.panelSch3_schctrl.Controls.Add(this.chkCutoffTime_schctrl);
+            this.panelSch3_schctrl.Controls.Add(this.panel2);
+            this.panelSch3_schctrl.Controls.Add(this.pictCutOffTimeHelp);
+            this.panelSch3_schctrl.Controls.Add(this.pictCutOffDis);
+            this.panelSch3_schctrl.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
+            this.panelSch3_schctrl.Location = new System.Drawing.Point(15, 170);
+            this.panelSch3_schctrl.Margin = new System.Windows.Forms.Padding(15, 10, 3, 3);
+            this.panelSch3_schctrl.MinimumSize = new System.Drawing.Size(687, 46);
+            this.panelSch3_schctrl.Name = "panelSch3_schctrl";
+            this.panelSch3_schctrl.Size = new System.Drawing.Size(687, 46);
+            this.panelSch3_schctrl.TabIndex = 35;
+            this.panelSch3_schctrl.MouseClick += new System.Windows.Forms.MouseEventHandler(this.panelSch3_schctrl_MouseClick);
+            // 
+            // chkImmediate_schctrl
+            // 
+            this.chkImmediate_schctrl.AutoSize = true;
+            this.chkImmediate_schctrl.BackColor = System.Drawing.Color.Transparent;
+            this.chkImmediate_schctrl.Location = new System.Drawing.Point(0, 13);
+            this.chkImmediate_schctrl.Margin = new System.Windows.Forms.Padding(0, 13, 2, 3);
+            this.chkImmediate_schctrl.Name = "chkImmediate_schctrl";
+            this.chkImmediate_schctrl.Size = new System.Drawing.Size(184, 19);
+            this.chkImmediate_schctrl.TabIndex = 17;
+            this.chkImmediate_schctrl.Text = "Start the backup immediately";
+            this.chkImmediate_schctrl.UseVisualStyleBackColor = false;
+            this.chkImmediate_schctrl.CheckedChanged += new System.EventHandler(this.chkImmediate_CheckedChanged);
+            this.chkImmediate_schctrl.EnabledChanged += new System.EventHandler(this.chkImmediate_schctrl_EnabledChanged);
+            this.chkImmediate_schctrl.Click += new System.EventHandler(this.chkImmediate_Click);
+            // 
+            // optHourly_schctrl
+            // 
+            this.optHourly_schctrl.AutoSize = true;
+            this.optHourly_schctrl.Location = new System.Drawing.Point(196, 13);
+            this.optHourly_schctrl.Margin = new System.Windows.Forms.Padding(10, 13, 2, 3);
+            this.optHourly_schctrl.Name = "optHourly_schctrl";
+            this.optHourly_schctrl.Size = new System.Drawing.Size(119, 19);
+            this.optHourly_schctrl.TabIndex = 18;
+            this.optHourly_schctrl.Text = " Hourly Schedule";
+            this.optHourly_schctrl.UseVisualStyleBackColor = true;
+            this.optHourly_schctrl.CheckedChanged += new System.EventHandler(this.optHourly_CheckedChanged);
+            this.optHourly_schctrl.EnabledChanged += new System.EventHandler(this.optHourly_schctrl_EnabledChanged);
+            this.optHourly_schctrl.Click += new System.EventHandler(this.optHourly_Click);
+            // 
+            // chkCutoffTime_schctrl
+            // 
+            this.chkCutoffTime_schctrl.AutoSize = true;
+            this.chkCutoffTime_schctrl.BackColor = System.Drawing.Color.Transparent;
+            this.chkCutoffTime_schctrl.Location = new System.Drawing.Point(327, 13);
+            this.chkCutoffTime_schctrl.Margin = new System.Windows.Forms.Padding(10, 13, 2, 3);
+            this.chkCutoffTime_schctrl.Name = "chkCutoffTime_schctrl";
+            this.chkCutoffTime_schctrl.Size = new System.Drawing.Size(93, 19);
+            this.chkCutoffTime_schctrl.TabIndex = 26;
+            this.chkCutoffTime_schctrl.Text = "Cut-off Time";
+            this.chkCutoffTime_schctrl.UseVisualStyleBackColor = false;
+            this.chkCutoffTime_schctrl.CheckStateChanged += new System.EventHandler(this.chkCutoffTime_CheckedChanged);
+            this.chkCutoffTime_schctrl.EnabledChanged += new System.EventHandler(this.chkCutoffTime_EnabledChanged);
+            this.chkCutoffTime_schctrl.Click += new System.EventHandler(this.chkCutoffTime_Click);
+            // 
+            // panel2
+            // 
+            this.panel2.Controls.Add(this.pictureBox2_ToHide);
+            this.panel2.Controls.Add(this.DTPCutoffTime);
+            this.panel2.Location = new System.Drawing.Point(428, 6);
+            this.panel2.Margin = new System.Windows.Forms.Padding(6, 6, 3, 3);
+            this.panel2.Name = "panel2";
+            this.panel2.Size = new System.Drawing.Size(104, 29);
+            this.panel2.TabIndex = 35;
+            // 
+            // pictureBox2_ToHide
+            // 
+            this.pictureBox2_ToHide.BackColor = System.Drawing.Color.White;
+            this.pictureBox2_ToHide.Location = new System.Drawing.Point(79, 7);
+            this.pictureBox2_ToHide.Name = "pictureBox2_ToHide";
+            this.pictureBox2_ToHide.Size = new System.Drawing.Size(20, 17);
+            this.pictureBox2_ToHide.TabIndex = 34;
+            this.pictureBox2_ToHide.TabStop = false;
+            // 
+            // DTPCutoffTime
+            // 
+            this.DTPCutoffTime.Format = System.Windows.Forms.DateTimePickerFormat.Time;
+            this.DTPCutoffTime.Location = new System.Drawing.Point(2, 5);
+            this.DTPCutoffTime.Margin = new System.Windows.Forms.Padding(2, 3, 2, 3);
+            this.DTPCutoffTime.Name = "DTPCutoffTime";
+            this.DTPCutoffTime.ShowUpDown = true;
+            this.DTPCutoffTime.Size = new System.Drawing.Size(100, 21);
+            this.DTPCutoffTime.TabIndex = 27;
+            this.DTPCutoffTime.Value = new System.DateTime(2012, 7, 19, 20, 0, 0, 0);
+            this.DTPCutoffTime.ValueChanged += new System.EventHandler(this.DTPCutoffTime_ValueChanged);
+            this.DTPCutoffTime.EnabledChanged += new System.EventHandler(this.DTPCutoffTime_EnabledChanged);
+            // 
+            // pictCutOffTimeHelp
+            // 
+            this.pictCutOffTimeHelp.BackColor = System.Drawing.Color.Transparent;
+            this.pictCutOffTimeHelp.Image = UserControls.Properties.Resources.ide_help12_1;
+            this.pictCutOffTimeHelp.Location = new System.Drawing.Point(538, 15);
+            this.pictCutOffTimeHelp.Margin = new System.Windows.Forms.Padding(3, 15, 3, 3);
+            this.pictCutOffTimeHelp.Name = "pictCutOffTimeHelp";
+            this.pictCutOffTimeHelp.Size = new System.Drawing.Size(11, 11);
+            this.pictCutOffTimeHelp.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
+            this.pictCutOffTimeHelp.TabIndex = 84;
+            this.pictCutOffTimeHelp.TabStop = false;
+            this.pictCutOffTimeHelp.Click += new System.EventHandler(this.SchHelpIcons_Click);
+            this.pictCutOffTimeHelp.MouseLeave += new System.EventHandler(this.SchHelpIcons_MouseLeave);
+            this.pictCutOffTimeHelp.MouseHover += new System.EventHandler(this.SchHelpIcons_MouseHover);
+            // 
+            // pictCutOffDis
+            // 
+            this.pictCutOffDis.BackColor = System.Drawing.Color.Transparent;
+            this.pictCutOffDis.Image = UserControls.Properties.Resources.lock_icon_color;
+            this.pictCutOffDis.Location = new System.Drawing.Point(652, 15);
+            this.pictCutOffDis.Margin = new System.Windows.Forms.Padding(100, 15, 3, 3);
+            this.pictCutOffDis.Name = "pictCutOffDis";
+            this.pictCutOffDis.Size = new System.Drawing.Size(12, 14);
+            this.pictCutOffDis.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
+            this.pictCutOffDis.TabIndex = 85;
+            this.pictCutOffDis.TabStop = false;
+            this.pictCutOffDis.Visible = false;
+            this.pictCutOffDis.Click += new System.EventHandler(this.LockIconsClickOrHover);
+            this.pictCutOffDis.MouseLeave += new System.EventHandler(this.SchHelpIcons_MouseLeave);
+            this.pictCutOffDis.MouseHover += new System.EventHandler(this.LockIconsClickOrHover);
+            // 
+            // pnlEmailNotification
+            // 
+            this.pnlEmailNotification.AutoSize = true;
+            this.pnlEmailNotification.BackColor = System.Drawing.Color.White;
+            this.pnlEmailNotification.Controls.Add(this.flowPnlEmailNotification);
+            this.pnlEmailNotification.Controls.Add(this.pictEmailDis);
+            this.pnlEmailNotification.Controls.Add(this.flowLayoutPanel3);
+            this.pnlEmailNotification.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+            this.pnlEmailNotification.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
+            this.pnlEmailNotification.Location = new System.Drawing.Point(15, 229);
+            this.pnlEmailNotification.Margin = new System.Windows.Forms.Padding(15, 10, 3, 3);
+            this.pnlEmailNotification.MinimumSize = new System.Drawing.Size(687, 74);
+            this.pnlEmailNotification.Name = "pnlEmailNotification";
+            this.pnlEmailNotification.Size = new System.Drawing.Size(687, 79);
+            this.pnlEmailNotification.TabIndex = 13;
+            this.pnlEmailNotification.WrapContents = false;
+            this.pnlEmailNotification.EnabledChanged += new System.EventHandler(this.pnlEmailNotification_EnabledChanged);
+            this.pnlEmailNotification.MouseClick += new System.Windows.Forms.MouseEventHandler(this.pnlEmailNotification_MouseClick);
+            // 
+            // flowPnlEmailNotification
+            // 
+            this.flowPnlEmailNotification.AutoSize = true;
+            this.flowPnlEmailNotification.Controls.Add(this.ChkEmailNotification_schctrl);
+            this.flowPnlEmailNotification.Controls.Add(this.rbnNotifyAlways_schctrl);
+            this.flowPnlEmailNotification.Controls.Add(this.rbnNotifyFailure_schctrl);
+            this.flowPnlEmailNotification.Controls.Add(this.pictEmailNotifyHelp);
+            this.flowPnlEmailNotification.Location = new System.Drawing.Point(0, 0);
+            this.flowPnlEmailNotification.Margin = new System.Windows.Forms.Padding(0);
+            this.flowPnlEmailNotification.Name = "flowPnlEmailNotification";
+            this.flowPnlEmailNotification.Size = new System.Drawing.Size(373, 30);
+            this.flowPnlEmailNotification.TabIndex = 85;
+            // 
+            // ChkEmailNotification_schctrl
+            // 
+            this.ChkEmailNotification_schctrl.AutoSize = true;
+            this.ChkEmailNotification_schctrl.BackColor = System.Drawing.Color.Transparent;
+            this.ChkEmailNotification_schctrl.Location = new System.Drawing.Point(0, 8);
+            this.ChkEmailNotification_schctrl.Margin = new System.Windows.Forms.Padding(0, 8, 2, 3);
+            this.ChkEmailNotification_schctrl.Name = "ChkEmailNotification_schctrl";
+            this.ChkEmailNotification_schctrl.Size = new System.Drawing.Size(120, 19);
+            this.ChkEmailNotification_schctrl.TabIndex = 29;
+            this.ChkEmailNotification_schctrl.Text = "Email notification";
+            this.ChkEmailNotification_schctrl.UseVisualStyleBackColor = false;
+            this.ChkEmailNotification_schctrl.CheckedChanged += new System.EventHandler(this.ChkEmailNotification_CheckedChanged);
+            this.ChkEmailNotification_schctrl.Click += new System.EventHandler(this.ChkEmailNotification_Click);
+            // 
+            // rbnNotifyAlways_schctrl
+            // 
+            this.rbnNotifyAlways_schctrl.AutoSize = true;
+            this.rbnNotifyAlways_schctrl.Enabled = false;
+            this.rbnNotifyAlways_schctrl.Location = new System.Drawing.Point(142, 8);
+            this.rbnNotifyAlways_schctrl.Margin = new System.Windows.Forms.Padding(20, 8, 3, 3);
+            this.rbnNotifyAlways_schctrl.Name = "rbnNotifyAlways_schctrl";
+            this.rbnNotifyAlways_schctrl.Size = new System.Drawing.Size(96, 19);
+            this.rbnNotifyAlways_schctrl.TabIndex = 31;
+            this.rbnNotifyAlways_schctrl.TabStop = true;
+            this.rbnNotifyAlways_schctrl.Text = "Notify always";
+            this.rbnNotifyAlways_schctrl.UseVisualStyleBackColor = true;
+            this.rbnNotifyAlways_schctrl.CheckedChanged += new System.EventHandler(this.rbnNotifyAlways_CheckedChanged);
+            // 
+            // rbnNotifyFailure_schctrl
+            // 
+            this.rbnNotifyFailure_schctrl.AutoSize = true;
+            this.rbnNotifyFailure_schctrl.Enabled = false;
+            this.rbnNotifyFailure_schctrl.Location = new System.Drawing.Point(244, 8);
+            this.rbnNotifyFailure_schctrl.Margin = new System.Windows.Forms.Padding(3, 8, 3, 3);
+            this.rbnNotifyFailure_schctrl.Name = "rbnNotifyFailure_schctrl";
+            this.rbnNotifyFailure_schctrl.Size = new System.Drawing.Size(109, 19);
+            this.rbnNotifyFailure_schctrl.TabIndex = 32;
+            this.rbnNotifyFailure_schctrl.TabStop = true;
+            this.rbnNotifyFailure_schctrl.Text = "Notify on failure";
+            this.rbnNotifyFailure_schctrl.UseVisualStyleBackColor = true;
+            // 
+            // pictEmailNotifyHelp
+            // 
+            this.pictEmailNotifyHelp.BackColor = System.Drawing.Color.Transparent;
+            this.pictEmailNotifyHelp.Image = UserControls.Properties.Resources.ide_help12_1;
+            this.pictEmailNotifyHelp.Location = new System.Drawing.Point(359, 13);
+            this.pictEmailNotifyHelp.Margin = new System.Windows.Forms.Padding(3, 13, 3, 3);
+            this.pictEmailNotifyHelp.Name = "pictEmailNotifyHelp";
+            this.pictEmailNotifyHelp.Size = new System.Drawing.Size(11, 11);
+            this.pictEmailNotifyHelp.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
+            this.pictEmailNotifyHelp.TabIndex = 85;
+            this.pictEmailNotifyHelp.TabStop = false;
+            this.pictEmailNotifyHelp.Click += new System.EventHandler(this.SchHelpIcons_Click);
+            this.pictEmailNotifyHelp.MouseLeave += new System.EventHandler(this.SchHelpIcons_MouseLeave);
+            this.pictEmailNotifyHelp.MouseHover += new System.EventHandler(this.SchHelpIcons_MouseHover);
+            // 
+            // pictEmailDis
+            // 
+            this.pictEmailDis.BackColor = System.Drawing.Color.Transparent;
+            this.pictEmailDis.Image = UserControls.Properties.Resources.lock_icon_color;
+            this.pictEmailDis.Location = new System.Drawing.Point(650, 31);
+            this.pictEmailDis.Margin = new System.Windows.Forms.Padding(650, 1, 3, 1);
+            this.pictEmailDis.Name = "pictEmailDis";
+            this.pictEmailDis.Size = new System.Drawing.Size(12, 14);
+            this.pictEmailDis.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
+            this.pictEmailDis.TabIndex = 87;
+            this.pictEmailDis.TabStop = false;
+            this.pictEmailDis.Visible = false;
+            this.pictEmailDis.Click += new System.EventHandler(this.LockIconsClickOrHover);
+            this.pictEmailDis.MouseLeave += new System.EventHandler(this.SchHelpIcons_MouseLeave);
+            this.pictEmailDis.MouseHover += new System.EventHandler(this.LockIconsClickOrHover);
+            // 
+            // flowLayoutPanel3
+            // 
+            this.flowLayoutPanel3.Controls.Add(this.txtEmailNotification);
+            this.flowLayoutPanel3.Location = new System.Drawing.Point(0, 46);
+            this.flowLayoutPanel3.Margin = new System.Windows.Forms.Padding(0);
+            this.flowLayoutPanel3.Name = "flowLayoutPanel3";
+            this.flowLayoutPanel3.Size = new System.Drawing.Size(451, 33);
+            this.flowLayoutPanel3.TabIndex = 86;
+            // 
+            // txtEmailNotification
+            // 
+            this.txtEmailNotification.AutoCompleteMode = System.Windows.Forms.AutoCompleteMode.SuggestAppend;
+            this.txtEmailNotification.AutoCompleteSource = System.Windows.Forms.AutoCompleteSource.CustomSource;
+            this.txtEmailNotification.Enabled = false;
+            this.txtEmailNotification.ForeColor = System.Drawing.Color.Gray;
+            this.txtEmailNotification.Location = new System.Drawing.Point(0, 3);
+            this.txtEmailNotification.Margin = new System.Windows.Forms.Padding(0, 3, 2, 3);
+            this.txtEmailNotification.Name = "txtEmailNotification";
+            this.txtEmailNotification.Size = new System.Drawing.Size(373, 21);
+            this.txtEmailNotification.TabIndex = 30;
+            this.txtEmailNotification.Tag = "";
+            this.txtEmailNotification.Text = "Example: test@myworld.com;test@sample.com";
+            this.txtEmailNotification.Click += new System.EventHandler(this.txtEmailNotification_Click);
+            this.txtEmailNotification.KeyDown += new System.Windows.Forms.KeyEventHandler(this.txtEmailNotification_KeyDown);
+            this.txtEmailNotification.KeyUp += new System.Windows.Forms.KeyEventHandler(this.txtEmailNotification_KeyUp);
+            this.txtEmailNotification.Leave += new System.EventHandler(this.txtEmailNotification_Leave);
+            // 
+            // panelSch5_schctrl
+            // 
+            this.panelSch5_schctrl.AutoSize = true;
+            this.panelSch5_schctrl.BackColor = System.Drawing.Color.White;
+            this.panelSch5_schctrl.Controls.Add(this.flowPnlNotifyMeOnDesktop);
+            this.panelSch5_schctrl.Controls.Add(this.flowPnlStartMissedBkp);
+            this.panelSch5_schctrl.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
+            this.panelSch5_schctrl.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
+            this.panelSch5_schctrl.Location = new System.Drawing.Point(15, 321);
+            this.panelSch5_schctrl.Margin = new System.Windows.Forms.Padding(15, 10, 3, 3);
+            this.panelSch5_schctrl.MinimumSize = new System.Drawing.Size(687, 86);
+            this.panelSch5_schctrl.Name = "panelSch5_schctrl";
+            this.panelSch5_schctrl.Size = new System.Drawing.Size(687, 86);
+            this.panelSch5_schctrl.TabIndex = 85;
+            this.panelSch5_schctrl.MouseClick += new System.Windows.Forms.MouseEventHandler(this.panelSch5_schctrl_MouseClick);
+            // 
+            // flowPnlNotifyMeOnDesktop
+            // 
+            this.flowPnlNotifyMeOnDesktop.Controls.Add(this.chkdesktop_schctrl);
+            this.flowPnlNotifyMeOnDesktop.Controls.Add(this.pictNotifyOnDeskHelp_schctrl);
+            this.flowPnlNotifyMeOnDesktop.Controls.Add(this.pictDeskNotiDis);
+            this.flowPnlNotifyMeOnDesktop.Location = new System.Drawing.Point(0, 3);
+            this.flowPnlNotifyMeOnDesktop.Margin = new System.Windows.Forms.Padding(0, 3, 3, 3);
+            this.flowPnlNotifyMeOnDesktop.Name = "flowPnlNotifyMeOnDesktop";
+            this.flowPnlNotifyMeOnDesktop.Size = new System.Drawing.Size(451, 27);
+            this.flowPnlNotifyMeOnDesktop.TabIndex = 86;
+            this.flowPnlNotifyMeOnDesktop.MouseClick += new System.Windows.Forms.MouseEventHandler(this.flowPnlNotifyMeOnDesktop_MouseClick);
+            // 
+            // chkdesktop_schctrl
+            // 
+            this.chkdesktop_schctrl.AutoSize = true;
+            this.chkdesktop_schctrl.BackColor = System.Drawing.Color.Transparent;
+            this.chkdesktop_schctrl.Checked = true;
+            this.chkdesktop_schctrl.CheckState = System.Windows.Forms.CheckState.Checked;
+            this.chkdesktop_schctrl.Location = new System.Drawing.Point(0, 5);
+            this.chkdesktop_schctrl.Margin = new System.Windows.Forms.Padding(0, 5, 2, 3);
+            this.chkdesktop_schctrl.Name = "chkdesktop_schctrl";
+            this.chkdesktop_schctrl.Size = new System.Drawing.Size(141, 19);
+            this.chkdesktop_schctrl.TabIndex = 22;
+            this.chkdesktop_schctrl.Text = "Notify me on desktop";
+            this.chkdesktop_schctrl.UseVisualStyleBackColor = false;
+            this.chkdesktop_schctrl.CheckedChanged += new System.EventHandler(this.chkdesktop_CheckedChanged);
+            this.chkdesktop_schctrl.EnabledChanged += new System.EventHandler(this.chkdesktop_schctrl_EnabledChanged);
+            this.chkdesktop_schctrl.Click += new System.EventHandler(this.chkdesktop_Click);
+            // 
+            // pictNotifyOnDeskHelp_schctrl
+            // 
+            this.pictNotifyOnDeskHelp_schctrl.BackColor = System.Drawing.Color.Transparent;
+            this.pictNotifyOnDeskHelp_schctrl.Image = UserControls.Properties.Resources.ide_help12_1;
+            this.pictNotifyOnDeskHelp_schctrl.Location = new System.Drawing.Point(146, 10);
+            this.pictNotifyOnDeskHelp_schctrl.Margin = new System.Windows.Forms.Padding(3, 10, 3, 3);
+            this.pictNotifyOnDeskHelp_schctrl.Name = "pictNotifyOnDeskHelp_schctrl";
+            this.pictNotifyOnDeskHelp_schctrl.Size = new System.Drawing.Size(11, 11);
+            this.pictNotifyOnDeskHelp_schctrl.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
+            this.pictNotifyOnDeskHelp_schctrl.TabIndex = 84;
+            this.pictNotifyOnDeskHelp_schctrl.TabStop = false;
+            this.pictNotifyOnDeskHelp_schctrl.Click += new System.EventHandler(this.SchHelpIcons_Click);
+            this.pictNotifyOnDeskHelp_schctrl.MouseLeave += new System.EventHandler(this.SchHelpIcons_MouseLeave);
+            this.pictNotifyOnDeskHelp_schctrl.MouseHover += new System.EventHandler(this.SchHelpIcons_MouseHover);
+            // 
+            // pictDeskNotiDis
+            // 
+            this.pictDeskNotiDis.BackColor = System.Drawing.Color.Transparent;
+            this.pictDeskNotiDis.Image = UserControls.Properties.Resources.lock_icon_color;
+            this.pictDeskNotiDis.Location = new System.Drawing.Point(163, 10);
+            this.pictDeskNotiDis.Margin = new System.Windows.Forms.Padding(3, 10, 3, 3);
+            this.pictDeskNotiDis.Name = "pictDeskNotiDis";
+            this.pictDeskNotiDis.Size = new System.Drawing.Size(12, 14);
+            this.pictDeskNotiDis.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
+            this.pictDeskNotiDis.TabIndex = 85;
+            this.pictDeskNotiDis.TabStop = false;
+            this.pictDeskNotiDis.Visible = false;
+            this.pictDeskNotiDis.Click += new System.EventHandler(this.LockIconsClickOrHover);
+            this.pictDeskNotiDis.MouseLeave += new System.EventHandler(this.SchHelpIcons_MouseLeave);
+            this.pictDeskNotiDis.MouseHover += new System.EventHandler(this.LockIconsClickOrHover);
+            // 
+            // flowPnlStartMissedBkp
+            // 
+            this.flowPnlStartMissedBkp.Controls.Add(this.chkMissedBackup_schctrl);
+            this.flowPnlStartMissedBkp.Controls.Add(this.pictMissedSchDis);
+            this.flowPnlStartMissedBkp.Location = new System.Drawing.Point(0, 36);
+            this.flowPnlStartMissedBkp.Margin = new System.Windows.Forms.Padding(0, 3, 3, 3);
+            this.flowPnlStartMissedBkp.Name = "flowPnlStartMissedBkp";
+            this.flowPnlStartMissedBkp.Size = new System.Drawing.Size(530, 32);
+            this.flowPnlStartMissedBkp.TabIndex = 85;
+            this.flowPnlStartMissedBkp.MouseClick += new System.Windows.Forms.MouseEventHandler(this.flowPnlStartMissedBkp_MouseClick);
+            // 
+            // chkMissedBackup_schctrl
+            // 
+            this.chkMissedBackup_schctrl.AutoSize = true;
+            this.chkMissedBackup_schctrl.Location = new System.Drawing.Point(0, 10);
+            this.chkMissedBackup_schctrl.Margin = new System.Windows.Forms.Padding(0, 10, 2, 3);
+            this.chkMissedBackup_schctrl.Name = "chkMissedBackup_schctrl";
+            this.chkMissedBackup_schctrl.Size = new System.Drawing.Size(444, 19);
+            this.chkMissedBackup_schctrl.TabIndex = 24;
+            this.chkMissedBackup_schctrl.Text = "Start the missed scheduled backup / restore when the computer is turned on";
+            this.chkMissedBackup_schctrl.UseVisualStyleBackColor = true;
+            this.chkMissedBackup_schctrl.EnabledChanged += new System.EventHandler(this.chkMissedBackup_schctrl_EnabledChanged);
+            this.chkMissedBackup_schctrl.Click += new System.EventHandler(this.chkMissedBackup_Click);
+            // 
+            // pictMissedSchDis
+            //
+            this.pictMissedSchDis.BackColor = System.Drawing.Color.Transparent;
+            this.pictMissedSchDis.Image = UserControls.Properties.Resources.lock_icon_color;
+            this.pictMissedSchDis.Location = new System.Drawing.Point(449, 12);
+            this.pictMissedSchDis.Margin = new System.Windows.Forms.Padding(3, 12, 3, 3);
+            this.pictMissedSchDis.Name = "pictMissedSchDis";
+            this.pictMissedSchDis.Size = new System.Drawing.Size(12, 14);
+            this.pictMissedSchDis.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
+            this.pictMissedSchDis.TabIndex = 47;
+            this.pictMissedSchDis.TabStop = false;
+            this.pictMissedSchDis.Visible = false;
+            this.pictMissedSchDis.Click += new System.EventHandler(this.LockIconsClickOrHover);
+            this.pictMissedSchDis.MouseLeave += new System.EventHandler(this.SchHelpIcons_MouseLeave);
+            this.pictMissedSchDis.MouseHover += new System.EventHandler(this.LockIconsClickOrHover);
+            // 
+            // flowLayoutPanel4
+            // 
+            this.flowLayoutPanel4.AutoSize = true;
+            this.flowLayoutPanel4.BackColor = System.Drawing.Color.White;
+            this.flowLayoutPanel4.Controls.Add(this.lbl_ManageAllSch_schctrl);
+            this.flowLayoutPanel4.Controls.Add(this.cstbtnSaveChanges);
+            this.flowLayoutPanel4.Location = new System.Drawing.Point(15, 420);
+            this.flowLayoutPanel4.Margin = new System.Windows.Forms.Padding(15, 10, 3, 3);
+            this.flowLayoutPanel4.MinimumSize = new System.Drawing.Size(587, 0);
+            this.flowLayoutPanel4.Name = "flowLayoutPanel4";
+            this.flowLayoutPanel4.Size = new System.Drawing.Size(684, 33);
+            this.flowLayoutPanel4.TabIndex = 86;
+            this.flowLayoutPanel4.MouseClick += new System.Windows.Forms.MouseEventHandler(this.flowLayoutPanel4_MouseClick);
+            // 
+            // lbl_ManageAllSch_schctrl
+            // 
+            this.lbl_ManageAllSch_schctrl.Anchor = System.Windows.Forms.AnchorStyles.None;
+            this.lbl_ManageAllSch_schctrl.AutoSize = true;
+            this.lbl_ManageAllSch_schctrl.Cursor = System.Windows.Forms.Cursors.Hand;
+            this.lbl_ManageAllSch_schctrl.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Underline, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.lbl_ManageAllSch_schctrl.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(113)))), ((int)(((byte)(188)))));
+            this.lbl_ManageAllSch_schctrl.Location = new System.Drawing.Point(0, 9);
+            this.lbl_ManageAllSch_schctrl.Margin = new System.Windows.Forms.Padding(0);
+            this.lbl_ManageAllSch_schctrl.Name = "lbl_ManageAllSch_schctrl";
+            this.lbl_ManageAllSch_schctrl.Size = new System.Drawing.Size(213, 15);
+            this.lbl_ManageAllSch_schctrl.TabIndex = 16;
+            this.lbl_ManageAllSch_schctrl.Text = "View and manage all scheduled jobs ";
+            this.lbl_ManageAllSch_schctrl.Visible = false;
+            this.lbl_ManageAllSch_schctrl.MouseDown += new System.Windows.Forms.MouseEventHandler(this.lbl_ManageAllSch_MouseDown);
+            this.lbl_ManageAllSch_schctrl.MouseLeave += new System.EventHandler(this.lbl_ManageAllSch_MouseLeave);
+            this.lbl_ManageAllSch_schctrl.MouseHover += new System.EventHandler(this.lbl_ManageAllSch_MouseHover);
+            this.lbl_ManageAllSch_schctrl.MouseUp += new System.Windows.Forms.MouseEventHandler(this.lbl_ManageAllSch_MouseUp);
+            // 
+            // cstbtnSaveChanges
+            // 
+            this.cstbtnSaveChanges.Anchor = System.Windows.Forms.AnchorStyles.None;
+            this.cstbtnSaveChanges.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(113)))), ((int)(((byte)(188)))));
+            this.cstbtnSaveChanges.BorderThicknes = 0;
+            this.cstbtnSaveChanges.CornerRadius.All = 0;
+            this.cstbtnSaveChanges.CornerRadius.BottomLeft = 0;
+            this.cstbtnSaveChanges.CornerRadius.BottomRight = 0;
+            this.cstbtnSaveChanges.CornerRadius.TopLeft = 0;
+            this.cstbtnSaveChanges.CornerRadius.TopRight = 0;
+            this.cstbtnSaveChanges.CustomStyle.BorderColor = System.Drawing.Color.Empty;
+            this.cstbtnSaveChanges.CustomStyle.ClickBorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(219)))), ((int)(((byte)(208)))), ((int)(((byte)(121)))));
+            this.cstbtnSaveChanges.CustomStyle.ClickColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(113)))), ((int)(((byte)(188)))));
+            this.cstbtnSaveChanges.CustomStyle.Color1 = System.Drawing.Color.Empty;
+            this.cstbtnSaveChanges.CustomStyle.Color2 = System.Drawing.Color.Empty;
+            this.cstbtnSaveChanges.CustomStyle.EndPoint1 = 0;
+            this.cstbtnSaveChanges.CustomStyle.EndPoint2 = 0;
+            this.cstbtnSaveChanges.CustomStyle.HasMultiColor = false;
+            this.cstbtnSaveChanges.CustomStyle.MouseHoverBorderColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(53)))), ((int)(((byte)(96)))));
+            this.cstbtnSaveChanges.CustomStyle.MouseHoverColor = System.Drawing.Color.FromArgb(((int)(((byte)(38)))), ((int)(((byte)(134)))), ((int)(((byte)(198)))));
+            this.cstbtnSaveChanges.CustomStyle.NormalColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(113)))), ((int)(((byte)(188)))));
+            this.cstbtnSaveChanges.CustomStyle.SelectionColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(113)))), ((int)(((byte)(188)))));
+            this.cstbtnSaveChanges.FlatAppearance.BorderSize = 0;
+            this.cstbtnSaveChanges.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;
+            this.cstbtnSaveChanges.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Transparent;
+            this.cstbtnSaveChanges.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
+            this.cstbtnSaveChanges.Font = new System.Drawing.Font("Arial", 13F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.cstbtnSaveChanges.ForeColor = System.Drawing.Color.White;
+            this.cstbtnSaveChanges.ImageStyle.ImageSize = new System.Drawing.Size(0, 0);
+            this.cstbtnSaveChanges.ImageStyle.Padding = new System.Windows.Forms.Padding(0);
+            this.cstbtnSaveChanges.ImageStyle.ShowImage = false;
+            this.cstbtnSaveChanges.Location = new System.Drawing.Point(553, 3);
+            this.cstbtnSaveChanges.Margin = new System.Windows.Forms.Padding(340, 3, 0, 3);
+            this.cstbtnSaveChanges.Name = "cstbtnSaveChanges";
+            this.cstbtnSaveChanges.Size = new System.Drawing.Size(131, 27);
+            this.cstbtnSaveChanges.TabIndex = 18;
+            this.cstbtnSaveChanges.Text = "&Save Changes";
+            this.cstbtnSaveChanges.UseVisualStyleBackColor = false;
+            this.cstbtnSaveChanges.Click += new System.EventHandler(this.cstbtnSaveChanges_Click);
+            // 
+            // bufferedFlowLayoutPanel1
+            // 
+            this.bufferedFlowLayoutPanel1.Anchor = System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
+            this.bufferedFlowLayoutPanel1.BackColor = System.Drawing.Color.White;
+            this.bufferedFlowLayoutPanel1.Location = new System.Drawing.Point(465, 670);
+            this.bufferedFlowLayoutPanel1.Name = "bufferedFlowLayoutPanel1";
+            this.bufferedFlowLayoutPanel1.Size = new System.Drawing.Size(413, 0);
+            this.bufferedFlowLayoutPanel1.TabIndex = 87;
+            this.bufferedFlowLayoutPanel1.Visible = false;
+            // 
+            // SchControl
+            // 
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
+            this.BackColor = System.Drawing.Color.White;
+            this.Controls.Add(this.MainHeader);
+            this.Controls.Add(this.panelSch6);
+            this.Controls.Add(this.flowLayoutPanel1);
+            this.Controls.Add(this.optMonthly);
+            this.Controls.Add(this.DTPMonthly);
+            this.Controls.Add(this.bufferedFlowLayoutPanel1);
+            this.Font = new System.Drawing.Font("Arial", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel, ((byte)(0)));
+            this.Name = "SchControl";
+            this.Size = new System.Drawing.Size(900, 720);
            
-        }
+            this.Load += new System.EventHandler(this.SchControl_Load);
 
-        private void TimeLabel_KeyUp(object sender, KeyEventArgs e)
-        {
-            try
-            {
-                if (e.KeyValue == 38 || e.KeyValue == 40)
-                    PerformMouseUp(sender);
-            }
-            catch
-            {
-            }
-        }
-
-        private void Listview_SchControl_KeyUp(object sender, KeyEventArgs e)
-        {
-            try
-            {
-                if (e.KeyValue == 38 || e.KeyValue == 40)
-                {
-                    FocusTime();
-                    PerformMouseUp(sender);
-                }
-            }
-            catch
-            {
-            }
-        }
-
-        private void FocusTime()
-        {
-            switch (selectedTime)
-            {
-                case timeSelector.hour:
-                    hourLabel.Focus();
-                    break;
-                case timeSelector.minute:
-                    minLabel.Focus();
-                    break;
-                case timeSelector.meridien:
-                    meridienLabel.Focus();
-                    break;
-            }
-
-        }
-
-        private void MeridienTextBox_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
-        {
-            isSave = false;
-            if ((selectedTime != timeSelector.none) &&
-                (e.Alt) && (e.KeyCode == Keys.S))
-            {
-                isSave = true;
-            }
-            else
-            { 
-                if (e.KeyValue == 38)
-                    KeyUpPressed();
-                else if (e.KeyValue == 40)
-                    KeyDownPressed();
-                else if (e.KeyValue == 80 || e.KeyValue == 112)
-                    meridienLabel.Text = "PM";
-                else if (e.KeyValue == 65 || e.KeyValue == 97)
-                    meridienLabel.Text = "AM";
-            }
-                
-        }
-        private void Test(Control control)
-        {
-            foreach (Control ctrl in control.Controls)
-            {
-                if (ctrl.Focused)
-                    name = ctrl.Name;
-                if (ctrl.Controls.Count > 0)
-                    Test(ctrl);
-            }
-        }
-        private void ShowFocus()
-        {
-            label1.Text =
-                "H:" + hourLabel.Focused +
-                ",Mi:" + minLabel.Focused +
-                ",Me:" + meridienLabel.Focused + "K:" +
-                keypressBtn.Focused +
-                ",Dk:" + dummyKeypressBtn.Focused;
-        }
-
-        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
-        {
-            if (dummyKeypressBtn.Focused && ((keyData == Keys.Up) || (keyData == Keys.Down) ||
-                (keyData == Keys.Left) || (keyData == Keys.Right)))
-                return true;
-            else if ((selectedTime != timeSelector.none) &&
-                (keyData == Keys.Up || keyData == Keys.Down))
-            {
-                return true;
-            }
-            else if ((selectedTime != timeSelector.none) && (keyData == Keys.Tab))
-            {
-                UnselectTime();
-                this.ProcessTabKey(true);
-                return true;
-            }
-            else if ((selectedTime != timeSelector.none) && (isSave))
-            {
-                isSave = false;
-                return base.ProcessCmdKey(ref msg, keyData);
-            }
-            else if (FocusTime(keyData))
-                return true;
-            else
-                return base.ProcessCmdKey(ref msg, keyData);
-        }
-
-        private bool FocusTime(Keys keyData)
-        {
-            if (selectedTime == timeSelector.hour)
-            {
-                if (keyData == Keys.Right)
-                {
-                    MinLabel_Click(null, null);
-                }
-                else if (keyData == Keys.Left)
-                {
-                    MeridienLabel_Click(null, null);
-                }
-                return true;
-            }
-            else if (selectedTime == timeSelector.minute)
-            {
-                if (keyData == Keys.Right)
-                {
-                    MeridienLabel_Click(null, null);
-                    meridienLabel.Select();
-                }
-                else if (keyData == Keys.Left)
-                {
-                    HourLabel_Click(null, null);
-                }
-                return true;
-            }
-            else if (selectedTime == timeSelector.meridien)
-            {
-                if (keyData == Keys.Right)
-                {
-                    HourLabel_Click(null, null);
-                }
-                else if (keyData == Keys.Left)
-                {
-                    MinLabel_Click(null, null);
-                }
-                return true;
-            }
-            return false;
-        }
-
-        private void DummyKeypressBtn_KeyPress(object sender, KeyPressEventArgs e)
-        {
+            this.Paint += new System.Windows.Forms.PaintEventHandler(this.SchControl_Paint);
             
+            this.Resize += new System.EventHandler(this.SchControl_Resize);
+            this.Menu_ManageSchList.ResumeLayout(false);
+            this.panelSch6.ResumeLayout(false);
+            this.pnl_SchOperations_schctrl.ResumeLayout(false);
+            this.pnl_SchOperations_schctrl.PerformLayout();
+            this.flowLayoutPanel1.ResumeLayout(false);
+            this.flowLayoutPanel1.PerformLayout();
+            this.panelSch1.ResumeLayout(false);
+            this.panelSch1.PerformLayout();
+            this.panel1.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox1_ToHide)).EndInit();
+            this.pnl_BackupsetName.ResumeLayout(false);
+            this.pnl_BackupsetName.PerformLayout();
+            this.bufferedFlowLayoutPanel2.ResumeLayout(false);
+            this.bufferedFlowLayoutPanel2.PerformLayout();
+            this.panel5.ResumeLayout(false);
+            this.panel5.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pictBkpStartTimeHelp)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictJobTimeDis)).EndInit();
+            this.panel6.ResumeLayout(false);
+            this.panel6.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pictDailySchHelp)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictSchFreqDis)).EndInit();
+            this.flowPnlDays.ResumeLayout(false);
+            this.panel4.ResumeLayout(false);
+            this.panel4.PerformLayout();
+            this.panel7.ResumeLayout(false);
+            this.panel7.PerformLayout();
+            this.panel3.ResumeLayout(false);
+            this.panel3.PerformLayout();
+            this.flowPanelDailySchedule.ResumeLayout(false);
+            this.flowPanelDailySchedule.PerformLayout();
+            this.Panel_DaysCheckBox.ResumeLayout(false);
+            this.Panel_DaysCheckBox.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pictSelDayHelp)).EndInit();
+            this.panelSch3_schctrl.ResumeLayout(false);
+            this.panelSch3_schctrl.PerformLayout();
+            this.panel2.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.pictureBox2_ToHide)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictCutOffTimeHelp)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictCutOffDis)).EndInit();
+            this.pnlEmailNotification.ResumeLayout(false);
+            this.pnlEmailNotification.PerformLayout();
+            this.flowPnlEmailNotification.ResumeLayout(false);
+            this.flowPnlEmailNotification.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pictEmailNotifyHelp)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictEmailDis)).EndInit();
+            this.flowLayoutPanel3.ResumeLayout(false);
+            this.flowLayoutPanel3.PerformLayout();
+            this.panelSch5_schctrl.ResumeLayout(false);
+            this.flowPnlNotifyMeOnDesktop.ResumeLayout(false);
+            this.flowPnlNotifyMeOnDesktop.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pictNotifyOnDeskHelp_schctrl)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.pictDeskNotiDis)).EndInit();
+            this.flowPnlStartMissedBkp.ResumeLayout(false);
+            this.flowPnlStartMissedBkp.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.pictMissedSchDis)).EndInit();
+            this.flowLayoutPanel4.ResumeLayout(false);
+            this.flowLayoutPanel4.PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
         }
         #endregion
+
+        private System.Windows.Forms.ContextMenuStrip Menu_ManageSchList;
+        private System.Windows.Forms.ToolStripMenuItem mnu_Stop;
+        private System.Windows.Forms.ToolStripMenuItem mnu_Delete;
+        private System.Windows.Forms.ToolStripMenuItem mnu_Refresh;
+        private System.Windows.Forms.ToolTip schToolTip;
+        private System.Windows.Forms.CheckBox optMonthly;
+        private System.Windows.Forms.DateTimePicker DTPMonthly;
+        private System.Windows.Forms.Panel MainHeader;
+        private BufferedFlowLayoutPanel flowLayoutPanel1;
+        private BufferedFlowLayoutPanel panelSch1;
+        private System.Windows.Forms.Label label11_schctrl;
+        private System.Windows.Forms.Panel panel1;
+        private System.Windows.Forms.PictureBox pictureBox1_ToHide;
+        private System.Windows.Forms.DateTimePicker DTPicker;
+        private BufferedFlowLayoutPanel flowPnlDays;
+        private System.Windows.Forms.Panel panel4;
+        private CustomLabel meridienLabel;
+        private CustomLabel minLabel;
+        private CustomLabel colonTextBox;
+        private CustomLabel hourLabel;
+        private System.Windows.Forms.Button keypressBtn;
+        private System.Windows.Forms.Button dummyKeypressBtn;
+        private BufferedFlowLayoutPanel panelSch6;
+        private UserControls.ListViewControl listview_SchControl;
+        private BufferedFlowLayoutPanel pnl_SchOperations_schctrl;
+        private System.Windows.Forms.Label lbl_SchRefresh_schctrl;
+        private System.Windows.Forms.Label lbl_SchDelete_schctrl;
+        private System.Windows.Forms.Label lbl_SchStop_schctrl;
+        private System.Windows.Forms.Panel panel3;
+        private BufferedFlowLayoutPanel Panel_DaysCheckBox;
+        private System.Windows.Forms.CheckBox ChkBox_Monday_schctrl;
+        private System.Windows.Forms.CheckBox ChkBox_Tuesday_schctrl;
+        private System.Windows.Forms.CheckBox ChkBox_Wednesday_schctrl;
+        private System.Windows.Forms.CheckBox ChkBox_Thursday_schctrl;
+        private System.Windows.Forms.CheckBox ChkBox_Friday_schctrl;
+        private System.Windows.Forms.CheckBox ChkBox_Saturday_schctrl;
+        private System.Windows.Forms.CheckBox ChkBox_Sunday_schctrl;
+        private BufferedFlowLayoutPanel flowLayoutPanel3;
+        private BufferedFlowLayoutPanel flowLayoutPanel4;
+        private CustomButton cstbtnSaveChanges;
+        private System.Windows.Forms.Label lbl_ManageAllSch_schctrl;
+        private BufferedFlowLayoutPanel panelSch3_schctrl;
+        private System.Windows.Forms.CheckBox chkImmediate_schctrl;
+        private System.Windows.Forms.CheckBox optHourly_schctrl;
+        private System.Windows.Forms.Panel panel2;
+        private System.Windows.Forms.PictureBox pictureBox2_ToHide;
+        private System.Windows.Forms.DateTimePicker DTPCutoffTime;
+        private System.Windows.Forms.CheckBox chkdesktop_schctrl;
+        private BufferedFlowLayoutPanel pnlEmailNotification;
+        private System.Windows.Forms.CheckBox ChkEmailNotification_schctrl;
+        private System.Windows.Forms.TextBox txtEmailNotification;
+        private System.Windows.Forms.RadioButton rbnNotifyAlways_schctrl;
+        private System.Windows.Forms.RadioButton rbnNotifyFailure_schctrl;
+        private BufferedFlowLayoutPanel panelSch5_schctrl;
+        private System.Windows.Forms.Label lbl_Backupsetname_schctrl;
+        private System.Windows.Forms.ComboBox cmbbox_Backupsetname;
+        private BufferedFlowLayoutPanel pnl_BackupsetName;
+        private System.Windows.Forms.PictureBox pictSelDayHelp;
+        private System.Windows.Forms.PictureBox pictBkpStartTimeHelp;
+        private System.Windows.Forms.PictureBox pictDailySchHelp;
+        private System.Windows.Forms.PictureBox pictCutOffTimeHelp;
+        private System.Windows.Forms.PictureBox pictEmailNotifyHelp;
+        private System.Windows.Forms.PictureBox pictNotifyOnDeskHelp_schctrl;
+        private System.Windows.Forms.PictureBox pictJobTimeDis;
+        private System.Windows.Forms.PictureBox pictSchFreqDis;
+        private System.Windows.Forms.PictureBox pictCutOffDis;
+        private System.Windows.Forms.PictureBox pictEmailDis;
+        private System.Windows.Forms.PictureBox pictDeskNotiDis;
+        private System.Windows.Forms.PictureBox pictMissedSchDis;
+        private BufferedFlowLayoutPanel flowPnlEmailNotification;
+        private System.Windows.Forms.Label lbl_BkpsetType_schctrl;
+        public System.Windows.Forms.CheckBox chkDaily_schctrl;
+        public System.Windows.Forms.CheckBox chkCutoffTime_schctrl;
+        public System.Windows.Forms.CheckBox chkMissedBackup_schctrl;
+        private BufferedFlowLayoutPanel panelSch1Par;
+        private BufferedFlowLayoutPanel panel3Par;
+        internal System.Windows.Forms.Panel panel7;
+        internal System.Windows.Forms.Button downButton;
+        internal System.Windows.Forms.Button upButton;
+        private BufferedFlowLayoutPanel panelSch5_1;
+        private BufferedFlowLayoutPanel panelSch5_1Par;
+        private BufferedFlowLayoutPanel flowPnlStartMissedBkp;
+        private BufferedFlowLayoutPanel bufferedFlowLayoutPanel1;
+        private BufferedFlowLayoutPanel flowPnlNotifyMeOnDesktop;
+        private System.Windows.Forms.FlowLayoutPanel panel5;
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.FlowLayoutPanel panel6;
+        private System.Windows.Forms.Label label2;
+        public BufferedFlowLayoutPanel flowPanelDailySchedule;
+        private System.Windows.Forms.Panel bufferedFlowLayoutPanel2;
     }
 }

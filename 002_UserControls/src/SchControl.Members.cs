@@ -12,7 +12,7 @@ using UserControls.Utility;
 namespace UserControls
 {
     /// <summary>
-    /// The scheduler control's constructor, fields and the members its version files call but do not hold.
+    /// The scheduler control's constructor and fields, the schedule file, the preferences and the editor's handlers.
     /// </summary>
     public partial class SchControl
     {
@@ -33,7 +33,7 @@ namespace UserControls
         private Action<bool> mouseAction;
         private int interval, SelListIndex, m_SelectedIndex = -1;
         // The green part of the panels' light blue (234, 241, 244).
-        private int schHeight = 241;
+        private int panelColorGreen = 241;
         private bool _showlistview, mouseClick, isSave, m_NoSchFlag, m_LoadFlag, _blockkupdate, m_bIsShowMode, m_NoUserNameFlag;
         private bool isEmailValid, bSettingsChanged, bNeedUpdate, ShowMultiBkpset, ShowBackupsetCmbBox;
         private bool isClick = true;
