@@ -4,7 +4,6 @@ using System.Drawing.Drawing2D;
 using System.Drawing;
 using UserControls.Utility;
 using System.ComponentModel;
-using System.Xml.Serialization;
 
 namespace UserControls 
 {

@@ -1,22 +1,18 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
 using System.Linq;
 using System.Threading;
-using System.Drawing.Design;
 using System.Globalization;
 using IDComponent.Utility;
 using System.IO;
 using IDComponent.Localization;
 using UserControls.Utility;
-using System.Runtime.InteropServices;
 using IDComponent.MFTEnumeration;
 using IDComponent.AppResource;
-using IDComponent;
 
 namespace UserControls
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using IDComponent.Utility;
-using System.IO;
 using System.Collections;
 
 namespace UserControls

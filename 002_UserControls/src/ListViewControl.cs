@@ -4,13 +4,10 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Data;
 using System.Drawing;
 using System.Linq;
-using System.IO;
 using System.Windows.Forms;
 using UserControls.Utility;
-using IDComponent.Utility;
 
 #endregion
 

@@ -3,9 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 using System.Collections.Generic;
-using IDComponent;
 using AppResource = IDComponent.AppResource;
-using UserControls.Utility;
 using System.Runtime.InteropServices;
 namespace UserControls
 {

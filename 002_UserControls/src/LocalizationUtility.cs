@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Resources;
-using IDComponent.AppResource;
 using IDComponent.Localization;
 
 namespace UserControls.Utility

@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using IDComponent.Log;
-using IDComponent.Utility;
 using UserControls.Utility;
 using System.Diagnostics;
 using System.IO;

@@ -4,7 +4,6 @@ namespace Backup.Controls
 
     using System;
     using System.Collections.Generic;
-    using System.Drawing;
     using System.IO;
     using System.Text;
     using System.Threading;
