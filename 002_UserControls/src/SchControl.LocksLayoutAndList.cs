@@ -514,7 +514,6 @@ namespace UserControls
             try
             {
                 bool bStatus = false;
-                bool bFlag = false;
                 for (int i = 0; i < m_schlist.Count; i++)
                 {
                     // The user name must match exactly, while the set name match ignores case. The
@@ -664,7 +663,6 @@ namespace UserControls
         }
         public void StopSchBackup()
         {
-            String sJobType = "";
             try
             {
                 IDComponent.Utility.Util objUtil = new IDComponent.Utility.Util(m_GlobalOp.sAppPath, m_GlobalOp.sEXEPath);

@@ -287,7 +287,6 @@ namespace Backup.Controls
         {
             List<string> myDomainNetShares = new List<string>();
             string tmpstr = "";
-            string MapIMDet = "";
 
             string HOMESET = Util.CurrentUser(objUtil.APPDATA_PATH);
 
