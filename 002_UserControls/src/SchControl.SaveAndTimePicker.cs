@@ -368,7 +368,7 @@ namespace UserControls
             }
         }
 
-        #region InitialComponents
+        #region Time picker and panel handlers
 
         private void upButton_MouseHover(object sender, EventArgs e)
         {
@@ -857,14 +857,14 @@ namespace UserControls
             }
                 
         }
-        private void Test(Control control)
+        private void FindFocusedControlName(Control control)
         {
             foreach (Control ctrl in control.Controls)
             {
                 if (ctrl.Focused)
                     name = ctrl.Name;
                 if (ctrl.Controls.Count > 0)
-                    Test(ctrl);
+                    FindFocusedControlName(ctrl);
             }
         }
         private void ShowFocus()
